@@ -1,0 +1,7 @@
+public interface AddCurrencyRequest
+{
+	/// <summary>
+	/// Add-request result type returned by CurrencyService.AddQty.
+	/// </summary>
+	int Qty {get;}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Registers the AvatarClosetModel service.
+/// </summary>
+public class AvatarClosetServiceRegistration : GenericMBServiceRegistration<AvatarClosetModel> {}

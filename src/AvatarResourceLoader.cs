@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Collections;
+
+public class AvatarResourceLoader : MonoBehaviour 
+{
+    public string m_AvatarResource;
+
+    private GameObject m_AvatarObj;
+
+	void Start () 
+    {
+        StartCoroutine( LoadAndPlayAudioClip() );
+	}
+
+    void OnDestroy()
+    {
+        if ( m_AvatarObj != null )
+        {
+            Destroy( m_AvatarObj );
+            m_AvatarObj = null;
+            Resources.UnloadUnusedAssets();
+        }
+    }
+	
+	IEnumerator LoadAndPlayAudioClip()
+    {
+		yield return StartCoroutine( DoLoadAndPlayAudioClip() );
+	}
+    IEnumerator DoLoadAndPlayAudioClip()
+    {
+        yield return new WaitForEndOfFrame();
+
+        // Placed far off screen until the presenter has loaded, then moved into place.
+        m_AvatarObj = Instantiate( Resources.Load( m_AvatarResource ) as GameObject, new Vector3( -100.0f, -100.0f, -100.0f ), Quaternion.identity ) as GameObject; // instantiate once done loading
+        MainMenuAvatarPresenter avatarPresenterScript = m_AvatarObj.GetComponentInChildren<MainMenuAvatarPresenter>();
+
+        if ( avatarPresenterScript != null )
+        {
+            // Polls every 0.1 s; this waits forever if loading never finishes.
+            while(!avatarPresenterScript.IsLoaded)
+            {
+                yield return new WaitForSeconds(0.1f);
+            }
+        }
+        else
+        {
+            // With no presenter, a fixed wait takes the place of the load signal.
+            yield return new WaitForSeconds(3.0f);
+        }
+
+        // Position plus local position counts a parent's offset twice, moving the avatar by that
+        // offset.
+        Vector3 OriginalAvatarPos = this.gameObject.transform.position + this.gameObject.transform.localPosition;  // add in localpos
+
+        m_AvatarObj.transform.position = OriginalAvatarPos;     // proper centering
+	}
+}

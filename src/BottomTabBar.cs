@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the three toggle tabs of the bottom bar.
+/// </summary>
+public class BottomTabBar : MonoBehaviour
+{
+	public UIStateToggleBtn m_leftTab;
+	public UIStateToggleBtn m_centerTab;
+	public UIStateToggleBtn m_rightTab;
+
+	public UIStateToggleBtn LeftTab{ get{ return m_leftTab; } }
+	public UIStateToggleBtn CenterTab{ get{ return m_centerTab; } }
+	public UIStateToggleBtn RightTab{ get{ return m_rightTab; } }
+}

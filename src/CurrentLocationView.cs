@@ -1,0 +1,19 @@
+/// <summary>
+/// View holding the current-location label.
+/// </summary>
+public class CurrentLocationView : MBView
+{
+    public LLLabelPlacement m_currentLocationLabel;
+
+    public SpriteText CurrentLocationLabel
+    {
+        get
+        {
+            return m_currentLocationLabel.ManagedObject;
+        }
+    }
+
+    public override void Reset()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public enum DLAudioPlayerState
+{
+	/// <summary>
+	/// Value reported by DLAudioPlayerModel.State.
+	/// </summary>
+	STOPPED,
+	PLAYING,
+	PAUSED
+}

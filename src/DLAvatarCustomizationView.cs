@@ -1,0 +1,5 @@
+/// <summary>
+/// Screen view with nothing beyond the shared base.
+/// </summary>
+public class DLAvatarCustomizationView : SongMgmtScreenViewBase {
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// One touch gesture. It raises GestureUpdated as it moves and GestureComplete at its end.
+/// </summary>
+public interface DLGesture
+{
+    event DLGestureEventHandler GestureUpdated;
+    event DLGestureEventHandler GestureComplete;
+
+    string GestureId { get; }
+    DLGestureType GestureType { get; }
+    Vector3 CurrentPos { get; }
+    Vector3 DeltaPos { get; }
+
+    RaycastHit[] RaycastAll(int layerMask);
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Maps a raw percent-off value to the one used for scoring.
+/// </summary>
+public delegate float DLGestureScoreModifier(float realPctOff);

@@ -1,0 +1,9 @@
+public enum DLGestureType
+{
+    /// <summary>
+    /// Gesture kind reported by both DLGesture and DLGestureModel.
+    /// </summary>
+    TAP,
+    SWIPE,
+    HOLD
+}

@@ -1,0 +1,7 @@
+public enum DLMovePresenterScreenPosition
+    {
+        /// <summary>
+        /// Screen slots in order: on deck, moving in, then active.
+        /// </summary>
+        ON_DECK, TRANSITIONING_IN, ACTIVE
+    }

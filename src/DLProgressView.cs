@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DLProgressView : MBView {
+	public LLProgressBarPlacement m_progressBar = null;
+
+	
+	public UIProgressBar ProgressBar {
+		get { return m_progressBar.ManagedObject; }
+	}
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+
+/// <summary>
+/// Screen to choose between importing or exporting this account.
+/// </summary>
+public class DLTransAccountPresenter : SongMgmtScreenPresenter<NoModel, TransAccountView>
+{
+    private const string LS_TITLE = "PMTransferAccount";
+    private const string LS_BTN_IMPORT = "TAMSImportButton";
+    private const string LS_BTN_EXPORT = "TAMSExportButton";
+    private const string LS_IMPORT_DESC = "TAMSImportDesc";
+    private const string LS_EXPORT_DESC = "TAMSExportDesc";
+
+    public ExportConfirmAlertPresenter m_exportConfirmAlertPresenter;
+    public ExportFailedAlertPresenter m_exportFailedAlertPresenter;
+    public ExportSuccessAlertPresenter m_exportSuccessAlertPresenter;
+
+    public override Place Place { get { return TransAccountScreen.PLACE; } }
+    protected override int ScreenPanelIndex { get { return 22; } }
+    protected override bool DisplaysLogo { get { return false; } }
+
+    protected override void ScreenGoSetup()
+    {
+        m_view.Bkg.Hide(false);
+
+        m_view.ImportLabel.Text = LStr.Get(LS_IMPORT_DESC);
+        m_view.ImportButton.Text = LStr.Get(LS_BTN_IMPORT);
+        m_view.ExportLabel.Text = LStr.Get(LS_EXPORT_DESC);
+        m_view.ExportButton.Text = LStr.Get(LS_BTN_EXPORT);
+    }
+    
+    protected override void ScreenGoLoaded()
+    {
+    }
+    
+    protected override void ScreenBind()
+    {
+        NotificationBus.Get.RegisterListener(LLNotifications.TRANSFER_ACCOUNT_EXPORT_ERROR, ExportTransferFailed);
+        NotificationBus.Get.RegisterListener(LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS, ExportTransferSuccess);
+        m_view.ImportButton.SetValueChangedDelegate(OnImportClicked);
+        m_view.ExportButton.SetValueChangedDelegate(OnExportClicked);
+    }
+
+    protected override void ScreenUnbind()
+    {
+        NotificationBus.Get.RemoveListener(LLNotifications.TRANSFER_ACCOUNT_EXPORT_ERROR, ExportTransferFailed);
+        NotificationBus.Get.RemoveListener(LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS, ExportTransferSuccess);
+        m_view.ImportButton.SetValueChangedDelegate(null);
+        m_view.ExportButton.SetValueChangedDelegate(null);
+
+        m_exportConfirmAlertPresenter.Close();
+        m_exportFailedAlertPresenter.Close();
+        m_exportSuccessAlertPresenter.Close();
+    }
+
+    private void OnImportClicked(IUIObject o)
+    {
+        GoToPlace(TransAccountImportScreen.PLACE);
+    }
+    
+    private void OnExportClicked(IUIObject o)
+    {
+        // The export only starts once the player confirms in this alert.
+        m_exportConfirmAlertPresenter.Open();
+    }
+
+    /// <summary>
+    /// After a successful export this device is wiped. All songs are deleted and every PlayerPrefs
+    /// key is removed, not just this game's settings.
+    /// </summary>
+    private void ExportTransferSuccess(Notification n)
+    {
+        string sAccountId = n.Body as string;
+        ServiceLocator.Get.GetService<SongLibraryModel>().DeleteAllSongs();
+        PlayerPrefs.DeleteAll();
+
+        // The exported account id is shown to the player in the success alert.
+        m_exportSuccessAlertPresenter.Open(new TWSError(ErrorType.NONE, sAccountId));
+    }
+    
+    private void ExportTransferFailed(Notification n)
+    {
+        m_exportFailedAlertPresenter.Open();
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Placement that instantiates a DifficultyLevelView prefab.
+/// </summary>
+public class DifficultyLevelPlacement : PrefabGenericObjectPlacement<DifficultyLevelView> {}

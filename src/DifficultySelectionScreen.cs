@@ -1,0 +1,8 @@
+/// <summary>
+/// Place key for the difficulty selection screen.
+/// </summary>
+public class DifficultySelectionScreen : Place {
+    public static readonly DifficultySelectionScreen PLACE = new DifficultySelectionScreen();
+
+    protected DifficultySelectionScreen() : base( "difficulty_selection") { }
+}

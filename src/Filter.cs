@@ -1,0 +1,7 @@
+/// <summary>
+/// Generic predicate for keeping or dropping items of type T.
+/// </summary>
+public interface Filter<T>
+{
+    bool Accept(T obj);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Factory for free song cells.
+/// </summary>
+public class FreeSongCellFactory : GenericCellViewFactory<FreeSongCellView>
+{
+}

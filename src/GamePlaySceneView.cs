@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GamePlaySceneView : MBView {
+	public GamePlaySceneView () : base () {}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Builds GoldNotePackCellView cells for the pack list.
+/// </summary>
+public class GoldNotePackCellFactory : GenericCellViewFactory<GoldNotePackCellView>
+{
+}

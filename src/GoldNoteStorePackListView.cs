@@ -1,0 +1,6 @@
+/// <summary>
+/// List view whose cells come from GoldNotePackCellFactory.
+/// </summary>
+public class GoldNoteStorePackListView : GenericCellListView<GoldNotePackCellView, GoldNotePackCellFactory>
+{
+}

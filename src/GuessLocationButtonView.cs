@@ -1,0 +1,19 @@
+/// <summary>
+/// View holding the guess-location button.
+/// </summary>
+public class GuessLocationButtonView : MBView
+{
+    public LLButtonPlacement m_getLocationButton;
+
+    public UIButton GetLocationButton
+    {
+        get
+        {
+            return m_getLocationButton.ManagedObject;
+        }
+    }
+
+    public override void Reset()
+    {
+    }
+}

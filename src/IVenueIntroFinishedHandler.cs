@@ -1,0 +1,6 @@
+/// <summary>
+/// Callback raised when the venue intro finishes.
+/// </summary>
+public interface IVenueIntroFinishedHandler {
+	void OnVenueIntroFinished();
+}

@@ -1,0 +1,2 @@
+public class LL2DifficultySelectionView : DifficultySelectionView {
+}

@@ -1,0 +1,40 @@
+using MiscUI;
+using UnityEngine;
+
+/// <summary>
+/// Footer list cell; its size is set explicitly on reset.
+/// </summary>
+public class LeaderBoardFooterCellView : MBView
+{	
+	public UIButton m_moreButton;
+	public ContainerClippingUIListButton m_uiListButton;
+	public float m_cellWidth = 8.7375f;
+	public float m_cellHeight = 1.0875f;
+	
+	public LeaderBoardFooterCellView()
+	{
+	}
+	
+	public IUIListObject ListObject
+	{
+		get { return m_uiListButton; }	
+	}
+	
+	public UIButton MoreButton
+	{
+		get { return m_moreButton;}
+	}
+	
+	/// <summary>
+	/// The More button is registered as a child control so it clips with the list cell.
+	/// </summary>
+	public override void Reset()
+	{
+		m_uiListButton.ChildControls = new AutoSpriteControlBase[] 
+		{ 
+			m_moreButton
+		};
+		
+		m_uiListButton.SetSize(m_cellWidth, m_cellHeight);
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// List view that shows leaderboard song cells.
+/// </summary>
+public class LeaderBoardSongSelectionListView : GenericCellListView<LeaderBoardSongSelectionCellView, LeaderBoardSongSelectionCellFactory> { }

@@ -1,0 +1,7 @@
+/// <summary>
+/// Looks up localized text by tag.
+/// </summary>
+public interface LocalizationService
+{
+    string GetString(string tag);
+}

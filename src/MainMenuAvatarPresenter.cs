@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class MainMenuAvatarPresenter : AvatarPresenter, IPresenter
+{
+    public bool cycleAllAnimationsInEditor = false;
+
+    private AvatarClosetModel Closet
+    {
+        get
+        {
+            return ServiceLocator.Get.GetService<AvatarClosetModel>();
+        }
+    }
+
+    /// <summary>
+    /// Applies the saved look once the closet loads; IsLoaded stops it running again.
+    /// </summary>
+    private void Update()
+    {
+        if (!this.IsLoaded)
+        {
+            // The AvatarModel must be on the parent object or LoadConfiguration throws.
+            AvatarModel acm = this.transform.parent.GetComponent<AvatarModel>();
+            if ( Closet.IsLoaded )
+            {
+                acm.LoadConfiguration();
+                // The first child takes the model's scale so it matches the model's size.
+                this.transform.GetChild(0).transform.localScale = acm.transform.localScale;
+                this.IsLoaded = true;
+            }
+        }
+    }
+
+    protected override AvatarAnimation GetNextAnimation()
+    {
+        // Only idle for now...
+        return AvatarAnimation.Idle;
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback that receives one notification.
+/// </summary>
+public delegate void NotificationTypeListener(Notification n);

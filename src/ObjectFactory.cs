@@ -1,0 +1,7 @@
+/// <summary>
+/// Hands out instances of activatable objects.
+/// </summary>
+public interface ObjectFactory<T> where T : class, Activatable
+{
+	T GetInstance();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Placement that manages an OfferPanelView prefab instance.
+/// </summary>
+public class OfferPanelPlacement : PrefabGenericObjectPlacement<OfferPanelView>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Opens the OpenFeint dashboard.
+/// </summary>
+public interface OpenFeintFacade {
+	void OpenDashboard();
+}

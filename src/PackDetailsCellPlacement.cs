@@ -1,0 +1,6 @@
+/// <summary>
+/// Places a pack song cell prefab.
+/// </summary>
+public class PackDetailsCellPlacement : PrefabGenericObjectPlacement<PackDetailsCellView>
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Solo play or a challenge.
+/// </summary>
+public enum PerformanceMode {
+        Solo,
+        Challenge     
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Raised once a place has finished loading.
+/// </summary>
+public enum PlaceNotifications {
+	PLACE_DID_LOAD
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Presenter bound to one place.
+/// </summary>
+public interface PlacePresenter : Presenter
+{
+	Place Place { get;}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// PlayHaven service; Init comes before MoreGames.
+/// </summary>
+public interface PlayHavenService
+{
+    void Init();
+    void MoreGames();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns the product name.
+/// </summary>
+public interface ProductInfoService
+{
+    string GetProductName();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SongCreditsScreen : Place
+{
+    protected SongCreditsScreen() : base("song_credits") { }
+    public static readonly SongCreditsScreen PLACE = new SongCreditsScreen();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// List view that builds its cells through the credits selection cell factory.
+/// </summary>
+public class SongCreditsSelectionListView : GenericCellListView<SongCreditsSelectionCellView, SongCreditsSelectionCellFactory>
+{
+}

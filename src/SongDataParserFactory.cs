@@ -1,0 +1,6 @@
+/// <summary>
+/// A new parser each call, so parse state is not shared.
+/// </summary>
+public interface SongDataParserFactory {
+	SongDataParser NewParserInstance ();
+}

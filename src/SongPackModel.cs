@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// A song pack with its songs, price in gold notes and ownership.
+/// </summary>
+public interface SongPackModel : Model
+{
+    string Id { get; }
+
+    string PackName { get; }
+
+    bool IsOwned { get; set; }
+
+    bool IsFree { get; }
+    DateTime ReleaseDate { get; set; }
+
+    int Rank{ get; set; }
+
+    int SongQty { get; }
+
+    int GenreID { get; }
+
+    int GoldNotesQty { get;}
+
+    bool IsPackActive { get; set; }
+
+    List<SongModel> Songs { get; }
+
+    NotificationManager NotificationManager { get; }
+
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// STOPPED is first and the default.
+/// </summary>
+public enum SongSamplePlayState
+{
+    STOPPED,
+    PLAYING,
+    PAUSED
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Creates SongSelectionCellView cells for the song list.
+/// </summary>
+public class SongSelectionCellFactory : GenericCellViewFactory<SongSelectionCellView> {}

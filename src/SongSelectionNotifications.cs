@@ -1,0 +1,3 @@
+public enum SongSelectionNotifications {
+        SONG_NOT_FULLY_DOWNLOADED
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class SongService : MonoBehaviour
+{
+	public abstract SongModel GetSongModel(string songId);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Shows a number of stars.
+/// </summary>
+public interface SongStarsView: View {    
+    void ShowStars (int nStars);
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Creates SongStoreGenreCellView cells.
+/// </summary>
+public class SongStoreGenreCellFactory : GenericCellViewFactory<SongStoreGenreCellView> {}

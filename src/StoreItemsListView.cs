@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Scrolling list of store rows built by StoreItemsCellFactory.
+/// </summary>
+public class StoreItemsListView : GenericCellListView<StoreItemsCellView,StoreItemsCellFactory> {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Library tab view; all layout comes from StoreSubviewView.
+/// </summary>
+public class StoreLibraryView : StoreSubviewView
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Builds venue cells for the venue list.
+/// </summary>
+public class VenueCellFactory : GenericCellViewFactory<VenueCellView>
+{
+}

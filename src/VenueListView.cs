@@ -1,0 +1,6 @@
+/// <summary>
+/// Cell list view for venues.
+/// </summary>
+public class VenueListView : GenericCellListView<VenueCellView, VenueCellFactory>
+{
+}

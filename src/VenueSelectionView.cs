@@ -1,0 +1,6 @@
+/// <summary>
+/// Venue screen view.
+/// </summary>
+public class VenueSelectionView : SongMgmtScreenViewBase 
+{
+}

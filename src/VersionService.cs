@@ -1,0 +1,6 @@
+/// <summary>
+/// Supplies the app version as a display string.
+/// </summary>
+public interface VersionService {
+    string GetVersionName();
+}
