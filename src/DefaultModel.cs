@@ -1,0 +1,5 @@
+/// <summary>
+/// Model of the screens that show no data.
+/// </summary>
+public class DefaultModel : Model {
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Marker of the older presenters of the lyric game scene.
+/// </summary>
+public interface IPresenter {
+}
