@@ -46,7 +46,7 @@ public class AvatarConfig : JsonWriteable {
         {
             foreach (int id in ItemIds)
             {
-                w.WriteJson(id);
+                w.Write(id);
             }
         }
         w.WriteArrayEnd();

@@ -144,8 +144,8 @@ public class AvatarItemPack : JsonWriteable, IAvatarItemPack
             AssetBundleCreateRequest BundleFromDisk = AssetBundle.CreateFromMemory(FileData);
             yield return BundleFromDisk;
             // LoadAll runs before mainAsset is read; its count is only logged.
-            Object[] bundleData = BundleFromDisk.assetBundle.LoadAll();
-            Debug.Log("Bundle Count = " + bundleData.Length);
+            Object[] diskBundleData = BundleFromDisk.assetBundle.LoadAll();
+            Debug.Log("Bundle Count = " + diskBundleData.Length);
             Item = ((GameObject)BundleFromDisk.assetBundle.mainAsset).GetComponent<AvatarItem>();
             // Unload(false) frees the bundle but keeps loaded objects, so Item stays usable
             // afterwards.

@@ -299,7 +299,7 @@ public class AvatarModel : MonoBehaviour, Model
         bool hasItemOfType = false;
         foreach (int id in Config.ItemIds)
         {
-            AvatarItemData itemData = Closet.GetItemData(id);
+            IAvatarItemPack itemData = Closet.GetItemData(id);
             if (itemData.ItemType == type)
             {
                 hasItemOfType = true;

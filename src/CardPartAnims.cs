@@ -47,5 +47,8 @@ public enum CardPartAnims
     EarlyLeft = 32,
     EarlyMiddle = 33,
     EarlyRight = 34,
-    EarlySingle = 35
+    EarlySingle = 35,
+
+    RightToWrong = 36,
+    RightToWrongLegend = 40
 }

@@ -389,10 +389,10 @@ public class CueCard : MonoBehaviour
             if (part.Active)
                 this.ActivePartsCount++;
             
-            // A single part gets FirstAndLast. Otherwise the index picks First, Last or Middle.
-            CardPieceType pieceType = (partCount == 1 ? CardPieceType.FirstAndLast :
-                    i == 0 ? CardPieceType.First :
-                    i == partCount - 1 ? CardPieceType.Last : CardPieceType.Middle);
+            // A single part gets Single. Otherwise the index picks Left, Right or Middle.
+            CardPieceType pieceType = (partCount == 1 ? CardPieceType.Single :
+                    i == 0 ? CardPieceType.Left :
+                    i == partCount - 1 ? CardPieceType.Right : CardPieceType.Middle);
 
             // Each part is handed its predecessor, forming a chain in lyric order.
             previousPart = this.AddCardPart(part, pieceType, previousPart, i == partCount - 1);   

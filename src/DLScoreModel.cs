@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DLScoreModel : SongStarsModel {
+public class DLScoreModel : ScoreModel {
 	private int m_points;
 	private MySilverStarsModel m_silverStarsModel;
 	private int m_highestLevel = 1;

@@ -255,7 +255,7 @@ public class ItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, ItemSt
     }
 
     // The configuration is applied once, after all changes are made.
-    Model.Avatar.ApplyConfig();
+    Model.Avatar.ApplyConfig(false);
   }
   
   #endregion

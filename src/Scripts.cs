@@ -342,7 +342,7 @@
     switch (State)
     {
     case CardPartState.Idle:
-    cardPartAnims = Part.Active ? ScoreModel.LegendPowerActive ? CardPartAnims.IdleLeftLegend : CardPartAnims.IdleLeft : CardPartAnims.InactiveLeft;
+    cardPartAnims = Part.Active ? ScoreModel.LegendPowerActive ? CardPartAnims.LegendLeft : CardPartAnims.IdleLeft : CardPartAnims.InactiveLeft;
     break;
     case CardPartState.Highlight:
     cardPartAnims = Part.Active ? CardPartAnims.HighlightedLeft : CardPartAnims.InactiveHighlightedLeft;

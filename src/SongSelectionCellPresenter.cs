@@ -35,7 +35,7 @@ public class SongSelectionCellPresenter : MBGenericViewComponentPresenter<SongMo
     UpdateDisplay();
   }
 
-  private void OnSongDownloadStatus(LL2.Core.Notification n) {
+  private void OnSongDownloadStatus(Notification n) {
     if (Model.DownloadState == DownloadState.DOWNLOADED) {
       UsePlayableSong();
       DisplayStarsOrDownloadControls();

@@ -122,9 +122,9 @@ public class StorePresenter : SongMgmtScreenPresenter<StoreModel, StoreView>
         }
 
         // update the model to make the default subview the paid subview
-        if (Model.ActiveSubview == StoreSubViewType.NONE)
+        if (Model.ActiveSubview == StoreSubViewType.UNSET)
         {
-            // NONE only occurs before the first visit. A stored choice from an earlier visit is
+            // UNSET only occurs before the first visit. A stored choice from an earlier visit is
             // kept.
             Model.ActiveSubview = StoreSubViewType.PAID;
         }

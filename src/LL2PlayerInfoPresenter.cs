@@ -1,0 +1,61 @@
+using System;
+
+/// <summary>
+/// The LL2 top bar: shows the model's screen title and the balances, loading them and showing them
+/// again whenever a balance updates. With ReportInternetDrops set, a failed server check opens the
+/// internet drop alert.
+/// </summary>
+public class LL2PlayerInfoPresenter : MBGenericViewComponentPresenter<LL2PlayerInfoModel, PlayerInfoView>
+{
+	public TWSErrorAlertPopupPresenter m_internetDropAlert;
+
+	private bool m_reportInternetDrops;
+
+	public bool ReportInternetDrops
+	{
+		set
+		{
+			NetworkAccessModel network = ServiceLocator.Get.GetService<NetworkAccessModel>();
+			network.LoadFailed -= OnNetworkAccessFailed;
+			if (value)
+			{
+				network.LoadFailed += OnNetworkAccessFailed;
+			}
+			m_reportInternetDrops = value;
+		}
+	}
+
+	public override void Bind()
+	{
+		Model.GoldNotes.LoadSucceeded += OnBalanceUpdated;
+		Model.SilverStars.LoadSucceeded += OnBalanceUpdated;
+	}
+
+	public override void Go()
+	{
+		m_view.TitleLabel.Text = Model.ScreenTitle;
+		m_view.ShowBalances(Model.GoldNotes, Model.SilverStars);
+		Model.Load();
+	}
+
+	public override void Unbind()
+	{
+		Model.GoldNotes.LoadSucceeded -= OnBalanceUpdated;
+		Model.SilverStars.LoadSucceeded -= OnBalanceUpdated;
+		if (m_reportInternetDrops)
+		{
+			ReportInternetDrops = false;
+		}
+	}
+
+	private void OnBalanceUpdated(object sender, EventArgs args)
+	{
+		m_view.ShowBalances(Model.GoldNotes, Model.SilverStars);
+	}
+
+	private void OnNetworkAccessFailed(object sender, EventArgs args)
+	{
+		NetworkAccessModel network = sender as NetworkAccessModel;
+		m_internetDropAlert.Open(new TWSError(network.ErrorType, network.ErrorMessage));
+	}
+}

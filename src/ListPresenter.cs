@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Fills its list view with one cell and cell presenter per item model, filtered by the active
+/// filter and sorted by the chosen sort (DefaultSort until SortList is called).
+/// </summary>
+public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemViewType, ItemPresenterType> : MBGenericViewComponentPresenter<ModelType, ViewType>
+	where ModelType : class, Model
+	where ViewType : ListView
+	where ItemModelType : class, Model
+	where ItemViewType : AbstractCellViewContent
+	where ItemPresenterType : MBGenericPresenter<ItemModelType, ItemViewType>
+{
+	private List<ItemPresenterType> m_itemPresenters = new List<ItemPresenterType>();
+	private IComparer<ItemModelType> m_sort;
+	private Filter<ItemModelType> m_filter;
+
+	protected abstract List<ItemModelType> ItemModelList { get; }
+
+	protected virtual IComparer<ItemModelType> DefaultSort
+	{
+		get { return null; }
+	}
+
+	public Filter<ItemModelType> ActiveFilter
+	{
+		get { return m_filter; }
+	}
+
+	public int NumItemsPresented
+	{
+		get { return m_itemPresenters.Count; }
+	}
+
+	/// <summary>
+	/// Where the next cell goes in the scroll list: after every item already in it.
+	/// </summary>
+	protected virtual int NextAddItemPosition
+	{
+		get { return m_view.ScrollList.Count; }
+	}
+
+	public override void Go()
+	{
+		ClearItems();
+		List<ItemModelType> items = new List<ItemModelType>();
+		foreach (ItemModelType item in ItemModelList)
+		{
+			if (m_filter == null || m_filter.Accept(item))
+			{
+				items.Add(item);
+			}
+		}
+		IComparer<ItemModelType> sort = m_sort != null ? m_sort : DefaultSort;
+		if (sort != null)
+		{
+			items.Sort(sort);
+		}
+		CreateList(items);
+		AfterCreateListComplete();
+	}
+
+	public override void Unbind()
+	{
+		ClearItems();
+	}
+
+	public void SortList(IComparer<ItemModelType> sort)
+	{
+		m_sort = sort;
+		Go();
+	}
+
+	public void FilterList(Filter<ItemModelType> filter)
+	{
+		m_filter = filter;
+		Go();
+	}
+
+	public void ClearFilter()
+	{
+		FilterList(null);
+	}
+
+	protected virtual void CreateList(List<ItemModelType> items)
+	{
+		foreach (ItemModelType item in items)
+		{
+			View cell = m_view.AddItem(NextAddItemPosition);
+			ItemPresenterType presenter = cell.GetPresenter<ItemPresenterType>();
+			m_itemPresenters.Add(presenter);
+			presenter.GoWith(item);
+		}
+	}
+
+	protected virtual void AfterCreateListComplete()
+	{
+	}
+
+	/// <summary>
+	/// Unbinds every cell presenter; deleting the cell is left to the cell presenter's Unbind.
+	/// </summary>
+	public virtual void ClearItems()
+	{
+		foreach (ItemPresenterType presenter in m_itemPresenters)
+		{
+			presenter.Unbind();
+		}
+		m_itemPresenters.Clear();
+	}
+}

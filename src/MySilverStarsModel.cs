@@ -1,0 +1,6 @@
+/// <summary>
+/// Silver star balance; the twin of MyGoldNotesModel.
+/// </summary>
+public interface MySilverStarsModel : MyCurrencyModel
+{
+}

@@ -1,0 +1,50 @@
+// Stand-in for the sprite/GUI toolkit's scrolling list (UIScrollList). Nothing is drawn or scrolled on
+// screen: the list keeps its items, in order, as children of its own object, and its scroll position.
+// An item whose object is destroyed or made inactive (handed back to a pool) leaves the list.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIScrollList : MonoBehaviour {
+	readonly List<IUIListObject> m_items = new List<IUIListObject>();
+
+	/// <summary>
+	/// From 0 (top) to 1 (bottom).
+	/// </summary>
+	public float ScrollPosition { get; private set; }
+
+	public int Count {
+		get {
+			Prune();
+			return m_items.Count;
+		}
+	}
+
+	void Prune() {
+		m_items.RemoveAll(item => item.gameObject == null || !item.gameObject.active);
+	}
+
+	/// <summary>
+	/// Clones the prefab under the list and adds it at the end.
+	/// </summary>
+	public IUIListObject CreateItem(GameObject prefab) {
+		GameObject go = (GameObject) Object.Instantiate(prefab);
+		IUIListObject item = go.GetComponent(typeof(IUIListObject)) as IUIListObject;
+		AddItem(item);
+		return item;
+	}
+
+	public void AddItem(IUIListObject item) {
+		InsertItem(item, Count);
+	}
+
+	public void InsertItem(IUIListObject item, int position) {
+		Prune();
+		m_items.Remove(item);
+		item.gameObject.transform.parent = transform;
+		m_items.Insert(position, item);
+	}
+
+	public void ScrollListTo(float pos) {
+		ScrollPosition = pos;
+	}
+}
