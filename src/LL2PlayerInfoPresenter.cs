@@ -2,26 +2,27 @@ using System;
 
 /// <summary>
 /// The LL2 top bar: shows the model's screen title and the balances, loading them and showing them
-/// again whenever a balance updates. With ReportInternetDrops set, a failed server check opens the
+/// again whenever a balance updates. With ReportInternetDrops set, losing the server opens the
 /// internet drop alert.
 /// </summary>
 public class LL2PlayerInfoPresenter : MBGenericViewComponentPresenter<LL2PlayerInfoModel, PlayerInfoView>
 {
 	public TWSErrorAlertPopupPresenter m_internetDropAlert;
 
-	private bool m_reportInternetDrops;
-
+	/// <summary>
+	/// Takes effect only while the server is reachable: the screens report an unreachable server
+	/// themselves when they bind.
+	/// </summary>
 	public bool ReportInternetDrops
 	{
 		set
 		{
 			NetworkAccessModel network = ServiceLocator.Get.GetService<NetworkAccessModel>();
 			network.LoadFailed -= OnNetworkAccessFailed;
-			if (value)
+			if (value && network.IsInternetReachable)
 			{
 				network.LoadFailed += OnNetworkAccessFailed;
 			}
-			m_reportInternetDrops = value;
 		}
 	}
 
@@ -42,10 +43,8 @@ public class LL2PlayerInfoPresenter : MBGenericViewComponentPresenter<LL2PlayerI
 	{
 		Model.GoldNotes.LoadSucceeded -= OnBalanceUpdated;
 		Model.SilverStars.LoadSucceeded -= OnBalanceUpdated;
-		if (m_reportInternetDrops)
-		{
-			ReportInternetDrops = false;
-		}
+		ReportInternetDrops = false;
+		m_internetDropAlert.Close();
 	}
 
 	private void OnBalanceUpdated(object sender, EventArgs args)

@@ -6,7 +6,7 @@ using System;
 /// </summary>
 public class SettingsTWServiceConfig : TWServiceConfig
 {
-	public const string DEFAULT_SERVICE_URL = "http://127.0.0.1:8642/";
+	private const string DEFAULT_SERVICE_URL = "http://127.0.0.1:8642/";
 
 	public string ServiceUrl
 	{

@@ -6,13 +6,12 @@ public class SongThumbnailPresenter : MBGenericViewComponentPresenter<SongModel,
 {
 	private SongModel m_boundSong;
 
-	public void GoWith()
-	{
-		GoWith(Model);
-	}
-
+	/// <summary>
+	/// Unbinds first, since callers GoWith again without Unbind.
+	/// </summary>
 	public override void Bind()
 	{
+		Unbind();
 		m_boundSong = Model;
 		m_boundSong.NotificationManager.RegisterListener(LLNotifications.SONG_THUMBNAIL_LOADED, OnThumbnailLoaded);
 	}

@@ -14,6 +14,9 @@ public abstract class TWAppServiceLoader : ServiceLoader
 		new FactoryServiceRegistration<AssetDownloadModel, FakeAssetDownloadModel>().SetServiceRegistration(this);
 		new FactoryServiceRegistration<PlaceHistoryModel, SimplePlaceHistoryModel>().SetServiceRegistration(this);
 		new FactoryServiceRegistration<VersionService, AssemblyVersionService>().SetServiceRegistration(this);
+		new FactoryServiceRegistration<VolumeModel, PlayerPrefsVolumeModel>().SetServiceRegistration(this);
+
+		new FactoryServiceRegistration<TWServiceConfig, SettingsTWServiceConfig>().SetServiceRegistration(this);
 
 		// Store and downloads
 		new FactoryServiceRegistration<StoreModel, TWStoreModel>().SetServiceRegistration(this);

@@ -13,9 +13,15 @@ public static class TWUtils {
 		return int.TryParse( s, NumberStyles.Integer, CultureInfo.InvariantCulture, out val ) ? val : def;
 	}
 
+	/// <summary>
+	/// Reads "true"/"false" and, as the server sends flags, "1"/"0".
+	/// </summary>
 	public static bool ParseBool( string s, bool def = false ){
 		bool val;
-		return bool.TryParse( s, out val ) ? val : def;
+		if( bool.TryParse( s, out val ) ){
+			return val;
+		}
+		return s == "1" || ( s != "0" && def );
 	}
 
 	public static float ParseFloat( string s, float def = 0f ){

@@ -98,58 +98,78 @@ public class DLGamePlayTests
 		Assert.Equal(6, choreography.GetMove(active).MoveEndsOnBeat);
 	}
 
+	/// <summary>
+	/// The move board as the game scene holds it: sprite pools for taps and arrows, and a frame
+	/// with the EZ input area over a button, the grid and the two labels.
+	/// </summary>
+	static DLDataDrivenMoveViewFactoryComponent MoveBoards()
+	{
+		PoolableSprite sprite = new GameObject("sprite").AddComponent<PoolableSprite>();
+		DLDataDrivenMoveViewFactoryComponent boards = new GameObject("boards").AddComponent<DLDataDrivenMoveViewFactoryComponent>();
+		boards.m_tapFactory = new GameObject("taps").AddComponent<SpritePoolComponent>();
+		boards.m_arrowFactory = new GameObject("arrows").AddComponent<SpritePoolComponent>();
+		boards.m_tapFactory.m_prefabs = boards.m_arrowFactory.m_prefabs = new[] { sprite };
+		DLMoveBoardFrameView frame = new GameObject("frame").AddComponent<DLMoveBoardFrameView>();
+		frame.m_danceBoardGrid = frame.gameObject.AddComponent<DLDanceBoardGrid>();
+		frame.m_danceBoardGrid.m_gridSprites = new PackedSprite[0];
+		GameObject input = new GameObject("input");
+		input.transform.parent = frame.transform;
+		frame.m_gestureInputArea = input.AddComponent<DLEZGestureInputArea>();
+		frame.m_gestureInputArea.m_inputControl = input.AddComponent<UIButton>();
+		frame.m_moveLabel = input.AddComponent<DLBeatText>();
+		frame.m_countdownLabel = frame.gameObject.AddComponent<DLBeatText>();
+		boards.m_frameFactory = new GameObject("frames").AddComponent<DLMoveBoardFrameViewFactory>();
+		boards.m_frameFactory.m_prefabs = new[] { frame };
+		return boards;
+	}
+
 	[Fact]
-	public void Scratch()
+	public void ASwipeAlongTheArrowsOnTheBeatScoresAndOneTheOtherWayFails()
 	{
 		PlayerLoop.Reset();
-		PoolableSprite ps = new GameObject("sprite").AddComponent<PoolableSprite>();
-		SpritePoolComponent taps = new GameObject("taps").AddComponent<SpritePoolComponent>(); taps.m_prefabs = new[] { ps };
-		SpritePoolComponent arrows = new GameObject("arrows").AddComponent<SpritePoolComponent>(); arrows.m_prefabs = new[] { ps };
-		GameObject frameGo = new GameObject("frame"); DLMoveBoardFrameView frame = frameGo.AddComponent<DLMoveBoardFrameView>();
-		GameObject inputGo = new GameObject("input"); inputGo.transform.parent = frameGo.transform;
-		UIButton button = inputGo.AddComponent<UIButton>();
-		frame.m_gestureInputArea = inputGo.AddComponent<DLEZGestureInputArea>(); frame.m_gestureInputArea.m_inputControl = button;
-		frame.m_danceBoardGrid = frameGo.AddComponent<DLDanceBoardGrid>(); frame.m_danceBoardGrid.m_gridSprites = new PackedSprite[0];
-		GameObject l1 = new GameObject("l1"); l1.transform.parent = frameGo.transform; frame.m_moveLabel = l1.AddComponent<DLBeatText>();
-		GameObject l2 = new GameObject("l2"); l2.transform.parent = frameGo.transform; frame.m_countdownLabel = l2.AddComponent<DLBeatText>();
-		DLMoveBoardFrameViewFactory frames = new GameObject("frames").AddComponent<DLMoveBoardFrameViewFactory>(); frames.m_prefabs = new[] { frame };
-		DLDataDrivenMoveViewFactoryComponent f = new GameObject("f").AddComponent<DLDataDrivenMoveViewFactoryComponent>();
-		f.m_tapFactory = taps; f.m_arrowFactory = arrows; f.m_frameFactory = frames;
-		string json = @"{""SongId"":""7"",""FirstBeatOff"":0.5,""BPM"":120,""MoveDefinitions"":[{""MoveBeatLen"":4,""MoveName"":""Sw"",""MoveId"":""sw"",
-			""Gestures"":[{""GestureType"":1,""BeatBindings"":[{""PerfectBeat"":0}],""SwipeSpline"":[{""x"":0,""y"":0,""z"":0},{""x"":0,""y"":2,""z"":0}]}]}],
-			""Choreography"":{""MoveTimelines"":[{""StartBeat"":5,""Moves"":[{""MoveId"":""sw"",""MoveItrs"":2}]}]}}";
-		DLSongGamePlayData data; Assert.True(DLSongGamePlayData.TryParse(new StringReader(json), out data));
-		System.Console.WriteLine(data.ToJson());
-		f.ConfigureWith(data);
-		GameObject go = new GameObject("audio"); go.AddComponent<AudioSource>();
-		DLAudioSourceAudioPlayerModel player = go.AddComponent<DLAudioSourceAudioPlayerModel>();
+		DLSongGamePlayData song = Song();
+		DLDataDrivenMoveGestureDTO swipe = song.MoveDefinitions[0].Gestures[0].WithGestureType(DLGestureType.SWIPE);
+		swipe.SwipeSpline = new List<DLJsonNestableVector3> { new DLJsonNestableVector3(), new DLJsonNestableVector3 { y = 2 } };
+		DLDataDrivenMoveViewFactoryComponent boards = MoveBoards();
+		boards.ConfigureWith(song);
+		GameObject go = new GameObject("audio");
+		go.AddComponent<AudioSource>();
 		DLGamePlayModel game = new DLGamePlayModel();
-		game.Init(player, PlayerLoop.NewClip(10f), null, new DLScoreModel(), null, data);
-		List<DLMoveScoreEventArgs> scores = new List<DLMoveScoreEventArgs>();
-		game.MoveScoreAdded += (s, a) => scores.Add(a);
+		game.Init(go.AddComponent<DLAudioSourceAudioPlayerModel>(), PlayerLoop.NewClip(10f), null, new DLScoreModel(), null, song);
+		List<DLResultType> results = new List<DLResultType>();
+		game.MoveScoreAdded += (s, a) => results.Add(a.Result.ResultType);
 		game.PlayAudio();
-		DLMovePresenter pres = null; bool pressed = false;
-		while (scores.Count < 2 && game.PlayTime < 9f)
+
+		// Up the arrows on the beat at 2.5 s, then down them on the beat at 4.5 s.
+		float[] swipeTimes = { 2.5f, 4.5f };
+		Vector3[] swipeTo = { Vector3.up, Vector3.down };
+		DLMovePresenter board = null;
+		for (int i = 0; results.Count < 2; )
 		{
 			PlayerLoop.Step();
 			game.UpdateForTime();
-			if (pres == null && game.OnDeckMove != null) {
-				DLMoveView v = f.GetMove("sw"); pres = v.MovePresenter; pres.GestureLayer = 5; pres.InitWith(game.OnDeckMove);
+			if (board == null && game.OnDeckMove != null)
+			{
+				// What the game play presenter does for the move on deck.
+				board = boards.GetMove("clap").MovePresenter;
+				board.InitWith(game.OnDeckMove);
 			}
-			if (pres != null) pres.UpdateForTime();
-			if (!pressed && game.PlayTime >= 2.5f - 0.001f) {
-				pressed = true;
-				DLSwipeGestureView sv = pres.MoveView.Gestures[0] as DLSwipeGestureView;
-				Vector3 p = sv.Arrows[0].transform.position;
-				System.Console.WriteLine("arrows " + sv.Arrows.Length + " at " + p.x + "," + p.y + " state " + game.ActiveMove.MoveState + " input " + pres.MoveView.GestureInputArea.InputEnabled);
-				button = (pres.MoveView.GestureInputArea as DLEZGestureInputArea).m_inputControl;
-				Ray r = new Ray(new Vector3(p.x, p.y, -10), Vector3.forward);
-				button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS, ray = r, devicePos = Vector3.zero });
-				button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = r, devicePos = Vector3.down });
-				button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.RELEASE, ray = r, devicePos = Vector3.up });
+			if (board != null)
+			{
+				board.UpdateForTime();
+			}
+			if (i < 2 && game.PlayTime >= swipeTimes[i] - 0.001f)
+			{
+				Vector3 arrow = (board.MoveView.Gestures[0] as DLSwipeGestureView).Arrows[0].transform.position;
+				POINTER_INFO ptr = new POINTER_INFO { ray = new Ray(arrow - Vector3.forward, Vector3.forward) };
+				UIButton area = (board.MoveView.GestureInputArea as DLEZGestureInputArea).m_inputControl;
+				area.OnInput(ptr);
+				ptr.evt = POINTER_INFO.INPUT_EVENT.DRAG;
+				ptr.devicePos = swipeTo[i++];
+				area.OnInput(ptr);
 			}
 		}
-		foreach (var a in scores) System.Console.WriteLine("score " + a.MoveItr + " " + a.Result + " " + a.Points);
-		foreach (var e in PlayerLoop.Errors) System.Console.WriteLine("ERR " + e);
+
+		Assert.Equal(new[] { DLResultType.PERFECT, DLResultType.FAIL }, results.GetRange(0, 2));
 	}
 }

@@ -13,41 +13,19 @@ using Xunit;
 /// </summary>
 public class ServerTests : IDisposable
 {
-	class AppServiceLoader : LL2ServiceLoader
-	{
-		protected override void DoSetFactoryServiceRegistrations()
-		{
-			base.DoSetFactoryServiceRegistrations();
-			new FactoryServiceRegistration<AccountModel, TmpAccount>().SetServiceRegistration(this);
-			new FactoryServiceRegistration<NetworkAccessModel, TmpNet>().SetServiceRegistration(this);
-			new FactoryServiceRegistration<TWServiceConfig, SettingsTWServiceConfig>().SetServiceRegistration(this);
-		}
-	}
-	public class TmpAccount : AbstractCoLoadableModel, AccountModel
-	{
-		public string UUID { get { return "tmp-uuid"; } }
-		protected override System.Collections.IEnumerator DoLoadCoroutine() { LoadSuccess(); yield break; }
-		protected override void DoUnload() {}
-	}
-	public class TmpNet : AbstractCoLoadableModel, NetworkAccessModel
-	{
-		public bool CheckAndUpdateLLServerReachability() { return true; }
-		public bool IsInternetReachable { get { return true; } }
-		public void TWSReachable() {}
-		public void UpdateForError(ErrorType t) {}
-		protected override System.Collections.IEnumerator DoLoadCoroutine() { LoadSuccess(); yield break; }
-		protected override void DoUnload() {}
-	}
-
 	private readonly GameServer m_server = new GameServer();
 	private readonly string m_dataPath = Directory.CreateTempSubdirectory("server-tests").FullName;
 
+	/// <summary>
+	/// The first scene's services, the song library of the song management scene, a fresh data
+	/// folder and the client pointed at the server.
+	/// </summary>
 	public ServerTests()
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
 		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
 		PlayerLoop.Reset();
-		new GameObject("startup").AddComponent<AppServiceLoader>().LoadServices(true);
+		new GameObject("startup").AddComponent<LL2ServiceLoader>().LoadServices(true);
 		GameObject library = new GameObject("song library");
 		library.AddComponent<FSSongLibraryModel>();
 		library.AddComponent<SongLibraryModelServiceRegistration>();
@@ -85,7 +63,6 @@ public class ServerTests : IDisposable
 		StoreModel store = Service<StoreModel>();
 		store.Load();
 		RunUntil(() => store.IsLoaded || store.IsError);
-		foreach (var e in PlayerLoop.Errors) Console.WriteLine("LOOPERR " + e);
 		Assert.True(store.IsLoaded, store.ErrorMessage);
 		return store;
 	}
@@ -120,17 +97,14 @@ public class ServerTests : IDisposable
 			Assert.Equal(GameServer.StartGoldNotes - 100, Service<MyGoldNotesModel>().Qty);
 			Assert.True(store.SongPacks[0].IsOwned);
 			Assert.Equal(new[] { "1001", "1002" }, store.StoreLibrarySongs.Select(s => s.Id));
+			RunUntil(() => store.SongPacks[0].Songs.All(s => s.DownloadState == DownloadState.DOWNLOADED));
+			Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title));
 
 			result = PurchaseNotifications.PURCHASE_VERIFICATION_REQUEST;
 			store.PurchasePack("3002");
 			RunUntil(() => result != PurchaseNotifications.PURCHASE_VERIFICATION_REQUEST);
 			Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, result);
 			Assert.False(store.SongPacks[1].IsOwned);
-			RunUntil(() => store.SongPacks[0].Songs.All(x => x.DownloadState == DownloadState.DOWNLOADED));
-			foreach (var e in PlayerLoop.Errors) Console.WriteLine("LOOPERR " + e);
-			Console.WriteLine("STATES " + string.Join(",", store.SongPacks[0].Songs.Select(x => x.DownloadState)));
-			Console.WriteLine("FILES " + string.Join(",", Directory.GetFiles(m_dataPath, "*", SearchOption.AllDirectories)));
-			Console.WriteLine("LIB " + string.Join(",", Service<SongLibraryModel>().PlayableSongs.Select(x => x.Title + "/" + x.Id)));
 		}
 		finally
 		{
@@ -161,21 +135,6 @@ public class ServerTests : IDisposable
 		Assert.Equal(new[] { 1, 2, 3, 4 }, board.Scores.Select(s => s.Rank));
 		Assert.Equal("Ana", board.Scores[0].PlayerName);
 		Assert.Equal(1, board.PlayerItemIndex);
-	}
-
-	[Fact]
-	public void TmpDlParse()
-	{
-		string xml = new System.Net.Http.HttpClient().GetStringAsync(m_server.Url + "files/song/1003.xml").Result;
-		var p = new DLSongDataParser();
-		var song = new TWSongModel();
-		Assert.True(p.ReadTo(song, new StringReader(xml)), p.Error);
-		var gp = (DLSongGamePlayData)p.GamePlayData;
-		Console.WriteLine("DL " + song.Title + " " + song.Id + " " + gp.BPM + " " + gp.MoveDefinitions.Length + " " + gp.MoveDefinitions[0].Gestures[0].GestureType + " " + gp.Choreography.MoveTimelines[0].Moves[0].MoveItrs + " len " + p.SongLength);
-		LL2ReadOnlySong ll2;
-		Assert.True(LL2ReadOnlySong.SongObjectMapper.TryParse(new StringReader(xml), out ll2));
-		ll2.Difficulty = DifficultyLevel.Expert;
-		Console.WriteLine("LL2 " + ll2.Title + " " + ll2.SongId + " " + ll2.Lyrics.Length + " beats " + ll2.Beats.Length + " bpm " + ll2.Bpms[0].Value + " parts " + ll2.Lyrics[0].Parts.Length + " " + ll2.Lyrics[1].Parts[1].StartTime + " " + ll2.Lyrics[1].Position);
 	}
 
 	[Fact]

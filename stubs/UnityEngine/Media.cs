@@ -105,20 +105,24 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		[NonSerialized] float m_time;
+		[NonSerialized] bool m_paused;
 		public float time { get { return m_time; } }
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
+		public float volume { get; set; } = 1f;
 		public bool isPlaying { get { return PlayerLoop.playing.Contains(this); } }
 		public int timeSamples { get { return clip == null ? 0 : (int)(m_time * clip.frequency); } }
 
+		// Play after Pause resumes where the clip was paused.
 		public void Play()
 		{
-			m_time = 0f;
+			if (!m_paused) m_time = 0f;
+			m_paused = false;
 			if (clip != null && !isPlaying) PlayerLoop.playing.Add(this);
 		}
 
-		public void Pause() { PlayerLoop.playing.Remove(this); }
-		public void Stop() { PlayerLoop.playing.Remove(this); m_time = 0f; }
+		public void Pause() { m_paused = isPlaying; PlayerLoop.playing.Remove(this); }
+		public void Stop() { PlayerLoop.playing.Remove(this); m_time = 0f; m_paused = false; }
 		public void PlayOneShot(AudioClip clip) { }
 
 		internal void Advance(float seconds)
