@@ -73,8 +73,8 @@ public class ServerTests : IDisposable
 		StoreModel store = LoadedStore();
 
 		Assert.Equal(GameServer.StartGoldNotes, Service<MyGoldNotesModel>().Qty);
-		Assert.Equal(new[] { "Starter Pack", "Echo Lane Hits" }, store.SongPacks.Select(p => p.PackName));
-		Assert.Equal(new[] { 100, 250 }, store.SongPacks.Select(p => p.GoldNotesQty));
+		Assert.Equal(new[] { "Starter Pack", "Echo Lane Hits", "Free Picks" }, store.SongPacks.Select(p => p.PackName));
+		Assert.Equal(new[] { 100, 250, 0 }, store.SongPacks.Select(p => p.GoldNotesQty));
 		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, store.SongPacks[0].Songs.Select(s => s.Title));
 		Assert.False(store.SongPacks[0].IsOwned);
 		Assert.Equal(new[] { "Open Road", "Open Air" }, store.FreeSongs.Select(s => s.Title));

@@ -50,14 +50,16 @@ namespace UnityEngine
 		{
 			get
 			{
-				Texture2D t = new Texture2D(2, 2);
+				// Data that is no image gives the engine's 8x8 placeholder.
+				Texture2D t = new Texture2D(8, 8);
 				if (bytes != null) t.LoadImage(bytes);
 				return t;
 			}
 		}
 
 		public AssetBundle assetBundle { get { return bytes == null ? null : new AssetBundle { data = bytes }; } }
-		public AudioClip GetAudioClip(bool threeD) { return bytes == null ? null : AudioClip.FromWav(bytes) ?? new AudioClip(); }
+		// Asked before the download is done, the clip is not ready to play until then.
+		public AudioClip GetAudioClip(bool threeD) { return bytes == null ? new AudioClip { source = this } : AudioClip.FromWav(bytes) ?? new AudioClip(); }
 		public void Dispose() { }
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 	}
@@ -88,7 +90,18 @@ namespace UnityEngine
 		internal int frequency = 44100;
 		public int samples { get; internal set; }
 		public float length { get { return frequency == 0 ? 0f : (float)samples / frequency; } }
-		public bool isReadyToPlay { get { return true; } }
+		internal WWW source;
+
+		public bool isReadyToPlay
+		{
+			get
+			{
+				AudioClip sound = source != null && source.isDone ? FromWav(source.bytes) : null;
+				if (sound != null) { frequency = sound.frequency; samples = sound.samples; }
+				if (source != null && source.isDone) source = null;
+				return source == null;
+			}
+		}
 
 		// A PCM wave file: sample rate and sample count from its header; null for other formats.
 		internal static AudioClip FromWav(byte[] b)

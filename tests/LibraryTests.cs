@@ -1,0 +1,352 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Server;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Song downloads, the song library on disk and the song selection screen, on the DL services and
+/// the game server stand-in.
+/// </summary>
+public class LibraryTests : IDisposable
+{
+	private readonly GameServer m_server = new GameServer();
+	private readonly string m_dataPath = Directory.CreateTempSubdirectory("library-tests").FullName;
+
+	/// <summary>
+	/// The first scene's services and the song management scene's song library, on a fresh data
+	/// folder, with the client pointed at the server.
+	/// </summary>
+	public LibraryTests()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
+		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
+		Start();
+	}
+
+	public void Dispose()
+	{
+		m_server.Dispose();
+		PlayerLoop.Reset();
+		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
+		Directory.Delete(m_dataPath, true);
+	}
+
+	private static void Start()
+	{
+		PlayerLoop.Reset();
+		new GameObject("startup").AddComponent<DLServiceLoader>().LoadServices(true);
+		GameObject library = new GameObject("song library");
+		library.AddComponent<FSSongLibraryModel>();
+		library.AddComponent<SongLibraryModelServiceRegistration>();
+	}
+
+	private static T Service<T>() where T : class
+	{
+		return ServiceLocator.Get.GetService<T>();
+	}
+
+	private static void RunUntil(Func<bool> done)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!done() && watch.Elapsed.TotalSeconds < 10)
+		{
+			PlayerLoop.Step();
+			Thread.Sleep(1);
+		}
+	}
+
+	/// <summary>
+	/// Logs "id:state" for each download state the song's manager announces.
+	/// </summary>
+	private static T Logged<T>(T song, List<string> log) where T : SongModel
+	{
+		song.NotificationManager.RegisterListener(SongNotifications.SONG_DOWNLOAD_STATUS_UPDATE, n => log.Add(song.Id + ":" + song.DownloadState));
+		return song;
+	}
+
+	/// <summary>
+	/// Queues a song with the URLs the server hands out for it.
+	/// </summary>
+	private SongModel Queue(string id, string title, List<string> log)
+	{
+		string file = m_server.Url + "files/song/" + id;
+		SongModel song = Logged(new TWSongModel { Id = id, Title = title }, log);
+		Service<DownloadModel>().QueueDownload(new SongDownloadUrlsDTO { SongId = id, TimelineXmlUrl = file + ".xml", Mp3Url = file + ".mp3" }, song);
+		return song;
+	}
+
+	private LibrarySongModel Downloaded(string id)
+	{
+		SongModel song = Queue(id, id, new List<string>());
+		SongLibraryModel library = Service<SongLibraryModel>();
+		RunUntil(() => song.DownloadState == DownloadState.DOWNLOADED && library.IsLoaded);
+		return library.GetSongById(id);
+	}
+
+	[Fact]
+	public void FreeSongIsBoughtThenDownloadedThroughEachStateIntoTheLibraryWithItsThumbnail()
+	{
+		StoreModel store = Service<StoreModel>();
+		store.Load();
+		RunUntil(() => store.IsLoaded || store.IsError);
+		List<string> log = new List<string>();
+		SongModel song = Logged(store.FreeSongs[0], log);
+
+		song.DownloadSong();
+		RunUntil(() => song.DownloadState == DownloadState.DOWNLOADED);
+
+		Assert.Equal(new[] { "2001:VERIFYING", "2001:VERIFYING", "2001:DOWNLOADING", "2001:DOWNLOADED" }, log);
+		Assert.True(song.IsOwned);
+		LibrarySongModel librarySong = Service<SongLibraryModel>().PlayableSongs.Single();
+		Assert.Equal("Open Road", librarySong.Title);
+		Assert.Equal(30f, librarySong.Length);
+
+		Service<DownloadModel>().DownloadThumbnail(librarySong);
+		RunUntil(() => librarySong.IsThumbnailLoaded);
+		Assert.True(File.Exists(Path.Combine(m_dataPath, "SongLib", "2001", "thumbnail.png")));
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	/// <summary>
+	/// The second and third jobs wait while the first runs; the second's song data can't be had, so
+	/// it is reported and the third runs.
+	/// </summary>
+	[Fact]
+	public void QueueRunsOneJobAtATimeAndAFailedJobGivesWayToTheNext()
+	{
+		List<string> log = new List<string>();
+		List<string> errors = new List<string>();
+		NotificationTypeListener onError = n => errors.Add(((SongDownloadError)n.Body).Message);
+		NotificationBus.Get.RegisterListener(SongNotifications.DOWNLOAD_ERROR, onError);
+		try
+		{
+			Queue("1001", "Morning Lights", log);
+			Queue("9999", "Lost Song", log);
+			SongModel last = Queue("1002", "Second Verse", log);
+			Assert.Equal(new[] { "1001", "9999", "1002" }, Service<DownloadModel>().VerifyingQueuedAndDownloadingSongs.Select(s => s.Id));
+			Assert.True(Service<DownloadModel>().IsDownloadQueFull());
+
+			RunUntil(() => last.DownloadState == DownloadState.DOWNLOADED);
+			Assert.Equal(new[] { "1001:DOWNLOADING", "9999:QUEUED", "1002:QUEUED", "1001:DOWNLOADED", "9999:DOWNLOADING",
+				"9999:DOWNLOAD_MISSING", "1002:DOWNLOADING", "1002:DOWNLOADED" }, log);
+			Assert.Equal(new[] { "Song data download failed" }, errors);
+			Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title));
+			Assert.False(Service<DownloadModel>().IsDownloadQueFull());
+		}
+		finally
+		{
+			NotificationBus.Get.RemoveListener(SongNotifications.DOWNLOAD_ERROR, onError);
+		}
+	}
+
+	/// <summary>
+	/// A song folder that can't be read is passed over by the scan.
+	/// </summary>
+	[Fact]
+	public void LibraryOnDiskIsScannedAgainAfterARestartAndDeletesSongs()
+	{
+		Downloaded("1001");
+		Downloaded("1002");
+		string lib = Path.Combine(m_dataPath, "SongLib");
+		Assert.Equal((byte)('R' ^ 179), File.ReadAllBytes(Path.Combine(lib, "1001", "audio.mp3e"))[0]);
+		Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(m_dataPath, "Scratch")));
+		Directory.CreateDirectory(Path.Combine(lib, "broken"));
+
+		Start();
+		SongLibraryModel library = Service<SongLibraryModel>();
+		library.Load();
+		RunUntil(() => library.IsLoaded);
+		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, library.PlayableSongs.Select(s => s.Title).OrderBy(t => t));
+
+		LibrarySongModel song = library.GetSongById("1001");
+		library.DeleteSong(song);
+		Assert.Equal(DownloadState.DOWNLOAD_MISSING, song.DownloadState);
+		Assert.False(Directory.Exists(Path.Combine(lib, "1001")));
+		Assert.Equal(new[] { "1002" }, library.LibrarySongs.Select(s => s.Id));
+		library.DeleteAllSongs();
+		Assert.Empty(library.LibrarySongs);
+		Assert.Equal(new[] { "broken" }, Directory.GetDirectories(lib).Select(Path.GetFileName));
+	}
+
+	private static bool Result(GamePlayModel game, int points, int stars)
+	{
+		game.Score.Points = points;
+		game.Score.Stars = stars;
+		return Service<SongLibraryModel>().SaveResult(game);
+	}
+
+	/// <summary>
+	/// Levels 0 and 1 are open; level 2 opens with 3 stars on level 1. A tie replaces the stored result.
+	/// </summary>
+	[Fact]
+	public void ResultIsStoredOnlyWhenNotBelowTheHighScoreAndThreeStarsOpenTheNextLevel()
+	{
+		LibrarySongModel song = Downloaded("1001");
+		GamePlayModel game = Service<GamePlayModel>();
+		game.PrepareToPlay(song);
+		RunUntil(() => game.IsLoaded);
+		game.Difficulty = song.GetDifficultyLevel(1);
+		Assert.True(song.GetDifficultyLevel(0).Unlocked);
+		Assert.True(song.GetDifficultyLevel(1).Unlocked);
+		Assert.False(song.GetDifficultyLevel(2).Unlocked);
+
+		Assert.True(Result(game, 5000, 3));
+		Assert.True(song.GetDifficultyLevel(2).Unlocked);
+		Assert.False(Result(game, 4999, 5));
+		Assert.Equal(5000, song.GetDifficultyLevel(1).HighScore);
+		Assert.Equal(3, song.GetDifficultyLevel(1).Stars);
+		Assert.True(Result(game, 5000, 2));
+		Assert.False(song.GetDifficultyLevel(2).Unlocked);
+	}
+
+	private static T Child<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go.AddComponent<T>();
+	}
+
+	private static P Placement<P, T>(GameObject parent) where P : PrefabGenericObjectPlacement<T> where T : Component
+	{
+		P placement = Child<P>(parent, typeof(T).Name);
+		placement.m_prefab = new GameObject("prefab").AddComponent<T>();
+		return placement;
+	}
+
+	private static P Popup<P>() where P : Component
+	{
+		GameObject go = new GameObject(typeof(P).Name);
+		MBModalAlertPopupView view = go.AddComponent<MBModalAlertPopupView>();
+		view.m_headerLabel = Child<SpriteText>(go, "header");
+		view.m_messageLabel = Child<SpriteText>(go, "message");
+		view.m_confirmButton = Child<UIButton>(go, "confirm");
+		view.m_cancelButton = Child<UIButton>(go, "cancel");
+		go.SetActiveRecursively(false);
+		return go.AddComponent<P>();
+	}
+
+	/// <summary>
+	/// The song list as its scene holds it: the scroll list, the store link cell, and the cell
+	/// factory with the song cell (labels, stars, thumbnail, download controls) and its background.
+	/// </summary>
+	private static SongSelectionListView SongList(GameObject screen)
+	{
+		GameObject cell = new GameObject("song cell");
+		SongSelectionCellView cellView = cell.AddComponent<SongSelectionCellView>();
+		cellView.m_titleLabel = Child<SpriteText>(cell, "title");
+		cellView.m_albumAndTimeLabel = Child<SpriteText>(cell, "album and time");
+		cellView.m_starsQtyLabel = Child<SpriteText>(cell, "stars qty");
+		cellView.m_starsOf25 = Child<PackedSprite>(cell, "stars of 25");
+		cellView.m_albumThumbnail = Child<MeshRenderer>(cell, "thumbnail").gameObject.AddComponent<ClippableMeshView>();
+		GameObject controls = new GameObject("download controls");
+		controls.transform.parent = cell.transform;
+		DownloadControlsView dc = cellView.m_downloadControls = controls.AddComponent<DownloadControlsView>();
+		dc.m_downloadButton = Child<UIButton>(controls, "download");
+		dc.m_deleteButton = Child<UIButton>(controls, "delete");
+		dc.m_verifyingLabel = Child<SpriteText>(controls, "verifying");
+		dc.m_queuedLabel = Child<SpriteText>(controls, "queued");
+		dc.m_downloadingLabel = Child<SpriteText>(controls, "downloading");
+		dc.m_verifyingAnim = Child<PackedSprite>(controls, "verifying anim");
+		dc.m_downloadingProgressBar = Child<UIProgressBar>(controls, "progress");
+		controls.AddComponent<DownloadControlsPresenter>();
+		cell.AddComponent<SongSelectionCellPresenter>().m_thumbnailPresenter =
+				cellView.m_albumThumbnail.gameObject.AddComponent<SongThumbnailPresenter>();
+		GameObject bkg = new GameObject("cell bkg");
+		bkg.AddComponent<CellViewBkg>().m_button = bkg.AddComponent<ContainerClippingUIListButton>();
+
+		GameObject list = new GameObject("song list");
+		list.transform.parent = screen.transform;
+		SongSelectionListView view = list.AddComponent<SongSelectionListView>();
+		view.m_scrollList = Child<UIScrollList>(list, "scroll list");
+		view.m_cellFactory = Child<SongSelectionCellFactory>(list, "cell factory");
+		view.m_cellFactory.m_cellPrefab = cellView;
+		view.m_cellFactory.m_cellBkgPrefab = bkg.GetComponent<CellViewBkg>();
+		view.m_visitSongStoreCellPrefab = new GameObject("visit store cell").AddComponent<UIListButton>();
+		list.AddComponent<SongSelectionListPresenter>();
+		return view;
+	}
+
+	/// <summary>
+	/// The song selection panel of the song management scene: the presenter registry, the
+	/// ScreenMenuManager holding the panel, the screen's view with its placements and song list, and
+	/// its alerts.
+	/// </summary>
+	private static DLSongSelectionPresenter SongSelection()
+	{
+		ScreenMenuManager menu = new GameObject("menu").AddComponent<ScreenMenuManager>();
+		menu.m_presenterRegistry = new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
+		GameObject screen = new GameObject("song selection");
+		screen.transform.parent = menu.transform;
+		screen.AddComponent<UIPanel>().index = 2;
+		DLSongSelectionView view = screen.AddComponent<DLSongSelectionView>();
+		view.m_topLogo = Placement<LLSpritePlacement, PackedSprite>(screen);
+		view.m_loadingCircle = Placement<LLSpritePlacement, PackedSprite>(screen);
+		view.m_backButton = Placement<LLButtonPlacement, UIButton>(screen);
+		view.m_homeButton = Placement<LLButtonPlacement, UIButton>(screen);
+		view.m_listView = SongList(screen);
+		DLSongSelectionPresenter presenter = screen.AddComponent<DLSongSelectionPresenter>();
+		presenter.m_songNotFullyDownloadedAlertPresenter = Popup<SongNotFullyDownloadedAlert>();
+		presenter.m_libraryDownloadFailedAlertPresenter = Popup<LibraryDownloadFailedAlertPresenter>();
+		return presenter;
+	}
+
+	private static List<SongSelectionCellView> Cells(DLSongSelectionPresenter screen)
+	{
+		List<SongSelectionCellView> cells = new List<SongSelectionCellView>();
+		foreach (Transform item in screen.View.SongSelectionListView.ScrollList.transform)
+		{
+			SongSelectionCellView cell = item.GetComponentInChildren<SongSelectionCellView>();
+			if (cell != null)
+			{
+				cells.Add(cell);
+			}
+		}
+		return cells;
+	}
+
+	private static void Tap(UIButton button)
+	{
+		button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
+	}
+
+	/// <summary>
+	/// A downloaded song, one downloading and one queued are listed, downloaded first; tapping the
+	/// queued one tells it is not downloaded yet, tapping the downloaded one prepares the game.
+	/// </summary>
+	[Fact]
+	public void SongSelectionListsLibraryAndDownloadingSongsAndATapPreparesTheGame()
+	{
+		Downloaded("1001");
+		Queue("1002", "Second Verse", new List<string>());
+		Queue("1003", "Night Drive", new List<string>());
+		DLSongSelectionPresenter screen = SongSelection();
+		// As the scene's place controller does on arriving at the place.
+		screen.Reset();
+		screen.Bind();
+		screen.Go();
+
+		List<SongSelectionCellView> cells = Cells(screen);
+		Assert.Equal(new[] { "Morning Lights", "Night Drive", "Second Verse" }, cells.Select(c => c.TitleLabel.Text));
+		Assert.Equal("The Placeholders - 00:30", cells[0].AlbumAndTimeLabel.Text);
+		Assert.False(cells[1].DownloadControlsView.QueuedLabel.IsHidden());
+		Assert.False(cells[2].DownloadControlsView.DownloadingLabel.IsHidden());
+
+		Tap(cells[1].Button);
+		Assert.True(screen.m_songNotFullyDownloadedAlertPresenter.IsOpen);
+		Tap(cells[0].Button);
+		DLAppGamePlayModel game = Service<DLAppGamePlayModel>();
+		RunUntil(() => game.IsLoaded);
+		Assert.Equal("1001", game.Song.Id);
+		Assert.Equal(30f, game.Audio.length);
+		Assert.Equal(120, game.GamePlayData.BPM);
+
+		screen.Unbind();
+		Assert.Empty(PlayerLoop.Errors);
+	}
+}
