@@ -48,6 +48,7 @@ public abstract class MainAppPresenter : MBPresenter, AppController
 	protected virtual void GoStartServices()
 	{
 		ServiceLocator.Get.GetService<AdManager>().StartService();
+		ServiceLocator.Get.GetService<AdManagerModel>().GetAdsByDeviceID();
 	}
 
 	public bool HasPlace(Place place)

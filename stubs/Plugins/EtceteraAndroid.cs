@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class EtceteraAndroid {
 	public static void showEmailComposer(string toAddress, string subject, string body, bool isHTML) {
-		Debug.Log("EtceteraAndroid.showEmailComposer to=" + toAddress + " subject=" + subject);
+		Debug.Log("EtceteraAndroid.showEmailComposer to=" + toAddress + " subject=" + subject + " body=" + body);
 	}
 
 	public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, string packageName) {
