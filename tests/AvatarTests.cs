@@ -178,9 +178,9 @@ public class AvatarTests : IDisposable
 		RunUntil(() => jackets.Loaded);
 		Assert.Equal(1, jackets.Thumbnail.width);
 		Assert.Equal("PNG", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(thumbnail), 1, 3));
-		// The engine stand-in's bundles hold no asset, so there is no item to wear or cache.
-		Assert.Null(jackets.Item);
-		Assert.False(File.Exists(Path.Combine(m_dataPath, "items", "2.unity3d")));
+		// The pack's item comes from its bundle, which is cached.
+		Assert.Equal(AvatarItemType.Top, jackets.Item.itemType);
+		Assert.True(File.Exists(Path.Combine(m_dataPath, "items", "2.unity3d")));
 		Assert.False(caps.Loaded);
 
 		MyGoldNotesModel goldNotes = Service<MyGoldNotesModel>();

@@ -30,7 +30,6 @@ public class MiscJobsTests : IDisposable
 	/// </summary>
 	public MiscJobsTests()
 	{
-		FreshNotificationBus();
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
 		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
 		PlayerLoop.Reset();
@@ -43,21 +42,11 @@ public class MiscJobsTests : IDisposable
 
 	public void Dispose()
 	{
-		FreshNotificationBus();
 		m_server.Dispose();
 		PlayerLoop.Reset();
 		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
 		Directory.Delete(m_dataPath, true);
-	}
-
-	/// <summary>
-	/// The bus is static, so it outlives the engine's reset as it would not outlive a restart of the
-	/// app: listeners left by other tests' screens would hear this test's notifications.
-	/// </summary>
-	private static void FreshNotificationBus()
-	{
-		typeof(NotificationBus).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new NotificationBus());
 	}
 
 	private static T Service<T>() where T : class

@@ -1,8 +1,12 @@
 // Stand-in for the engine's downloads and media: WWW (a real GET for http and file: addresses), AssetBundle,
 // TextAsset, AudioClip/AudioSource (playing on the frame clock) and textures, with the members src calls.
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Text.Json;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -69,13 +73,51 @@ namespace UnityEngine
 		public AssetBundle assetBundle { get; internal set; }
 	}
 
+	// A bundle here is JSON naming its main asset, a GameObject, and the components on it with their
+	// public field values: {"name": "...", "components": {"TypeName": {"field": value, ...}, ...}}.
+	// Data that is no such JSON holds no main asset.
 	public class AssetBundle : Object
 	{
 		internal byte[] data;
-		public Object mainAsset { get { return null; } }
-		public Object[] LoadAll() { return new Object[0]; }
-		public void Unload(bool unloadAllLoadedObjects) { }
+		GameObject m_main;
+
+		public Object mainAsset
+		{
+			get
+			{
+				if (m_main == null) m_main = Build(data);
+				return m_main;
+			}
+		}
+
+		public Object[] LoadAll() { return mainAsset == null ? new Object[0] : new Object[] { mainAsset }; }
+
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			if (unloadAllLoadedObjects && m_main != null) DestroyImmediate(m_main);
+		}
+
 		public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return new AssetBundleCreateRequest { assetBundle = new AssetBundle { data = binary } }; }
+
+		static GameObject Build(byte[] data)
+		{
+			JsonElement root;
+			try { root = JsonDocument.Parse(data).RootElement; }
+			catch (JsonException) { return null; }
+			GameObject go = new GameObject(root.GetProperty("name").GetString());
+			foreach (JsonProperty component in root.GetProperty("components").EnumerateObject())
+			{
+				Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(component.Name)).First(t => t != null);
+				Component c = go.AddComponent(type);
+				foreach (JsonProperty field in component.Value.EnumerateObject())
+				{
+					FieldInfo f = type.GetField(field.Name);
+					f.SetValue(c, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, field.Value.GetInt32())
+						: Convert.ChangeType(field.Value.ToString(), f.FieldType, CultureInfo.InvariantCulture));
+				}
+			}
+			return go;
+		}
 	}
 
 	public class TextAsset : Object

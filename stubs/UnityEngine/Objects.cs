@@ -109,9 +109,14 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component
 		{
-			Component c = Attach(typeof(T));
+			return (T)AddComponent(typeof(T));
+		}
+
+		internal Component AddComponent(Type type)
+		{
+			Component c = Attach(type);
 			if (c is MonoBehaviour mb && active) PlayerLoop.Wake(mb);
-			return (T)c;
+			return c;
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

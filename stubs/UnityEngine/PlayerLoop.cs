@@ -10,6 +10,7 @@
 //                              DontDestroyOnLoad.
 //   PlayerLoop.QuitRequested   set by Application.Quit.
 //   PlayerLoop.Touches         what Input.touches answers.
+//   PlayerLoop.Acceleration    what Input.acceleration answers (a shake of the device).
 //   PlayerLoop.NewClip(sec)    an AudioClip of that length (44100 Hz).
 //   PlayerLoop.Errors          exceptions thrown by messages and coroutines (logged, not rethrown).
 // As in the engine, Destroy during a Step takes effect after LateUpdate (outside a Step at once), and an
@@ -27,6 +28,7 @@ namespace UnityEngine
 		public static Action<object> LevelLoader;
 		public static bool QuitRequested;
 		public static Touch[] Touches = new Touch[0];
+		public static Vector3 Acceleration;
 		public static readonly List<Exception> Errors = new List<Exception>();
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -53,6 +55,7 @@ namespace UnityEngine
 			objects.Clear(); coroutines.Clear(); playing.Clear(); doomed.Clear(); Errors.Clear();
 			frame = 0; inStep = false; pendingLevel = null; LevelLoader = null; QuitRequested = false;
 			Touches = new Touch[0];
+			Acceleration = Vector3.zero;
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
 			clock = realClock = 0;
 			Time.timeScale = 1f;
@@ -358,7 +361,7 @@ namespace UnityEngine
 		public static Touch[] touches { get { return PlayerLoop.Touches; } }
 		public static int touchCount { get { return PlayerLoop.Touches.Length; } }
 		public static Touch GetTouch(int index) { return PlayerLoop.Touches[index]; }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
+		public static Vector3 acceleration { get { return PlayerLoop.Acceleration; } }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 	}
 }

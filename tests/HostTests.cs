@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start as the host program runs it, with the game server stand-in: the first scene loads all
+/// the game's services, starts the app and asks the engine for the first place's scene. Both games
+/// start in one test run as each case starts with AppStartup not started (FreshStatics).
+/// </summary>
+public class HostTests : IDisposable
+{
+	private readonly string m_dataPath = Directory.CreateTempSubdirectory("host-tests").FullName;
+
+	public HostTests()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
+	}
+
+	public void Dispose()
+	{
+		PlayerLoop.Reset();
+		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
+		Directory.Delete(m_dataPath, true);
+	}
+
+	[Theory]
+	[InlineData("LL2")]
+	[InlineData("DL")]
+	public void FirstSceneStartsTheAppAndRequestsTheFirstPlacesScene(string game)
+	{
+		Assert.Equal(0, Program.Main(new[] { game }));
+		Assert.Equal("OK", ServiceLocator.Get.GetService<LocalizationService>().GetString("alertOK"));
+	}
+}
