@@ -1,14 +1,9 @@
 /// <summary>
 /// Registers itself as the ProductInfoService, answering the first product name set.
 /// </summary>
-public class DeviceProductInfoServiceRegistration : ServiceRegistration, ProductInfoService
+public class DeviceProductInfoServiceRegistration : AbstractServiceRegistration<ProductInfoService>, ProductInfoService
 {
 	private string[] m_productNames;
-
-	public int RegistrationGroup
-	{
-		get { return 0; }
-	}
 
 	public DeviceProductInfoServiceRegistration SetProductName(string[] productNames)
 	{
@@ -21,22 +16,7 @@ public class DeviceProductInfoServiceRegistration : ServiceRegistration, Product
 		return m_productNames[0];
 	}
 
-	public void SetServiceRegistration(ServiceLoader loader)
-	{
-		loader.AddServiceRegistration(this);
-	}
-
-	public void RegisterService(ServiceLocator toLocator)
-	{
-		toLocator.SetRegistration(typeof(ProductInfoService), this);
-	}
-
-	public bool UnregisterService(ServiceLocator toLocator)
-	{
-		return toLocator.RemoveRegistration(typeof(ProductInfoService), this);
-	}
-
-	public ServiceType GetService<ServiceType>(ServiceLocator serviceLocator) where ServiceType : class
+	public override ServiceType GetService<ServiceType>(ServiceLocator serviceLocator)
 	{
 		return this as ServiceType;
 	}

@@ -6,33 +6,13 @@ using UnityEngine;
 /// locator's GameObject when TImpl is a MonoBehaviour, else a new object. An IService gets its Init;
 /// ConfigureService lets a subclass set the new service up.
 /// </summary>
-public class FactoryServiceRegistration<TService, TImpl> : ServiceRegistration
+public class FactoryServiceRegistration<TService, TImpl> : AbstractServiceRegistration<TService>
 	where TService : class
 	where TImpl : class, TService, new()
 {
 	private TService m_service;
 
-	public int RegistrationGroup
-	{
-		get { return 0; }
-	}
-
-	public void SetServiceRegistration(ServiceLoader loader)
-	{
-		loader.AddServiceRegistration(this);
-	}
-
-	public void RegisterService(ServiceLocator toLocator)
-	{
-		toLocator.SetRegistration(typeof(TService), this);
-	}
-
-	public bool UnregisterService(ServiceLocator toLocator)
-	{
-		return toLocator.RemoveRegistration(typeof(TService), this);
-	}
-
-	public ServiceType GetService<ServiceType>(ServiceLocator serviceLocator) where ServiceType : class
+	public override ServiceType GetService<ServiceType>(ServiceLocator serviceLocator)
 	{
 		if (m_service == null)
 		{

@@ -1,31 +1,11 @@
 /// <summary>
 /// Registers TService, answered by the service registered for TTarget.
 /// </summary>
-public class ProxyServiceRegistration<TService, TTarget> : ServiceRegistration
+public class ProxyServiceRegistration<TService, TTarget> : AbstractServiceRegistration<TService>
 	where TService : class
 	where TTarget : class
 {
-	public int RegistrationGroup
-	{
-		get { return 0; }
-	}
-
-	public void SetServiceRegistration(ServiceLoader loader)
-	{
-		loader.AddServiceRegistration(this);
-	}
-
-	public void RegisterService(ServiceLocator toLocator)
-	{
-		toLocator.SetRegistration(typeof(TService), this);
-	}
-
-	public bool UnregisterService(ServiceLocator toLocator)
-	{
-		return toLocator.RemoveRegistration(typeof(TService), this);
-	}
-
-	public ServiceType GetService<ServiceType>(ServiceLocator serviceLocator) where ServiceType : class
+	public override ServiceType GetService<ServiceType>(ServiceLocator serviceLocator)
 	{
 		return serviceLocator.GetService<TTarget>() as ServiceType;
 	}
