@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the song-management screens. Bind wires the back and home buttons and the model's load
-/// events, then ScreenBind. Go brings in the screen's panel, shows or hides the logo and buttons,
-/// runs ScreenGoSetup, then ScreenGoLoaded once a loadable model is loaded (loading it first, with
-/// the loading circle, when it is not). Unbind runs ScreenUnbind and releases the view.
+/// events, then ScreenBind. Reset resets the view too. Go brings in the screen's panel, shows or
+/// hides the logo and buttons, runs ScreenGoSetup, then ScreenGoLoaded once a loadable model is
+/// loaded (loading it first, with the loading circle, when it is not). Unbind runs ScreenUnbind and
+/// releases the view.
 /// </summary>
 public abstract class SongMgmtScreenPresenter<ModelType, ViewType> : ScreenPresenter<ModelType, ViewType>, ScreenPanelPresenter
 	where ModelType : class, Model
@@ -45,6 +46,7 @@ public abstract class SongMgmtScreenPresenter<ModelType, ViewType> : ScreenPrese
 	public override void Reset()
 	{
 		base.Reset();
+		m_view.Reset();
 		ScreenReset();
 	}
 

@@ -12,6 +12,7 @@ public class VenueCellPresenter : MBGenericViewComponentPresenter<VenueCellModel
 	public override void Unbind() 
 	{
 		m_view.Button.SetValueChangedDelegate( null);
+		m_view.Delete();
 	}
 
 	public override void Go() 
