@@ -1,8 +1,12 @@
+using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Fills its list view with one cell and cell presenter per item model, filtered by the active
-/// filter and sorted by the chosen sort (DefaultSort until SortList is called).
+/// filter and sorted by the chosen sort (DefaultSort until SortList is called). The cells are added
+/// at the end of the frame, after what a subclass's CreateList puts in the list itself; then
+/// AfterCreateListComplete runs.
 /// </summary>
 public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemViewType, ItemPresenterType> : MBGenericViewComponentPresenter<ModelType, ViewType>
 	where ModelType : class, Model
@@ -12,6 +16,7 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 	where ItemPresenterType : MBGenericPresenter<ItemModelType, ItemViewType>
 {
 	private List<ItemPresenterType> m_itemPresenters = new List<ItemPresenterType>();
+	private int m_numItemsPresented;
 	private IComparer<ItemModelType> m_sort;
 	private Filter<ItemModelType> m_filter;
 
@@ -29,7 +34,7 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 
 	public int NumItemsPresented
 	{
-		get { return m_itemPresenters.Count; }
+		get { return m_numItemsPresented; }
 	}
 
 	/// <summary>
@@ -56,8 +61,8 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 		{
 			items.Sort(sort);
 		}
+		m_numItemsPresented = items.Count;
 		CreateList(items);
-		AfterCreateListComplete();
 	}
 
 	public override void Unbind()
@@ -84,6 +89,12 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 
 	protected virtual void CreateList(List<ItemModelType> items)
 	{
+		StartCoroutine(AddItems(items));
+	}
+
+	private IEnumerator AddItems(List<ItemModelType> items)
+	{
+		yield return new WaitForEndOfFrame();
 		foreach (ItemModelType item in items)
 		{
 			View cell = m_view.AddItem(NextAddItemPosition);
@@ -91,6 +102,7 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 			m_itemPresenters.Add(presenter);
 			presenter.GoWith(item);
 		}
+		AfterCreateListComplete();
 	}
 
 	protected virtual void AfterCreateListComplete()
@@ -102,6 +114,8 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 	/// </summary>
 	public virtual void ClearItems()
 	{
+		StopAllCoroutines();
+		m_numItemsPresented = 0;
 		foreach (ItemPresenterType presenter in m_itemPresenters)
 		{
 			presenter.Unbind();

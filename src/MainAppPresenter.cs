@@ -49,6 +49,7 @@ public abstract class MainAppPresenter : MBPresenter, AppController
 	{
 		ServiceLocator.Get.GetService<AdManager>().StartService();
 		ServiceLocator.Get.GetService<AdManagerModel>().GetAdsByDeviceID();
+		ServiceLocator.Get.GetService<SongLibraryModel>().Load();
 	}
 
 	public bool HasPlace(Place place)

@@ -40,6 +40,14 @@ public abstract class SongMgmtAppPresenter : ScenePresenter<SongMgmtAppModel, So
 		base.Unbind();
 	}
 
+	/// <summary>
+	/// A place reached through the AppController is added to the history.
+	/// </summary>
+	protected override void GoWithPresentersTo(Place place)
+	{
+		ChangePlace(place, true);
+	}
+
 	protected void ChangePlace(Place place, bool addToHistory)
 	{
 		if (addToHistory && CurrentPlace != null)

@@ -40,12 +40,11 @@ public class SongSelectionListPresenter : ListPresenter<SongLibraryModel, SongSe
   }
 
   protected override void CreateList(List<SongModel> items) {
+    base.CreateList(items);
     // Clearing first keeps a rebuilt list to one store cell.
     ClearVisitSongStoreCell();
     m_visitStoreCell = (UIListButton) m_view.ScrollList.CreateItem(m_view.VisitSongStoreCellPrefab.gameObject);
     m_visitStoreCell.SetValueChangedDelegate(OnVisitStoreClick);
-    // The store cell is in the list first, so NextAddItemPosition places the songs beside it.
-    base.CreateList(items);
 
     ClearAdCell();
     LL2FullCellAdCellFactory f = m_view.FullCellAdCellFactory;

@@ -33,6 +33,7 @@ public class GuiToolkitTests
 		LL2SongStoreGenreListPresenter presenter = list.AddComponent<LL2SongStoreGenreListPresenter>();
 
 		presenter.GoWith(null);
+		PlayerLoop.Step();
 		Assert.Equal(GenreModel.GENRES.Length, listView.ScrollList.Count);
 		LL2SongStoreGenreCellView pop = list.GetComponentsInChildren<LL2SongStoreGenreCellView>()[2];
 		Assert.Equal("Pop", pop.GenreNameLabel.Text);

@@ -330,6 +330,7 @@ public class LibraryTests : IDisposable
 		screen.Reset();
 		screen.Bind();
 		screen.Go();
+		PlayerLoop.Step();
 
 		List<SongSelectionCellView> cells = Cells(screen);
 		Assert.Equal(new[] { "Morning Lights", "Night Drive", "Second Verse" }, cells.Select(c => c.TitleLabel.Text));

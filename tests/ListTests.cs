@@ -88,13 +88,16 @@ public class ListTests
 		StorePaidListPresenter presenter = PaidList();
 
 		presenter.GoWith(null);
+		PlayerLoop.Step();
 		Assert.Equal(new[] { "Echo Lane Hits", "Rock Classics", "Starter Pack" }, Shown(presenter));
 
 		presenter.FilterList(GenreModel.GENRES[0].AsSongPackFilter());
+		PlayerLoop.Step();
 		Assert.Equal(new[] { "Rock Classics", "Starter Pack" }, Shown(presenter));
 		Assert.Equal(2, presenter.NumItemsPresented);
 
 		presenter.ClearFilter();
+		PlayerLoop.Step();
 		Assert.Null(presenter.ActiveFilter);
 		Assert.Equal(3, (presenter.View as StorePaidListView).ScrollList.Count);
 		presenter.Unbind();

@@ -240,11 +240,11 @@ public abstract class SceneKit : IDisposable
 
 	/// <summary>
 	/// The song-management scene as the game holds it: the presenter registry, the ScreenMenuManager,
-	/// the scene's app presenter with its view, model and modal alert layer, and the first scene's
+	/// the scene's app presenter (the game's own) with its view, model and modal alert layer, and the first scene's
 	/// main app presenter M kept across scenes as the AppController. Add the screens (Screen) and Go
 	/// to the first place before any other frame runs: the scene starts on that frame.
 	/// </summary>
-	public static LL2SongMgmtAppPresenter SongMgmtScene<M>() where M : MainAppPresenter
+	public static SongMgmtAppPresenter SongMgmtScene<M>() where M : MainAppPresenter
 	{
 		MainApp<M>();
 
@@ -260,7 +260,7 @@ public abstract class SceneKit : IDisposable
 		appView.m_loadingCircle = new GameObject("circle").AddComponent<PackedSprite>();
 		appView.m_modalAlertView = alerts.GetComponent<AlertLayerView>();
 		app.AddComponent<SongMgmtAppModel>();
-		return app.AddComponent<LL2SongMgmtAppPresenter>();
+		return (SongMgmtAppPresenter)Add(app, typeof(M) == typeof(DLMainAppPresenter) ? typeof(DLSongMgmtAppPresenter) : typeof(LL2SongMgmtAppPresenter));
 	}
 
 	/// <summary>

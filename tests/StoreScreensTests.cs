@@ -182,10 +182,12 @@ public class StoreScreensTests : SceneKit
 		Assert.False(paid.GenreListView.gameObject.active);
 
 		Tap(paid.GenreButton);
+		PlayerLoop.Step();
 		Assert.Equal(GenreModel.GENRES.Select(g => g.GenreName), Shown<LL2SongStoreGenreCellView>(paid.GenreListView));
 		Tap(Cell<LL2SongStoreGenreCellView>(paid.GenreListView, "Rock").Button);
 		Assert.False(paid.GenreListView.gameObject.active);
 		Assert.Equal("Rock", paid.GenreButton.Text);
+		PlayerLoop.Step();
 		Assert.Equal(new[] { "Free Picks", "Starter Pack" }, Shown<LL2SongStoreCellView>(paid.ListView).OrderBy(n => n));
 
 		Tap(Cell<LL2SongStoreCellView>(paid.ListView, "Starter Pack").Button);
@@ -325,6 +327,7 @@ public class StoreScreensTests : SceneKit
 		Assert.Equal(new[] { "Echo Lane Hits", "Free Picks", "Starter Pack" }, Shown<SongPackCellView>(view.m_storePaidView.ListView).OrderBy(n => n));
 
 		Tap(freeTab);
+		PlayerLoop.Step();
 		Assert.Equal(StoreSubViewType.FREE, Service<StoreModel>().ActiveSubview);
 		Assert.Equal(new[] { 0, 1 }, new[] { paidTab.StateNum, freeTab.StateNum });
 		Assert.Equal(0, view.m_storePaidView.ListView.ScrollList.Count);
@@ -445,6 +448,7 @@ public class StoreScreensTests : SceneKit
 
 		PlayerPrefs.SetInt(LL2TutorialPresenter.PREF_SEEN_TUTORIAL, 1);
 		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
+		PlayerLoop.Step();
 		Assert.Equal(2, list.ScrollList.Count);
 		Tap(Cell<VenueCellView>(list, "").Button);
 		PlayerLoop.Step();

@@ -37,11 +37,14 @@ public class UIScrollList : MonoBehaviour {
 		InsertItem(item, Count);
 	}
 
+	/// <summary>
+	/// A position past the end adds the item at the end.
+	/// </summary>
 	public void InsertItem(IUIListObject item, int position) {
 		Prune();
 		m_items.Remove(item);
 		item.gameObject.transform.parent = transform;
-		m_items.Insert(position, item);
+		m_items.Insert(Mathf.Min(position, m_items.Count), item);
 	}
 
 	public void ScrollListTo(float pos) {
