@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ClippableMeshView : MBView, Clippable
 {
-	private Rect3D m_clippingRect;
-	private bool m_clipped;
-
 	public void UpdateTexture(Texture2D texture)
 	{
 		renderer.material.mainTexture = texture;
@@ -18,18 +15,10 @@ public class ClippableMeshView : MBView, Clippable
 		renderer.enabled = !hide;
 	}
 
-	public Rect3D ClippingRect
-	{
-		get { return m_clippingRect; }
-		set
-		{
-			m_clippingRect = value;
-			m_clipped = true;
-		}
-	}
+	public Rect3D ClippingRect { get; set; }
 
 	public void Unclip()
 	{
-		m_clipped = false;
+		ClippingRect = new Rect3D();
 	}
 }

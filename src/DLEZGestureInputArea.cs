@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The move board's touch area on top of an EZ GUI control: a press on the control starts a
+/// The move board's touch area on top of a GUI toolkit control: a press on the control starts a
 /// gesture, drags update it and the release completes it. Presses are ignored while input is
 /// disabled.
 /// </summary>

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -17,8 +16,7 @@ public class FactoryServiceRegistration<TService, TImpl> : AbstractServiceRegist
 		if (m_service == null)
 		{
 			object service = typeof(MonoBehaviour).IsAssignableFrom(typeof(TImpl))
-				? typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(typeof(TImpl))
-					.Invoke(serviceLocator.gameObject, null)
+				? serviceLocator.gameObject.AddComponent(typeof(TImpl))
 				: new TImpl();
 			if (service is IService)
 			{

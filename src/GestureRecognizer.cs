@@ -149,7 +149,7 @@ public class GestureRecognizer  {
                 } 
                  
                 //Destance and Rotation 
-                Vector2 Dist = new Vector2(); 
+                Vector2 Dist; 
                 // Keys (0,0) and (4,0) with Intervals 1 give a step of (2,0), which adds (2,0)
                 // between them.
                 Dist.x = (( KeyPoints[i].x + KeyOffset.x )- (KeyPoints[i-1].x + KeyOffset.x)) / ( Intervals + 1.0f ); 

@@ -9,8 +9,6 @@ public abstract class MBGenericPresenter<ModelType, ViewType> : MBPresenter, Gen
 	protected ViewType m_view;
 	private ModelType m_model;
 
-	protected MBGenericPresenter() : base() { }
-
 	public virtual ModelType Model
 	{
 		get { return m_model; }

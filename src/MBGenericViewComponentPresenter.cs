@@ -6,8 +6,6 @@ public abstract class MBGenericViewComponentPresenter<ModelType, ViewType> : MBG
 	where ModelType : class, Model
 	where ViewType : class, View
 {
-	protected MBGenericViewComponentPresenter() : base() { }
-
 	private void Awake()
 	{
 		EnsureView();

@@ -72,7 +72,7 @@ public class MonoBehaviourWithInput : MonoBehaviour {
                 // Points are the x and y of the camera ray origin in world space, not screen
                 // pixels.
                 Ray ray = Camera.main.ScreenPointToRay(thisTouch.position); 
-                Vector2 pos = new Vector2(); 
+                Vector2 pos; 
                 pos.x = ray.origin.x; 
                 pos.y = ray.origin.y; 
                 StartDragPoint( i, pos ); 
@@ -86,7 +86,7 @@ public class MonoBehaviourWithInput : MonoBehaviour {
                      
                 } 
                 Ray ray = Camera.main.ScreenPointToRay(thisTouch.position); 
-                Vector2 pos = new Vector2(); 
+                Vector2 pos; 
                 pos.x = ray.origin.x; 
                 pos.y = ray.origin.y; 
                 // The end point is always added. The full path then goes to HandleDrag before
@@ -105,7 +105,7 @@ public class MonoBehaviourWithInput : MonoBehaviour {
                      
                     Ray ray = Camera.main.ScreenPointToRay(thisTouch.position); 
                      
-                    Vector2 pos = new Vector2(); 
+                    Vector2 pos; 
                     pos.x = ray.origin.x; 
                     pos.y = ray.origin.y; 
                     AddDragPoint( i, pos ); 

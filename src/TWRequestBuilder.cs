@@ -29,7 +29,7 @@ public class TWRequestBuilder
 	}
 
 	/// <summary>
-	/// The engine's WWW only sends GET requests, so these parameters travel in the query string too.
+	/// Requests go out as GETs made by new WWW(url), so these parameters travel in the query string too.
 	/// </summary>
 	public TWRequestBuilder AddPostParam(string name, string value)
 	{

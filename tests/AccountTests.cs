@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -11,20 +9,10 @@ using Xunit;
 /// The account, transfer, network, location and place history services of the app loader, against
 /// the game server stand-in; each device keeps its data in a folder of its own.
 /// </summary>
-public class AccountTests : IDisposable
+public class AccountTests : SceneKit
 {
 	class AppServiceLoader : TWAppServiceLoader
 	{
-	}
-
-	class Screen : PlacePresenter
-	{
-		public Screen(Place place) { Place = place; }
-		public Place Place { get; private set; }
-		public void Reset() { }
-		public void Bind() { }
-		public void Go() { }
-		public void Unbind() { }
 	}
 
 	class SongMgmt : SongMgmtAppPresenter
@@ -33,22 +21,9 @@ public class AccountTests : IDisposable
 		public void Show(Place place) { ChangePlace(place, true); }
 	}
 
-	private GameServer m_server = new GameServer();
-	private readonly string m_root = Directory.CreateTempSubdirectory("account-tests").FullName;
-
 	public AccountTests()
 	{
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
 		Start("device");
-	}
-
-	public void Dispose()
-	{
-		m_server.Dispose();
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_root, true);
 	}
 
 	/// <summary>
@@ -56,24 +31,9 @@ public class AccountTests : IDisposable
 	/// </summary>
 	private void Start(string device)
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(m_root, device));
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(m_dataPath, device));
 		PlayerLoop.Reset();
-		new GameObject("startup").AddComponent<AppServiceLoader>().LoadServices(true);
-	}
-
-	private static T Service<T>() where T : class
-	{
-		return ServiceLocator.Get.GetService<T>();
-	}
-
-	private static void RunUntil(Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 10)
-		{
-			PlayerLoop.Step();
-			Thread.Sleep(1);
-		}
+		StartServices<AppServiceLoader>(false);
 	}
 
 	private static T Loaded<T>() where T : class, LoadableModel
@@ -88,28 +48,10 @@ public class AccountTests : IDisposable
 	/// <summary>
 	/// The transfer notification that the action brings about, with its body.
 	/// </summary>
-	private static (LLNotifications, object) Outcome(Action action)
+	private static (LLNotifications, object) Transfer(Action action)
 	{
-		LLNotifications[] types = { LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS, LLNotifications.TRANSFER_ACCOUNT_EXPORT_ERROR,
-			LLNotifications.TRANSFER_ACCOUNT_IMPORT_SUCCESS, LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR };
-		(LLNotifications, object)? outcome = null;
-		NotificationTypeListener[] listeners = types.Select(t => (NotificationTypeListener)(n => outcome = (t, n.Body))).ToArray();
-		for (int i = 0; i < types.Length; i++)
-		{
-			NotificationBus.Get.RegisterListener(types[i], listeners[i]);
-		}
-		try
-		{
-			action();
-			RunUntil(() => outcome != null);
-		}
-		finally
-		{
-			for (int i = 0; i < types.Length; i++)
-			{
-				NotificationBus.Get.RemoveListener(types[i], listeners[i]);
-			}
-		}
+		(LLNotifications, object)? outcome = Outcome(action, LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS, LLNotifications.TRANSFER_ACCOUNT_EXPORT_ERROR,
+			LLNotifications.TRANSFER_ACCOUNT_IMPORT_SUCCESS, LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR);
 		Assert.NotNull(outcome);
 		return outcome.Value;
 	}
@@ -128,18 +70,15 @@ public class AccountTests : IDisposable
 	[Fact]
 	public void ExportedAccountMovesToTheDeviceThatImportsItsCode()
 	{
-		bool handleSet = false;
-		SetHandleRequest setHandle = Service<HandleService>().SetHandle(Service<AccountModel>().UUID, "Dana");
-		ServiceLocator.Get.StartCoroutine(Then(setHandle.Execute(ServiceLocator.Get), () => handleSet = true));
-		RunUntil(() => handleSet);
+		RunToEnd(Service<HandleService>().SetHandle(Service<AccountModel>().UUID, "Dana").Execute(ServiceLocator.Get));
 
-		(LLNotifications type, object code) exported = Outcome(() => Service<TransferAccountModel>().ExportAccount());
+		(LLNotifications type, object code) exported = Transfer(() => Service<TransferAccountModel>().ExportAccount());
 		Assert.Equal(LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS, exported.type);
-		Assert.Equal((LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR, (object)101), Outcome(() => Service<TransferAccountModel>().ImportAccount((string)exported.code)));
+		Assert.Equal((LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR, (object)101), Transfer(() => Service<TransferAccountModel>().ImportAccount((string)exported.code)));
 
 		Start("new device");
-		Assert.Equal((LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR, (object)102), Outcome(() => Service<TransferAccountModel>().ImportAccount("export code")));
-		Assert.Equal(LLNotifications.TRANSFER_ACCOUNT_IMPORT_SUCCESS, Outcome(() => Service<TransferAccountModel>().ImportAccount((string)exported.code)).Item1);
+		Assert.Equal((LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR, (object)102), Transfer(() => Service<TransferAccountModel>().ImportAccount("export code")));
+		Assert.Equal(LLNotifications.TRANSFER_ACCOUNT_IMPORT_SUCCESS, Transfer(() => Service<TransferAccountModel>().ImportAccount((string)exported.code)).Item1);
 		Assert.Equal("Dana", Loaded<HandleModel>().Handle);
 	}
 
@@ -168,29 +107,20 @@ public class AccountTests : IDisposable
 	[Fact]
 	public void BackButtonReturnsThroughThePlaceHistory()
 	{
-		MBPlacePresenterRegistry registry = new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
-		foreach (Place place in new Place[] { MainMenuScreen.PLACE, OptionsScreen.PLACE, LocationScreen.PLACE })
-		{
-			registry.RegisterPresenter(new Screen(place));
-		}
+		new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
+		AwayTo(MainMenuScreen.PLACE, OptionsScreen.PLACE, LocationScreen.PLACE);
 		SongMgmt app = new GameObject("song mgmt").AddComponent<SongMgmt>();
 		app.Bind();
-		try
-		{
-			app.Show(MainMenuScreen.PLACE);
-			app.Show(OptionsScreen.PLACE);
-			app.Show(LocationScreen.PLACE);
+		app.Show(MainMenuScreen.PLACE);
+		app.Show(OptionsScreen.PLACE);
+		app.Show(LocationScreen.PLACE);
 
-			NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
-			Assert.Same(OptionsScreen.PLACE, app.CurrentPlace);
-			NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
-			Assert.Same(MainMenuScreen.PLACE, app.CurrentPlace);
-			Assert.Empty(Service<PlaceHistoryModel>().History);
-		}
-		finally
-		{
-			app.Unbind();
-		}
+		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
+		Assert.Same(OptionsScreen.PLACE, app.CurrentPlace);
+		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
+		Assert.Same(MainMenuScreen.PLACE, app.CurrentPlace);
+		Assert.Empty(Service<PlaceHistoryModel>().History);
+		app.Unbind();
 	}
 
 	[Fact]
@@ -212,11 +142,5 @@ public class AccountTests : IDisposable
 		m_server = new GameServer(port);
 		RunUntil(() => network.CheckAndUpdateLLServerReachability());
 		Assert.True(network.IsInternetReachable);
-	}
-
-	private static System.Collections.IEnumerator Then(System.Collections.IEnumerator first, Action then)
-	{
-		yield return ServiceLocator.Get.StartCoroutine(first);
-		then();
 	}
 }

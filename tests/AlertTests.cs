@@ -1,44 +1,9 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static SceneKit;
 
 public class AlertTests
 {
-	class Blocker : MBView
-	{
-	}
-
-	class Strings : LocalizationService
-	{
-		public string GetString(string tag) { return tag; }
-	}
-
-	/// <summary>
-	/// A popup as its scene holds it: the view with a label or button child for each of its fields,
-	/// and the presenter beside it, hidden until opened.
-	/// </summary>
-	static P Popup<P, V>() where P : Component where V : MBModalAlertPopupView
-	{
-		GameObject go = new GameObject(typeof(P).Name);
-		V view = go.AddComponent<V>();
-		foreach (FieldInfo f in typeof(V).GetFields())
-		{
-			if (f.FieldType == typeof(SpriteText) || f.FieldType == typeof(UIButton))
-			{
-				GameObject child = new GameObject(f.Name);
-				child.transform.parent = go.transform;
-				f.SetValue(view, f.FieldType == typeof(UIButton) ? child.AddComponent<UIButton>() : (Component)child.AddComponent<SpriteText>());
-			}
-		}
-		go.SetActiveRecursively(false);
-		return go.AddComponent<P>();
-	}
-
-	static void Tap(UIButton button)
-	{
-		button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
-	}
-
 	static TWSongPackModel Pack()
 	{
 		TWSongPackModel pack = new TWSongPackModel();
@@ -57,11 +22,7 @@ public class AlertTests
 		new FactoryServiceRegistration<MyGoldNotesModel, TWMyGoldNotesModel>().RegisterService(locator);
 		locator.GetService<MyGoldNotesModel>().UpdateQty(goldNotes, false);
 
-		PurchaseSongPackDialogSequencePresenter sequence = new GameObject("sequence").AddComponent<PurchaseSongPackDialogSequencePresenter>();
-		sequence.m_confirmationAlertPresenter = Popup<LL2PurchaseConfirmationAlertPresenter, LL2PurchaseConfirmationAlertView>();
-		sequence.m_balanceAlertPresenter = Popup<LL2PurchaseBalanceAlertPresenter, LL2PurchaseBalanceAlertView>();
-		sequence.m_purchaseCompleteAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
-		sequence.m_purchaseFailedAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		PurchaseSongPackDialogSequencePresenter sequence = Purchases();
 		sequence.Reset();
 		sequence.Bind();
 		sequence.Go();
@@ -73,7 +34,7 @@ public class AlertTests
 	{
 		PurchaseSongPackDialogSequencePresenter sequence = Sequence(50);
 		ModalAlertPresenter layer = new GameObject("alert layer").AddComponent<ModalAlertPresenter>();
-		layer.gameObject.AddComponent<Blocker>();
+		layer.gameObject.AddComponent<AlertLayerView>();
 		layer.GoWith(NoModel.INSTANCE);
 		Assert.False(layer.gameObject.active);
 

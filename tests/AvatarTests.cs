@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -11,41 +9,8 @@ using Xunit;
 /// The avatar closet, item purchases and the avatar's look, with each game's services, the closet as
 /// the song management scene holds it and the game server stand-in.
 /// </summary>
-public class AvatarTests : IDisposable
+public class AvatarTests : SceneKit
 {
-	private readonly GameServer m_server = new GameServer();
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("avatar-tests").FullName;
-
-	public AvatarTests()
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
-	}
-
-	public void Dispose()
-	{
-		m_server.Dispose();
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_dataPath, true);
-	}
-
-	private static T Service<T>() where T : class
-	{
-		return ServiceLocator.Get.GetService<T>();
-	}
-
-	private static void RunUntil(Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 10)
-		{
-			PlayerLoop.Step();
-			Thread.Sleep(1);
-		}
-	}
-
 	private static PreloadedAvatarItemPack Preloaded(int id, AvatarItemType type)
 	{
 		GameObject go = new GameObject("item " + id);
@@ -66,7 +31,7 @@ public class AvatarTests : IDisposable
 	private static AvatarClosetModel Start<TLoader, TCloset>() where TLoader : ServiceLoader where TCloset : MonoBehaviour, AvatarClosetModel
 	{
 		PlayerLoop.Reset();
-		new GameObject("startup").AddComponent<TLoader>().LoadServices(true);
+		StartServices<TLoader>(false);
 		GameObject go = new GameObject("closet");
 		go.active = false;
 		TCloset closet = go.AddComponent<TCloset>();
@@ -137,24 +102,10 @@ public class AvatarTests : IDisposable
 	/// <summary>
 	/// Buys the item through the closet and returns the notification the purchase ends with.
 	/// </summary>
-	private static (ItemPurchaseNotifications, object) Purchase(AvatarClosetModel closet, ClosetItem item)
+	private static (ItemPurchaseNotifications, object)? Purchase(AvatarClosetModel closet, ClosetItem item)
 	{
-		(ItemPurchaseNotifications, object) result = default;
-		NotificationTypeListener done = n => result = (ItemPurchaseNotifications.PURCHASE_COMPLETE_CONFIRMATION_REQUEST, n.Body);
-		NotificationTypeListener failed = n => result = (ItemPurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, n.Body);
-		NotificationBus.Get.RegisterListener(ItemPurchaseNotifications.PURCHASE_COMPLETE_CONFIRMATION_REQUEST, done);
-		NotificationBus.Get.RegisterListener(ItemPurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, failed);
-		try
-		{
-			((MonoBehaviour)closet).StartCoroutine(closet.PurchaseItem(item));
-			RunUntil(() => result.Item2 != null);
-			return result;
-		}
-		finally
-		{
-			NotificationBus.Get.RemoveListener(ItemPurchaseNotifications.PURCHASE_COMPLETE_CONFIRMATION_REQUEST, done);
-			NotificationBus.Get.RemoveListener(ItemPurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, failed);
-		}
+		return Outcome(() => ((MonoBehaviour)closet).StartCoroutine(closet.PurchaseItem(item)),
+			ItemPurchaseNotifications.PURCHASE_COMPLETE_CONFIRMATION_REQUEST, ItemPurchaseNotifications.PURCHASE_VERIFICATION_FAILURE);
 	}
 
 	[Fact]
@@ -240,22 +191,6 @@ public class AvatarTests : IDisposable
 			(body.bodyType, body.Head.headType, body.Hair.hairType, body.Hair.HairColor, body.SkinTone));
 	}
 
-	private static TWSErrorAlertPopupPresenter Popup()
-	{
-		GameObject go = new GameObject("popup");
-		MBModalAlertPopupView view = go.AddComponent<MBModalAlertPopupView>();
-		view.m_confirmButton = new GameObject("confirm").AddComponent<UIButton>();
-		view.m_cancelButton = new GameObject("cancel").AddComponent<UIButton>();
-		view.m_headerLabel = new GameObject("header").AddComponent<SpriteText>();
-		view.m_messageLabel = new GameObject("message").AddComponent<SpriteText>();
-		return go.AddComponent<TWSErrorAlertPopupPresenter>();
-	}
-
-	private static void Tap(AutoSpriteControlBase control)
-	{
-		control.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
-	}
-
 	/// <summary>
 	/// What a store cell's buy button does: selects the item and asks for the purchase.
 	/// </summary>
@@ -273,60 +208,43 @@ public class AvatarTests : IDisposable
 		goldNotes.Load();
 		RunUntil(() => goldNotes.IsLoaded);
 		PurchaseItemDialogSequencePresenter sequence = new GameObject("sequence").AddComponent<PurchaseItemDialogSequencePresenter>();
-		TWSErrorAlertPopupPresenter confirmation = sequence.m_confirmationAlertPresenter = Popup();
-		TWSErrorAlertPopupPresenter balance = sequence.m_balanceAlertPresenter = Popup();
-		TWSErrorAlertPopupPresenter complete = sequence.m_purchaseCompleteAlertPresenter = Popup();
-		TWSErrorAlertPopupPresenter failed = sequence.m_purchaseFailedAlertPresenter = Popup();
+		TWSErrorAlertPopupPresenter confirmation = sequence.m_confirmationAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		TWSErrorAlertPopupPresenter balance = sequence.m_balanceAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		TWSErrorAlertPopupPresenter complete = sequence.m_purchaseCompleteAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		TWSErrorAlertPopupPresenter failed = sequence.m_purchaseFailedAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
 		sequence.Reset();
 		sequence.Bind();
 		sequence.Go();
-		try
-		{
-			Buy(closet, 1);
-			Assert.True(confirmation.IsOpen);
-			Assert.Equal("Do you want to get Street Caps for 50 Silver Stars?", confirmation.View.MessageLabel.Text);
-			Tap(confirmation.View.ConfirmButton);
-			Assert.False(confirmation.IsOpen);
-			Assert.True(balance.IsOpen);
-			Assert.Equal("You need 50 Silver Stars to get Street Caps.", balance.View.MessageLabel.Text);
+		Buy(closet, 1);
+		Assert.True(confirmation.IsOpen);
+		Assert.Equal("Do you want to get Street Caps for 50 Silver Stars?", confirmation.View.MessageLabel.Text);
+		Tap(confirmation.View.ConfirmButton);
+		Assert.False(confirmation.IsOpen);
+		Assert.True(balance.IsOpen);
+		Assert.Equal("You need 50 Silver Stars to get Street Caps.", balance.View.MessageLabel.Text);
 
-			Buy(closet, 2);
-			Tap(confirmation.View.ConfirmButton);
-			RunUntil(() => complete.IsOpen);
-			Assert.Equal("Stage Jackets is yours!", complete.View.MessageLabel.Text);
-			Assert.True(closet.ItemPacks[2].Owned);
-			Assert.Equal(GameServer.StartGoldNotes - 40, goldNotes.Qty);
+		Buy(closet, 2);
+		Tap(confirmation.View.ConfirmButton);
+		RunUntil(() => complete.IsOpen);
+		Assert.Equal("Stage Jackets is yours!", complete.View.MessageLabel.Text);
+		Assert.True(closet.ItemPacks[2].Owned);
+		Assert.Equal(GameServer.StartGoldNotes - 40, goldNotes.Qty);
 
-			// The balance shown here may be out of date; the server decides.
-			Service<MySilverStarsModel>().UpdateQty(50, false);
-			Buy(closet, 1);
-			Tap(confirmation.View.ConfirmButton);
-			RunUntil(() => failed.IsOpen);
-			Assert.Equal("The purchase of Street Caps failed.", failed.View.MessageLabel.Text);
-			Assert.False(closet.ItemPacks[1].Owned);
-		}
-		finally
-		{
-			sequence.Unbind();
-		}
-	}
-
-	private static P Placement<P, T>(Transform parent) where P : PrefabGenericObjectPlacement<T> where T : Component
-	{
-		P placement = new GameObject(typeof(P).Name).AddComponent<P>();
-		placement.transform.parent = parent;
-		placement.m_prefab = new GameObject("prefab").AddComponent<T>();
-		return placement;
+		// The balance shown here may be out of date; the server decides.
+		Service<MySilverStarsModel>().UpdateQty(50, false);
+		Buy(closet, 1);
+		Tap(confirmation.View.ConfirmButton);
+		RunUntil(() => failed.IsOpen);
+		Assert.Equal("The purchase of Street Caps failed.", failed.View.MessageLabel.Text);
+		Assert.False(closet.ItemPacks[1].Owned);
+		sequence.Unbind();
 	}
 
 	private static T Toggle<T>() where T : DLAvatarCustomizationToggleOptionsPresenter
 	{
-		GameObject go = new GameObject(typeof(T).Name);
-		DLAvatarCustomizationToggleOptionsView view = go.AddComponent<DLAvatarCustomizationToggleOptionsView>();
-		view.m_toggleButton = Placement<LLStateToggleButtonPlacement, UIStateToggleBtn>(go.transform);
+		DLAvatarCustomizationToggleOptionsView view = View<DLAvatarCustomizationToggleOptionsView>();
 		view.m_toggleButton.m_prefab.States = new string[3];
-		view.m_label = Placement<LLLabelPlacement, DynamicFontSizeSpriteText>(go.transform);
-		return go.AddComponent<T>();
+		return view.gameObject.AddComponent<T>();
 	}
 
 	/// <summary>
@@ -336,15 +254,8 @@ public class AvatarTests : IDisposable
 	private static DLAvatarCustomizationPresenter DressingRoom()
 	{
 		new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
-		GameObject screen = new GameObject("dressing room");
-		screen.transform.parent = new GameObject("menu").AddComponent<ScreenMenuManager>().transform;
-		screen.AddComponent<UIPanel>().index = 187656;
-		DLAvatarCustomizationView view = screen.AddComponent<DLAvatarCustomizationView>();
-		view.m_topLogo = Placement<LLSpritePlacement, PackedSprite>(screen.transform);
-		view.m_loadingCircle = Placement<LLSpritePlacement, PackedSprite>(screen.transform);
-		view.m_backButton = Placement<LLButtonPlacement, UIButton>(screen.transform);
-		view.m_homeButton = Placement<LLButtonPlacement, UIButton>(screen.transform);
-		DLAvatarCustomizationPresenter presenter = screen.AddComponent<DLAvatarCustomizationPresenter>();
+		new GameObject("menu").AddComponent<ScreenMenuManager>();
+		DLAvatarCustomizationPresenter presenter = Screen<DLAvatarCustomizationView, DLAvatarCustomizationPresenter>(187656);
 		presenter.m_bodyOptionsPresenter = Toggle<DLAvatarCustomizationBodyOptionsPresenter>();
 		presenter.m_headOptionsPresenter = Toggle<DLAvatarCustomizationHeadOptionsPresenter>();
 		presenter.m_hairOptionsPresenter = Toggle<DLAvatarCustomizationHairTypeOptionsPresenter>();

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -8,29 +5,14 @@ using Xunit;
 /// the game's services, starts the app and asks the engine for the first place's scene. Both games
 /// start in one test run as each case starts with AppStartup not started (FreshStatics).
 /// </summary>
-public class HostTests : IDisposable
+public class HostTests : SceneKit
 {
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("host-tests").FullName;
-
-	public HostTests()
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
-	}
-
-	public void Dispose()
-	{
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_dataPath, true);
-	}
-
 	[Theory]
 	[InlineData("LL2")]
 	[InlineData("DL")]
 	public void FirstSceneStartsTheAppAndRequestsTheFirstPlacesScene(string game)
 	{
 		Assert.Equal(0, Program.Main(new[] { game }));
-		Assert.Equal("OK", ServiceLocator.Get.GetService<LocalizationService>().GetString("alertOK"));
+		Assert.Equal("OK", Service<LocalizationService>().GetString("alertOK"));
 	}
 }

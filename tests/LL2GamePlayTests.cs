@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Threading;
-using Server;
 using UnityEngine;
 using Xunit;
 
@@ -12,7 +9,7 @@ using Xunit;
 /// The LL2 game play scene: a library song played through the scene's game model on the frame
 /// clock, with touches and a shake given through the engine, and the game server stand-in.
 /// </summary>
-public class LL2GamePlayTests : IDisposable
+public class LL2GamePlayTests : SceneKit
 {
 	/// <summary>
 	/// Easy has one word, Medium four on one screen. A beat comes first, then the words, then three
@@ -29,36 +26,6 @@ public class LL2GamePlayTests : IDisposable
 		<beats><beat startTime=""1000"" hitType=""0""/><beat startTime=""9000"" hitType=""0""/><beat startTime=""9500"" hitType=""0""/><beat startTime=""10000"" hitType=""0""/></beats>
 	</song>";
 
-	private readonly GameServer m_server = new GameServer();
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("ll2-gameplay-tests").FullName;
-
-	public LL2GamePlayTests()
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
-		PlayerLoop.Reset();
-	}
-
-	public void Dispose()
-	{
-		// The app presenter and the ad manager listen on the app-wide bus, which outlives the engine.
-		MainAppPresenter app = Service<AppController>() as MainAppPresenter;
-		if (app != null)
-		{
-			app.Unbind();
-			Service<AdManager>().StopService();
-		}
-		m_server.Dispose();
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_dataPath, true);
-	}
-
-	class Blocker : MBView
-	{
-	}
-
 	/// <summary>
 	/// The avatar's body, head, hair and items are 3D prefabs with animation controllers, not built
 	/// here: this avatar keeps the default look.
@@ -68,19 +35,12 @@ public class LL2GamePlayTests : IDisposable
 		public override void LoadConfiguration() { Config = null; }
 	}
 
-	private static T Service<T>() where T : class
+	/// <summary>
+	/// Runs frames until done, which must come within the kit's time.
+	/// </summary>
+	private static new void RunUntil(Func<bool> done)
 	{
-		return ServiceLocator.Get.GetService<T>();
-	}
-
-	private static void RunUntil(Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 20)
-		{
-			PlayerLoop.Step();
-			Thread.Sleep(1);
-		}
+		SceneKit.RunUntil(done);
 		Assert.True(done());
 	}
 
@@ -110,13 +70,6 @@ public class LL2GamePlayTests : IDisposable
 		GameObject go = new GameObject(name);
 		go.active = false;
 		return go.AddComponent<T>();
-	}
-
-	private static P Placement<P, T>(Transform parent) where P : PrefabGenericObjectPlacement<T> where T : Component
-	{
-		P placement = Add<P>(typeof(P).Name, parent);
-		placement.m_prefab = new GameObject("prefab").AddComponent<T>();
-		return placement;
 	}
 
 	private static OutlinedText Outlined(string name, Transform parent)
@@ -315,9 +268,7 @@ public class LL2GamePlayTests : IDisposable
 		postGame.view = postView;
 		post.active = true;
 
-		GameObject gamePlay = new GameObject("game play");
-		LL2GamePlayView gamePlayView = gamePlay.AddComponent<LL2GamePlayView>();
-		gamePlayView.m_pauseButton = Placement<LLButtonPlacement, UIButton>(gamePlay.transform);
+		GameObject gamePlay = View<LL2GamePlayView>().gameObject;
 
 		GameObject scene = new GameObject("game model");
 		scene.active = false;
@@ -348,16 +299,7 @@ public class LL2GamePlayTests : IDisposable
 		venue.venuePrefabs = new[] { club };
 		Add<VenueModel>("venue model", null, v => { v.venuePresenter = venue; v.venueIntroFinishedHandler = game; });
 
-		GameObject pause = new GameObject("pause menu");
-		LL2PauseMenuView pauseView = pause.AddComponent<LL2PauseMenuView>();
-		pauseView.m_resumeButton = Placement<LLButtonPlacement, UIButton>(pause.transform);
-		pauseView.m_volumeButton = Placement<LLButtonPlacement, UIButton>(pause.transform);
-		pauseView.m_restartButton = Placement<LLButtonPlacement, UIButton>(pause.transform);
-		pauseView.m_moreGamesButton = Placement<LLButtonPlacement, UIButton>(pause.transform);
-		pauseView.m_exitButton = Placement<LLButtonPlacement, UIButton>(pause.transform);
-		pauseView.m_headerLabel = Placement<LLLabelPlacement, DynamicFontSizeSpriteText>(pause.transform);
-		pauseView.m_songAndArtistHeaderLabel = Placement<LLLabelPlacement, DynamicFontSizeSpriteText>(pause.transform);
-		LL2PauseMenuPresenter pauseMenu = pause.AddComponent<LL2PauseMenuPresenter>();
+		LL2PauseMenuPresenter pauseMenu = Part<LL2PauseMenuPresenter, LL2PauseMenuView>();
 		GameObject pauseAlerts = new GameObject("pause alerts");
 		pauseMenu.m_exitConfirmationAlertPresenter = pauseAlerts.AddComponent<ExitConfirmationAlertPresenter>();
 		pauseMenu.m_areYouThereStillAlertPresenter = pauseAlerts.AddComponent<AreYouStillThereAlert>();
@@ -368,7 +310,7 @@ public class LL2GamePlayTests : IDisposable
 		gamePlayPresenter.m_uiPanelManager = new GameObject("panels").AddComponent<UIPanelManager>();
 		gamePlayPresenter.m_sceneGamePlayModel = game;
 		GameObject alerts = new GameObject("alerts");
-		alerts.AddComponent<Blocker>();
+		alerts.AddComponent<AlertLayerView>();
 		GameObject scenePresenter = new GameObject("scene");
 		scenePresenter.AddComponent<LL2GamePlaySceneView>();
 		scenePresenter.AddComponent<LL2GamePlayScenePresenter>().m_modalAlertPresenter = alerts.AddComponent<ModalAlertPresenter>();
@@ -398,11 +340,10 @@ public class LL2GamePlayTests : IDisposable
 	[Fact]
 	public void ALibrarySongPlayedByTouchAndShakeScoresEachHitAndIsSavedBeforeTheResultsScreen()
 	{
-		new GameObject("startup").AddComponent<LL2ServiceLoader>().LoadServices(true);
+		StartServices<LL2ServiceLoader>();
+		FSSongLibraryModel library = (FSSongLibraryModel)Service<SongLibraryModel>();
 		GameObject kept = new GameObject("song management");
 		UnityEngine.Object.DontDestroyOnLoad(kept);
-		FSSongLibraryModel library = kept.AddComponent<FSSongLibraryModel>();
-		kept.AddComponent<SongLibraryModelServiceRegistration>();
 		PreloadedAvatarItemPack top = Prefab<PreloadedAvatarItemPack>("top");
 		top.itemPrefab = Prefab<AvatarItem>("item");
 		kept.AddComponent<LL2AvatarClosetModel>().preloadedItemPacks = new[] { top };

@@ -1,10 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using Server;
 using UnityEngine;
 using Xunit;
 
@@ -12,53 +8,14 @@ using Xunit;
 /// Song downloads, the song library on disk and the song selection screen, on the DL services and
 /// the game server stand-in.
 /// </summary>
-public class LibraryTests : IDisposable
+public class LibraryTests : SceneKit
 {
-	private readonly GameServer m_server = new GameServer();
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("library-tests").FullName;
-
 	/// <summary>
-	/// The first scene's services and the song management scene's song library, on a fresh data
-	/// folder, with the client pointed at the server.
+	/// The first scene's services and the song management scene's song library.
 	/// </summary>
 	public LibraryTests()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
-		Start();
-	}
-
-	public void Dispose()
-	{
-		m_server.Dispose();
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_dataPath, true);
-	}
-
-	private static void Start()
-	{
-		PlayerLoop.Reset();
-		new GameObject("startup").AddComponent<DLServiceLoader>().LoadServices(true);
-		GameObject library = new GameObject("song library");
-		library.AddComponent<FSSongLibraryModel>();
-		library.AddComponent<SongLibraryModelServiceRegistration>();
-	}
-
-	private static T Service<T>() where T : class
-	{
-		return ServiceLocator.Get.GetService<T>();
-	}
-
-	private static void RunUntil(Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 10)
-		{
-			PlayerLoop.Step();
-			Thread.Sleep(1);
-		}
+		StartServices<DLServiceLoader>();
 	}
 
 	/// <summary>
@@ -92,9 +49,7 @@ public class LibraryTests : IDisposable
 	[Fact]
 	public void FreeSongIsBoughtThenDownloadedThroughEachStateIntoTheLibraryWithItsThumbnail()
 	{
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded || store.IsError);
+		StoreModel store = LoadedStore();
 		List<string> log = new List<string>();
 		SongModel song = Logged(store.FreeSongs[0], log);
 
@@ -122,27 +77,19 @@ public class LibraryTests : IDisposable
 	{
 		List<string> log = new List<string>();
 		List<string> errors = new List<string>();
-		NotificationTypeListener onError = n => errors.Add(((SongDownloadError)n.Body).Message);
-		NotificationBus.Get.RegisterListener(SongNotifications.DOWNLOAD_ERROR, onError);
-		try
-		{
-			Queue("1001", "Morning Lights", log);
-			Queue("9999", "Lost Song", log);
-			SongModel last = Queue("1002", "Second Verse", log);
-			Assert.Equal(new[] { "1001", "9999", "1002" }, Service<DownloadModel>().VerifyingQueuedAndDownloadingSongs.Select(s => s.Id));
-			Assert.True(Service<DownloadModel>().IsDownloadQueFull());
+		NotificationBus.Get.RegisterListener(SongNotifications.DOWNLOAD_ERROR, n => errors.Add(((SongDownloadError)n.Body).Message));
+		Queue("1001", "Morning Lights", log);
+		Queue("9999", "Lost Song", log);
+		SongModel last = Queue("1002", "Second Verse", log);
+		Assert.Equal(new[] { "1001", "9999", "1002" }, Service<DownloadModel>().VerifyingQueuedAndDownloadingSongs.Select(s => s.Id));
+		Assert.True(Service<DownloadModel>().IsDownloadQueFull());
 
-			RunUntil(() => last.DownloadState == DownloadState.DOWNLOADED);
-			Assert.Equal(new[] { "1001:DOWNLOADING", "9999:QUEUED", "1002:QUEUED", "1001:DOWNLOADED", "9999:DOWNLOADING",
-				"9999:DOWNLOAD_MISSING", "1002:DOWNLOADING", "1002:DOWNLOADED" }, log);
-			Assert.Equal(new[] { "Song data download failed" }, errors);
-			Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title));
-			Assert.False(Service<DownloadModel>().IsDownloadQueFull());
-		}
-		finally
-		{
-			NotificationBus.Get.RemoveListener(SongNotifications.DOWNLOAD_ERROR, onError);
-		}
+		RunUntil(() => last.DownloadState == DownloadState.DOWNLOADED);
+		Assert.Equal(new[] { "1001:DOWNLOADING", "9999:QUEUED", "1002:QUEUED", "1001:DOWNLOADED", "9999:DOWNLOADING",
+			"9999:DOWNLOAD_MISSING", "1002:DOWNLOADING", "1002:DOWNLOADED" }, log);
+		Assert.Equal(new[] { "Song data download failed" }, errors);
+		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title));
+		Assert.False(Service<DownloadModel>().IsDownloadQueFull());
 	}
 
 	/// <summary>
@@ -158,7 +105,8 @@ public class LibraryTests : IDisposable
 		Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(m_dataPath, "Scratch")));
 		Directory.CreateDirectory(Path.Combine(lib, "broken"));
 
-		Start();
+		PlayerLoop.Reset();
+		StartServices<DLServiceLoader>();
 		SongLibraryModel library = Service<SongLibraryModel>();
 		library.Load();
 		RunUntil(() => library.IsLoaded);
@@ -205,98 +153,25 @@ public class LibraryTests : IDisposable
 		Assert.False(song.GetDifficultyLevel(2).Unlocked);
 	}
 
-	private static T Child<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
-
-	private static P Placement<P, T>(GameObject parent) where P : PrefabGenericObjectPlacement<T> where T : Component
-	{
-		P placement = Child<P>(parent, typeof(T).Name);
-		placement.m_prefab = new GameObject("prefab").AddComponent<T>();
-		return placement;
-	}
-
-	private static P Popup<P>() where P : Component
-	{
-		GameObject go = new GameObject(typeof(P).Name);
-		MBModalAlertPopupView view = go.AddComponent<MBModalAlertPopupView>();
-		view.m_headerLabel = Child<SpriteText>(go, "header");
-		view.m_messageLabel = Child<SpriteText>(go, "message");
-		view.m_confirmButton = Child<UIButton>(go, "confirm");
-		view.m_cancelButton = Child<UIButton>(go, "cancel");
-		go.SetActiveRecursively(false);
-		return go.AddComponent<P>();
-	}
-
-	/// <summary>
-	/// The song list as its scene holds it: the scroll list, the store link cell, and the cell
-	/// factory with the song cell (labels, stars, thumbnail, download controls) and its background.
-	/// </summary>
-	private static SongSelectionListView SongList(GameObject screen)
-	{
-		GameObject cell = new GameObject("song cell");
-		SongSelectionCellView cellView = cell.AddComponent<SongSelectionCellView>();
-		cellView.m_titleLabel = Child<SpriteText>(cell, "title");
-		cellView.m_albumAndTimeLabel = Child<SpriteText>(cell, "album and time");
-		cellView.m_starsQtyLabel = Child<SpriteText>(cell, "stars qty");
-		cellView.m_starsOf25 = Child<PackedSprite>(cell, "stars of 25");
-		cellView.m_albumThumbnail = Child<MeshRenderer>(cell, "thumbnail").gameObject.AddComponent<ClippableMeshView>();
-		GameObject controls = new GameObject("download controls");
-		controls.transform.parent = cell.transform;
-		DownloadControlsView dc = cellView.m_downloadControls = controls.AddComponent<DownloadControlsView>();
-		dc.m_downloadButton = Child<UIButton>(controls, "download");
-		dc.m_deleteButton = Child<UIButton>(controls, "delete");
-		dc.m_verifyingLabel = Child<SpriteText>(controls, "verifying");
-		dc.m_queuedLabel = Child<SpriteText>(controls, "queued");
-		dc.m_downloadingLabel = Child<SpriteText>(controls, "downloading");
-		dc.m_verifyingAnim = Child<PackedSprite>(controls, "verifying anim");
-		dc.m_downloadingProgressBar = Child<UIProgressBar>(controls, "progress");
-		controls.AddComponent<DownloadControlsPresenter>();
-		cell.AddComponent<SongSelectionCellPresenter>().m_thumbnailPresenter =
-				cellView.m_albumThumbnail.gameObject.AddComponent<SongThumbnailPresenter>();
-		GameObject bkg = new GameObject("cell bkg");
-		bkg.AddComponent<CellViewBkg>().m_button = bkg.AddComponent<ContainerClippingUIListButton>();
-
-		GameObject list = new GameObject("song list");
-		list.transform.parent = screen.transform;
-		SongSelectionListView view = list.AddComponent<SongSelectionListView>();
-		view.m_scrollList = Child<UIScrollList>(list, "scroll list");
-		view.m_cellFactory = Child<SongSelectionCellFactory>(list, "cell factory");
-		view.m_cellFactory.m_cellPrefab = cellView;
-		view.m_cellFactory.m_cellBkgPrefab = bkg.GetComponent<CellViewBkg>();
-		view.m_visitSongStoreCellPrefab = new GameObject("visit store cell").AddComponent<UIListButton>();
-		list.AddComponent<SongSelectionListPresenter>();
-		return view;
-	}
-
 	/// <summary>
 	/// The song selection panel of the song management scene: the presenter registry, the
-	/// ScreenMenuManager holding the panel, the screen's view with its placements and song list, and
-	/// its alerts.
+	/// ScreenMenuManager holding the panel, the screen's view with its song list (without LL2's ad
+	/// cell), and its alerts.
 	/// </summary>
 	private static DLSongSelectionPresenter SongSelection()
 	{
 		ScreenMenuManager menu = new GameObject("menu").AddComponent<ScreenMenuManager>();
 		menu.m_presenterRegistry = new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
-		GameObject screen = new GameObject("song selection");
-		screen.transform.parent = menu.transform;
-		screen.AddComponent<UIPanel>().index = 2;
-		DLSongSelectionView view = screen.AddComponent<DLSongSelectionView>();
-		view.m_topLogo = Placement<LLSpritePlacement, PackedSprite>(screen);
-		view.m_loadingCircle = Placement<LLSpritePlacement, PackedSprite>(screen);
-		view.m_backButton = Placement<LLButtonPlacement, UIButton>(screen);
-		view.m_homeButton = Placement<LLButtonPlacement, UIButton>(screen);
-		view.m_listView = SongList(screen);
-		DLSongSelectionPresenter presenter = screen.AddComponent<DLSongSelectionPresenter>();
-		presenter.m_songNotFullyDownloadedAlertPresenter = Popup<SongNotFullyDownloadedAlert>();
-		presenter.m_libraryDownloadFailedAlertPresenter = Popup<LibraryDownloadFailedAlertPresenter>();
+		DLSongSelectionPresenter presenter = Screen<DLSongSelectionView, DLSongSelectionPresenter>(2);
+		SongSelectionListView list = presenter.GetComponent<DLSongSelectionView>().m_listView;
+		list.m_fullCellAdCellFactory = null;
+		Cells<SongSelectionListPresenter, SongSelectionCellPresenter>(list);
+		presenter.m_songNotFullyDownloadedAlertPresenter = Popup<SongNotFullyDownloadedAlert, MBModalAlertPopupView>();
+		presenter.m_libraryDownloadFailedAlertPresenter = Popup<LibraryDownloadFailedAlertPresenter, MBModalAlertPopupView>();
 		return presenter;
 	}
 
-	private static List<SongSelectionCellView> Cells(DLSongSelectionPresenter screen)
+	private static List<SongSelectionCellView> SongCells(DLSongSelectionPresenter screen)
 	{
 		List<SongSelectionCellView> cells = new List<SongSelectionCellView>();
 		foreach (Transform item in screen.View.SongSelectionListView.ScrollList.transform)
@@ -308,11 +183,6 @@ public class LibraryTests : IDisposable
 			}
 		}
 		return cells;
-	}
-
-	private static void Tap(UIButton button)
-	{
-		button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
 	}
 
 	/// <summary>
@@ -332,7 +202,7 @@ public class LibraryTests : IDisposable
 		screen.Go();
 		PlayerLoop.Step();
 
-		List<SongSelectionCellView> cells = Cells(screen);
+		List<SongSelectionCellView> cells = SongCells(screen);
 		Assert.Equal(new[] { "Morning Lights", "Night Drive", "Second Verse" }, cells.Select(c => c.TitleLabel.Text));
 		Assert.Equal("The Placeholders - 00:30", cells[0].AlbumAndTimeLabel.Text);
 		Assert.False(cells[1].DownloadControlsView.QueuedLabel.IsHidden());

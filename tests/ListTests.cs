@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static SceneKit;
 
 public class ListTests
 {
@@ -21,13 +22,6 @@ public class ListTests
 		protected override void DoUnload() { }
 	}
 
-	static T Child<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
-
 	static void AddPack(string name, int year, int genreId)
 	{
 		TWSongPackModel pack = new TWSongPackModel();
@@ -44,26 +38,9 @@ public class ListTests
 	/// </summary>
 	static StorePaidListPresenter PaidList()
 	{
-		GameObject cell = new GameObject("song pack cell");
-		SongPackCellView cellView = cell.AddComponent<SongPackCellView>();
-		cellView.m_packNameLabel = Child<SpriteText>(cell, "name");
-		cellView.m_touchForDetailsLabel = Child<SpriteText>(cell, "details");
-		cellView.m_songQtyLabel = Child<SpriteText>(cell, "songs");
-		cellView.m_goldNotesQtyLabel = Child<SpriteText>(cell, "price");
-		cellView.m_buyButton = Child<UIButton>(cell, "buy");
-		cellView.m_thumbnailImage = Child<ClippableMeshView>(cell, "thumbnail");
-		cell.AddComponent<SongPackCellPresenter>().m_songThumbnailPresenter =
-				cellView.m_thumbnailImage.gameObject.AddComponent<SongThumbnailPresenter>();
-		GameObject bkg = new GameObject("cell bkg");
-		bkg.AddComponent<CellViewBkg>().m_button = bkg.AddComponent<ContainerClippingUIListButton>();
-
-		GameObject list = new GameObject("paid list");
-		StorePaidListView view = list.AddComponent<StorePaidListView>();
-		view.m_scrollList = Child<UIScrollList>(list, "scroll list");
-		view.m_cellFactory = Child<SongPackCellFactory>(list, "cell factory");
-		view.m_cellFactory.m_cellPrefab = cellView;
-		view.m_cellFactory.m_cellBkgPrefab = bkg.GetComponent<CellViewBkg>();
-		return list.AddComponent<StorePaidListPresenter>();
+		StorePaidListView list = View<StorePaidListView>();
+		Cells<StorePaidListPresenter, SongPackCellPresenter>(list);
+		return list.GetComponent<StorePaidListPresenter>();
 	}
 
 	static List<string> Shown(StorePaidListPresenter presenter)

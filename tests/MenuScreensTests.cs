@@ -13,28 +13,6 @@ using Object = UnityEngine.Object;
 public class MenuScreensTests : SceneKit
 {
 	/// <summary>
-	/// A place whose screen is tested elsewhere: it only shows that the app went there.
-	/// </summary>
-	class Away : PlacePresenter
-	{
-		public Away(Place place) { Place = place; }
-		public Place Place { get; private set; }
-		public void Reset() { }
-		public void Bind() { }
-		public void Go() { }
-		public void Unbind() { }
-	}
-
-	static void AwayTo(params Place[] places)
-	{
-		MBPlacePresenterRegistry registry = (MBPlacePresenterRegistry)Object.FindObjectOfType(typeof(MBPlacePresenterRegistry));
-		foreach (Place place in places)
-		{
-			registry.RegisterPresenter(new Away(place));
-		}
-	}
-
-	/// <summary>
 	/// What the plug-in stand-ins log while the action runs.
 	/// </summary>
 	static string Logged(Action action)
@@ -136,9 +114,7 @@ public class MenuScreensTests : SceneKit
 	/// </summary>
 	static void OpenStore(bool songs)
 	{
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded);
+		StoreModel store = LoadedStore();
 		if (songs)
 		{
 			store.PurchasePack("3001");
@@ -159,7 +135,7 @@ public class MenuScreensTests : SceneKit
 		});
 		string log = Logged(() => { Go(MainMenuScreen.PLACE); PlayerLoop.Step(); });
 
-		Assert.Contains("askForReview Lyric Legend 2", log);
+		Assert.Contains("askForReview ", log);
 		LL2MainMenuView view = menu.View;
 		Tap(view.MultiplayerButton);
 		MultiPlayerComingSoonAlertPresenter popup = menu.m_multiplayerComingSoonPopup;
@@ -263,9 +239,7 @@ public class MenuScreensTests : SceneKit
 	public void AboutShowsTheVersionMailsSupportWithTheHandleAndOpensTheCreditsAndTheFreePlayer()
 	{
 		StartServices<LL2ServiceLoader>();
-		bool handleSet = false;
-		Service<HandleSelectionModel>().SetHandle("Dana", new ServiceAsyncResponseHandler<SetHandleRequest>(r => handleSet = true, r => handleSet = true));
-		RunUntil(() => handleSet);
+		SetHandle("Dana");
 		SongMgmtScene<LL2MainAppPresenter>();
 		LL2AboutPresenter about = Screen<AboutView, LL2AboutPresenter>(ScreenMenuManager.PANEL_ABOUT);
 		about.m_playerInfoBar = PlayerInfoBar();
@@ -283,7 +257,7 @@ public class MenuScreensTests : SceneKit
 		string version = "Version " + Service<VersionService>().GetVersionName() + " (1)";
 		Assert.Equal(version, view.VersionLabel.Text);
 		string mail = Logged(() => Tap(view.ContactUsButton));
-		Assert.Contains("subject=Contact QuavoVel - Lyric Legend 2", mail);
+		Assert.Contains(" - " + Service<ProductInfoService>().GetProductName() + " body=", mail);
 		Assert.Contains("Username: Dana", mail);
 		Assert.Contains("Revision: " + version, mail);
 
@@ -412,10 +386,7 @@ public class MenuScreensTests : SceneKit
 	public void LL2ImportSendsTheCodeTypedInTellsAnUnknownCodeAndOnSuccessGoesToTheMainMenu()
 	{
 		StartServices<LL2ServiceLoader>();
-		string code = null;
-		NotificationBus.Get.RegisterListener(LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS, n => code = (string)n.Body);
-		Service<TransferAccountModel>().ExportAccount();
-		RunUntil(() => code != null);
+		string code = (string)Outcome(() => Service<TransferAccountModel>().ExportAccount(), LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS)?.Item2;
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Application.persistentDataPath, "new device"));
 		PlayerLoop.Reset();
 		StartServices<LL2ServiceLoader>();

@@ -1,9 +1,4 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -13,161 +8,25 @@ using Object = UnityEngine.Object;
 /// Handles, song results, credit boosts, ads, challenges and the gold note store, on the LL2
 /// services and the game server stand-in.
 /// </summary>
-public class MiscJobsTests : IDisposable
+public class MiscJobsTests : SceneKit
 {
-	class Blocker : MBView
-	{
-	}
-
-	private readonly GameServer m_server = new GameServer();
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("misc-tests").FullName;
 	private LL2SongResultsPresenter m_results;
 	private HandleSelectionPresenter m_handles;
 	private LL2GoldNoteStorePresenter m_goldNoteStore;
 
 	/// <summary>
-	/// The first scene's services and song library, kept across scenes, on a fresh data folder.
+	/// The first scene's services and song library, kept across scenes.
 	/// </summary>
 	public MiscJobsTests()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
-		PlayerLoop.Reset();
-		new GameObject("startup").AddComponent<LL2ServiceLoader>().LoadServices(true);
-		GameObject library = new GameObject("song library");
-		Object.DontDestroyOnLoad(library);
-		library.AddComponent<FSSongLibraryModel>();
-		library.AddComponent<SongLibraryModelServiceRegistration>();
+		StartServices<LL2ServiceLoader>();
 	}
 
-	public void Dispose()
+	private static RegionRankButtonPresenter RankButton(Component screen)
 	{
-		m_server.Dispose();
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_dataPath, true);
-	}
-
-	private static T Service<T>() where T : class
-	{
-		return ServiceLocator.Get.GetService<T>();
-	}
-
-	private static void RunUntil(Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 10)
-		{
-			PlayerLoop.Step();
-			Thread.Sleep(1);
-		}
-	}
-
-	private static void Tap(UIButton button)
-	{
-		button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
-	}
-
-	private static Component Add(GameObject go, Type type)
-	{
-		return (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null);
-	}
-
-	private static T Child<T>(Component parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
-
-	/// <summary>
-	/// A view as its scene holds it: for each placement field a placement (three for an array)
-	/// whose prefab is a new control.
-	/// </summary>
-	private static V View<V>(GameObject screen) where V : Component
-	{
-		V view = screen.AddComponent<V>();
-		foreach (FieldInfo f in typeof(V).GetFields())
-		{
-			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			Type control = null;
-			for (Type t = type; t != null; t = t.BaseType)
-			{
-				if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(PrefabGenericObjectPlacement<>))
-				{
-					control = t.GetGenericArguments()[0];
-				}
-			}
-			if (control == null)
-			{
-				continue;
-			}
-			Array placements = Array.CreateInstance(type, f.FieldType.IsArray ? 3 : 1);
-			for (int i = 0; i < placements.Length; i++)
-			{
-				Component placement = Add(new GameObject(f.Name), type);
-				placement.transform.parent = screen.transform;
-				type.GetField("m_prefab").SetValue(placement, Add(new GameObject("prefab"), control));
-				placements.SetValue(placement, i);
-			}
-			f.SetValue(view, f.FieldType.IsArray ? placements : placements.GetValue(0));
-		}
-		return view;
-	}
-
-	/// <summary>
-	/// An alert popup with its labels and buttons, hidden until opened.
-	/// </summary>
-	private static P Popup<P>() where P : Component
-	{
-		GameObject go = new GameObject(typeof(P).Name);
-		MBModalAlertPopupView view = go.AddComponent<MBModalAlertPopupView>();
-		view.m_headerLabel = Child<SpriteText>(view, "header");
-		view.m_messageLabel = Child<SpriteText>(view, "message");
-		view.m_confirmButton = Child<UIButton>(view, "confirm");
-		view.m_cancelButton = Child<UIButton>(view, "cancel");
-		go.SetActiveRecursively(false);
-		return go.AddComponent<P>();
-	}
-
-	private static GameObject Panel(ScreenMenuManager menu, int index)
-	{
-		UIPanel panel = Child<UIPanel>(menu, "panel " + index);
-		panel.index = index;
-		return panel.gameObject;
-	}
-
-	/// <summary>
-	/// The gold note pack list: its scroll list and the cell factory with the cell and background
-	/// prefabs.
-	/// </summary>
-	private static GoldNoteStorePackListPresenter PackList()
-	{
-		GoldNotePackCellView cell = new GameObject("pack cell").AddComponent<GoldNotePackCellView>();
-		cell.m_goldNotesQtyLabel = Child<SpriteText>(cell, "qty");
-		cell.m_messageLabel = Child<SpriteText>(cell, "message");
-		cell.m_priceLabel = Child<SpriteText>(cell, "price");
-		cell.gameObject.AddComponent<GoldNotePackCellPresenter>();
-		CellViewBkg bkg = new GameObject("cell bkg").AddComponent<CellViewBkg>();
-		bkg.m_button = bkg.gameObject.AddComponent<ContainerClippingUIListButton>();
-		GoldNoteStorePackListView list = new GameObject("pack list").AddComponent<GoldNoteStorePackListView>();
-		list.m_scrollList = Child<UIScrollList>(list, "scroll list");
-		list.m_cellFactory = Child<GoldNotePackCellFactory>(list, "cell factory");
-		list.m_cellFactory.m_cellPrefab = cell;
-		list.m_cellFactory.m_cellBkgPrefab = bkg;
-		return list.gameObject.AddComponent<GoldNoteStorePackListPresenter>();
-	}
-
-	private static RegionRankButtonPresenter RankButton(GameObject screen)
-	{
-		RegionRankButtonView prefab = new GameObject("rank button").AddComponent<RegionRankButtonView>();
-		prefab.m_button = Child<UIButton>(prefab, "button");
-		prefab.m_regionNameLabel = Child<SpriteText>(prefab, "region");
-		prefab.m_rankLabel = Child<SpriteText>(prefab, "rank");
-		RegionRankButtonPresenter button = Child<RegionRankButtonPresenter>(screen.transform, "rank");
-		button.m_viewPlacement = Child<RegionRankButtonPlacement>(button, "placement");
-		button.m_viewPlacement.m_prefab = prefab;
+		RegionRankButtonPlacement placement = View<RegionRankButtonPlacement>(screen.transform);
+		RegionRankButtonPresenter button = placement.gameObject.AddComponent<RegionRankButtonPresenter>();
+		button.m_viewPlacement = placement;
 		return button;
 	}
 
@@ -175,62 +34,40 @@ public class MiscJobsTests : IDisposable
 	/// The song-management scene as LL2 holds it, with the main menu, song results, handle
 	/// selection and gold note store panels.
 	/// </summary>
-	private void SongMgmtScene()
+	private void LL2SongMgmtScene()
 	{
-		MBPlacePresenterRegistry registry = new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
-		ScreenMenuManager menu = new GameObject("menu").AddComponent<ScreenMenuManager>();
-		menu.m_presenterRegistry = registry;
+		SongMgmtScene<LL2MainAppPresenter>();
+		Screen<LL2MainMenuView, LL2MainMenuPresenter>(ScreenMenuManager.PANEL_MAIN_MENU).m_multiplayerComingSoonPopup =
+			Popup<MultiPlayerComingSoonAlertPresenter, MBModalAlertPopupView>();
 
-		GameObject mainMenu = Panel(menu, ScreenMenuManager.PANEL_MAIN_MENU);
-		View<LL2MainMenuView>(mainMenu);
-		mainMenu.AddComponent<LL2MainMenuPresenter>().m_multiplayerComingSoonPopup = Popup<MultiPlayerComingSoonAlertPresenter>();
+		m_results = Screen<LL2SongResultsView, LL2SongResultsPresenter>(ScreenMenuManager.PANEL_SONG_RESULTS);
+		LL2SongResultsView view = m_results.GetComponent<LL2SongResultsView>();
+		view.m_stars = Views<GoldStarViewPlacement>(3, view.transform);
+		m_results.m_songThumbnailPresenter = view.m_albumThumbnail.gameObject.AddComponent<SongThumbnailPresenter>();
+		m_results.m_starsPresenter = m_results.gameObject.AddComponent<SongStarsPresenter>();
+		m_results.m_rankGlobalButtonPresenter = RankButton(m_results);
+		m_results.m_rankCountryButtonPresenter = RankButton(m_results);
+		m_results.m_rankUSStateOrNonUSCityButtonPresenter = RankButton(m_results);
+		m_results.m_rankUSCityButtonPresenter = RankButton(m_results);
+		m_results.m_multiplayerComingSoonPopup = Popup<MultiPlayerComingSoonAlertPresenter, MBModalAlertPopupView>();
 
-		GameObject results = Panel(menu, ScreenMenuManager.PANEL_SONG_RESULTS);
-		LL2SongResultsView view = View<LL2SongResultsView>(results);
-		GameObject art = new GameObject("album art");
-		art.AddComponent<MeshRenderer>();
-		view.m_albumThumbnail = art.AddComponent<ClippableMeshView>();
-		m_results = results.AddComponent<LL2SongResultsPresenter>();
-		m_results.m_songThumbnailPresenter = art.AddComponent<SongThumbnailPresenter>();
-		m_results.m_starsPresenter = results.AddComponent<SongStarsPresenter>();
-		m_results.m_rankGlobalButtonPresenter = RankButton(results);
-		m_results.m_rankCountryButtonPresenter = RankButton(results);
-		m_results.m_rankUSStateOrNonUSCityButtonPresenter = RankButton(results);
-		m_results.m_rankUSCityButtonPresenter = RankButton(results);
-		m_results.m_multiplayerComingSoonPopup = Popup<MultiPlayerComingSoonAlertPresenter>();
+		m_handles = Screen<HandleSelectionView, HandleSelectionPresenter>(ScreenMenuManager.PANEL_HANDLE_SELECTION);
+		m_handles.GetComponent<HandleSelectionView>().m_suggestedHandleButtons = Views<LLButtonPlacement>(3, m_handles.transform);
+		m_handles.m_setHandleFailedAlertPresenter = Popup<SetHandleFailedAlertPresenter, MBModalAlertPopupView>();
 
-		GameObject handles = Panel(menu, ScreenMenuManager.PANEL_HANDLE_SELECTION);
-		View<HandleSelectionView>(handles);
-		m_handles = handles.AddComponent<HandleSelectionPresenter>();
-		m_handles.m_setHandleFailedAlertPresenter = Popup<SetHandleFailedAlertPresenter>();
-
-		GameObject goldNotes = Panel(menu, ScreenMenuManager.PANEL_GOLD_NOTE_STORE);
+		m_goldNoteStore = Screen<LL2GoldNoteStoreView, LL2GoldNoteStorePresenter>(ScreenMenuManager.PANEL_GOLD_NOTE_STORE);
+		GameObject goldNotes = m_goldNoteStore.gameObject;
 		goldNotes.AddComponent<GoldNoteStoreServiceRegistration>();
 		goldNotes.AddComponent<TWGoldNoteStoreModel>();
-		StubGoldNotePackModel pack = Child<StubGoldNotePackModel>(goldNotes.transform, "pack");
+		StubGoldNotePackModel pack = new GameObject("pack").AddComponent<StubGoldNotePackModel>();
+		pack.transform.parent = goldNotes.transform;
 		pack.m_goldNotesQty = 100;
 		pack.m_packItemId = "gold_notes_100";
-		View<LL2GoldNoteStoreView>(goldNotes);
-		m_goldNoteStore = goldNotes.AddComponent<LL2GoldNoteStorePresenter>();
-		m_goldNoteStore.m_packListPresenter = PackList();
-		m_goldNoteStore.m_purchaseFailedAlertPresenter = Popup<GoldNotePurchaseFailedAlertPresenter>();
-		m_goldNoteStore.m_purchaseConfirmationAlertPresenter = Popup<GoldNotePurchaseConfirmationAlertPresenter>();
-		PlayerInfoView bar = new GameObject("player info").AddComponent<PlayerInfoView>();
-		bar.m_titleLabel = Child<SpriteText>(bar, "title");
-		bar.m_goldNotesLabel = Child<SpriteText>(bar, "gold notes");
-		bar.m_silverStarsLabel = Child<SpriteText>(bar, "silver stars");
-		m_goldNoteStore.m_playerInfoBar = bar.gameObject.AddComponent<LL2PlayerInfoPresenter>();
-		m_goldNoteStore.m_playerInfoBar.m_internetDropAlert = Popup<TWSErrorAlertPopupPresenter>();
-
-		GameObject alerts = new GameObject("alerts");
-		alerts.AddComponent<Blocker>();
-		alerts.AddComponent<ModalAlertPresenter>();
-		GameObject app = new GameObject("song mgmt app");
-		SongMgmtAppView appView = app.AddComponent<SongMgmtAppView>();
-		appView.m_loadingCircle = Child<PackedSprite>(appView, "circle");
-		appView.m_modalAlertView = alerts.GetComponent<Blocker>();
-		app.AddComponent<SongMgmtAppModel>();
-		app.AddComponent<LL2SongMgmtAppPresenter>();
+		m_goldNoteStore.m_packListPresenter = List<GoldNoteStorePackListView, GoldNoteStorePackListPresenter, GoldNotePackCellPresenter>(m_goldNoteStore)
+			.GetComponent<GoldNoteStorePackListPresenter>();
+		m_goldNoteStore.m_purchaseFailedAlertPresenter = Popup<GoldNotePurchaseFailedAlertPresenter, MBModalAlertPopupView>();
+		m_goldNoteStore.m_purchaseConfirmationAlertPresenter = Popup<GoldNotePurchaseConfirmationAlertPresenter, MBModalAlertPopupView>();
+		m_goldNoteStore.m_playerInfoBar = PlayerInfoBar();
 	}
 
 	/// <summary>
@@ -246,25 +83,11 @@ public class MiscJobsTests : IDisposable
 		{
 			if ((int)level == 1)
 			{
-				SongMgmtScene();
+				LL2SongMgmtScene();
 			}
 		};
 		app.StartApp();
 		return app;
-	}
-
-	/// <summary>
-	/// The first song of the starter pack, bought and downloaded.
-	/// </summary>
-	private static LibrarySongModel BoughtSong()
-	{
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded || store.IsError);
-		store.PurchasePack("3001");
-		SongModel song = store.SongPacks[0].Songs[0];
-		RunUntil(() => song.DownloadState == DownloadState.DOWNLOADED);
-		return Service<SongLibraryModel>().GetSongById(song.Id);
 	}
 
 	/// <summary>
@@ -274,7 +97,7 @@ public class MiscJobsTests : IDisposable
 	private static GamePlayModel PreparedSong()
 	{
 		GamePlayModel game = Service<GamePlayModel>();
-		game.PrepareToPlay(BoughtSong());
+		game.PrepareToPlay(OwnedSong());
 		RunUntil(() => game.IsLoaded || game.IsError);
 		Assert.True(game.IsLoaded, game.ErrorMessage);
 		game.Difficulty = new DifficultyLevelModel(1, true, 0, 0);
@@ -293,13 +116,6 @@ public class MiscJobsTests : IDisposable
 		ServiceLocator.Get.StartCoroutine(Service<SongResultsModel>().LoadCoroutine());
 		NotificationBus.Get.Dispatch(GamePlayNotifications.SONG_PREPARE_ADS);
 		NotificationBus.Get.Dispatch(GamePlayNotifications.SONG_COMPLETE);
-	}
-
-	private static void SetHandle(string handle)
-	{
-		bool done = false;
-		Service<HandleSelectionModel>().SetHandle(handle, new ServiceAsyncResponseHandler<SetHandleRequest>(r => done = true, r => done = true));
-		RunUntil(() => done);
 	}
 
 	private static string RankLabel(RegionRankButtonPresenter button)
@@ -367,12 +183,7 @@ public class MiscJobsTests : IDisposable
 		RunUntil(() => boost.IsLoaded && boost.CreditBoostMax == GameServer.MaxCreditBoosts);
 		Assert.Equal(0, boost.CreditBoost);
 
-		bool bought = false;
-		NotificationTypeListener listener = n => bought = true;
-		NotificationBus.Get.RegisterListener(LLNotifications.PURCHASE_CREDIT_BOOST_SUCCESS, listener);
-		boost.PurcahseCreditBoost();
-		RunUntil(() => bought);
-		NotificationBus.Get.RemoveListener(LLNotifications.PURCHASE_CREDIT_BOOST_SUCCESS, listener);
+		Outcome(() => boost.PurcahseCreditBoost(), LLNotifications.PURCHASE_CREDIT_BOOST_SUCCESS);
 		Assert.Equal(1, boost.CreditBoost);
 		Assert.Equal(GameServer.StartGoldNotes - GameServer.CreditBoostPrice, Service<MyGoldNotesModel>().Qty);
 
@@ -420,7 +231,7 @@ public class MiscJobsTests : IDisposable
 	[Fact]
 	public void ChallengesAreJoinedWithTheirStoreSongsAndPlayedOnlyFromTheLibrary()
 	{
-		LibrarySongModel owned = BoughtSong();
+		LibrarySongModel owned = OwnedSong();
 		IChallengesModel challenges = Service<IChallengesModel>();
 		// FakeChallengesModel makes its list on unloading; GameModel sends the challenges.
 		challenges.Unload();
@@ -433,12 +244,7 @@ public class MiscJobsTests : IDisposable
 		RunUntil(() => model.IsLoaded || model.IsError);
 		Assert.Equal(new[] { "1001", "1003" }, model.Challenges.Select(c => c.Song.Id));
 
-		object notOwned = null;
-		NotificationTypeListener listener = n => notOwned = n.Body;
-		NotificationBus.Get.RegisterListener(MultiplayerChallengeNotifications.CHALLENGE_SONG_NOT_OWNED, listener);
-		model.Challenges[1].Accept();
-		NotificationBus.Get.RemoveListener(MultiplayerChallengeNotifications.CHALLENGE_SONG_NOT_OWNED, listener);
-		Assert.Same(model.Challenges[1], notOwned);
+		Assert.Same(model.Challenges[1], Outcome(() => model.Challenges[1].Accept(), MultiplayerChallengeNotifications.CHALLENGE_SONG_NOT_OWNED)?.Item2);
 
 		GamePlayModel game = Service<GamePlayModel>();
 		model.Challenges[0].Accept();

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static SceneKit;
 
 public class NavigationTests
 {
-	class Strings : LocalizationService
-	{
-		public string GetString(string tag) { return tag; }
-	}
-
 	class PlaceHistory : PlaceHistoryModel
 	{
 		private List<Place> m_places = new List<Place>();
@@ -26,59 +21,6 @@ public class NavigationTests
 			}
 			return place;
 		}
-	}
-
-	class Blocker : MBView
-	{
-	}
-
-	static void Tap(UIButton button)
-	{
-		button.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
-	}
-
-	static P Placement<P, T>(Transform parent) where P : PrefabGenericObjectPlacement<T> where T : Component
-	{
-		P placement = new GameObject(typeof(P).Name).AddComponent<P>();
-		placement.transform.parent = parent;
-		placement.m_prefab = new GameObject("prefab").AddComponent<T>();
-		return placement;
-	}
-
-	/// <summary>
-	/// The song-management scene as LL2 holds it: the presenter registry, the ScreenMenuManager with
-	/// the main menu panel (presenter and view, a placement for each control), and the scene's app
-	/// presenter with its view, model and modal alert layer.
-	/// </summary>
-	static LL2MainMenuPresenter SongMgmtScene()
-	{
-		MBPlacePresenterRegistry registry = new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
-		ScreenMenuManager menu = new GameObject("menu").AddComponent<ScreenMenuManager>();
-		menu.m_presenterRegistry = registry;
-
-		GameObject screen = new GameObject("main menu");
-		screen.transform.parent = menu.transform;
-		screen.AddComponent<UIPanel>().index = ScreenMenuManager.PANEL_MAIN_MENU;
-		LL2MainMenuView view = screen.AddComponent<LL2MainMenuView>();
-		foreach (FieldInfo f in typeof(LL2MainMenuView).GetFields())
-		{
-			f.SetValue(view, f.FieldType == typeof(LLButtonPlacement)
-				? Placement<LLButtonPlacement, UIButton>(screen.transform)
-				: (object)Placement<LLSpritePlacement, PackedSprite>(screen.transform));
-		}
-		LL2MainMenuPresenter presenter = screen.AddComponent<LL2MainMenuPresenter>();
-		presenter.m_multiplayerComingSoonPopup = new GameObject("popup").AddComponent<MultiPlayerComingSoonAlertPresenter>();
-
-		GameObject alerts = new GameObject("alerts");
-		alerts.AddComponent<Blocker>();
-		alerts.AddComponent<ModalAlertPresenter>();
-		GameObject app = new GameObject("song mgmt app");
-		SongMgmtAppView appView = app.AddComponent<SongMgmtAppView>();
-		appView.m_loadingCircle = new GameObject("circle").AddComponent<PackedSprite>();
-		appView.m_modalAlertView = alerts.GetComponent<Blocker>();
-		app.AddComponent<SongMgmtAppModel>();
-		app.AddComponent<LL2SongMgmtAppPresenter>();
-		return presenter;
 	}
 
 	[Fact]
@@ -103,7 +45,9 @@ public class NavigationTests
 			levels.Add(level);
 			if ((int)level == 1)
 			{
-				mainMenu = SongMgmtScene();
+				SongMgmtScene<LL2MainAppPresenter>();
+				mainMenu = Screen<LL2MainMenuView, LL2MainMenuPresenter>(ScreenMenuManager.PANEL_MAIN_MENU);
+				mainMenu.m_multiplayerComingSoonPopup = Popup<MultiPlayerComingSoonAlertPresenter, MBModalAlertPopupView>();
 			}
 		};
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -6,44 +7,48 @@ using System.Reflection;
 using System.Threading;
 using Server;
 using UnityEngine;
+using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Shared kit of the screen tests: a reset engine, a fresh data folder and the game server stand-in
-/// per test; the game's services; a song-management scene; views with their controls filled.
+/// Shared kit of the tests: a reset engine, a fresh data folder and the game server stand-in per
+/// test; the game's services, store and purchases; a song-management scene; views with their
+/// controls filled.
 /// </summary>
 public abstract class SceneKit : IDisposable
 {
-	protected readonly GameServer m_server = new GameServer();
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("scene-tests").FullName;
+	protected GameServer m_server = new GameServer();
+	protected readonly string m_dataPath = Directory.CreateTempSubdirectory("scene-tests").FullName;
 
 	protected SceneKit()
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
 		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
 		PlayerLoop.Reset();
-		ClearBus();
 	}
 
 	public void Dispose()
 	{
 		m_server.Dispose();
 		PlayerLoop.Reset();
-		ClearBus();
 		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
 		Directory.Delete(m_dataPath, true);
 	}
 
 	/// <summary>
-	/// The first scene's services (LL2ServiceLoader or DLServiceLoader) and song library, kept
-	/// across scenes.
+	/// The first scene's services (LL2ServiceLoader or DLServiceLoader) and, with songLibrary, the
+	/// song library, kept across scenes.
 	/// </summary>
-	public static void StartServices<L>() where L : ServiceLoader
+	public static void StartServices<L>(bool songLibrary = true) where L : ServiceLoader
 	{
 		GameObject startup = new GameObject("startup");
 		Object.DontDestroyOnLoad(startup);
 		(Add(startup, typeof(L)) as ServiceLoader).LoadServices(true);
+		if (!songLibrary)
+		{
+			return;
+		}
 		GameObject library = new GameObject("song library");
 		Object.DontDestroyOnLoad(library);
 		library.AddComponent<FSSongLibraryModel>();
@@ -51,13 +56,11 @@ public abstract class SceneKit : IDisposable
 	}
 
 	/// <summary>
-	/// The notification bus outlives the engine's reset: the listeners of another test's scene, never
-	/// unbound, would hear this test's notifications.
+	/// Localization that answers each tag with the tag.
 	/// </summary>
-	private static void ClearBus()
+	public class Strings : LocalizationService
 	{
-		typeof(NotificationManager).GetField("m_listeners", BindingFlags.NonPublic | BindingFlags.Instance)
-			.SetValue(NotificationBus.Get, new System.Collections.Generic.Dictionary<object, System.Collections.Generic.List<NotificationTypeListener>>());
+		public string GetString(string tag) { return tag; }
 	}
 
 	public static T Service<T>() where T : class
@@ -78,6 +81,76 @@ public abstract class SceneKit : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// Runs a coroutine on the service locator, and frames until it has ended.
+	/// </summary>
+	public static void RunToEnd(IEnumerator coroutine)
+	{
+		bool done = false;
+		IEnumerator Then()
+		{
+			yield return ServiceLocator.Get.StartCoroutine(coroutine);
+			done = true;
+		}
+		ServiceLocator.Get.StartCoroutine(Then());
+		RunUntil(() => done);
+	}
+
+	/// <summary>
+	/// Does the action, then runs frames until one of the notifications named has come: the last
+	/// that came, with its body, or null.
+	/// </summary>
+	public static (T, object)? Outcome<T>(Action action, params T[] types)
+	{
+		(T, object)? outcome = null;
+		NotificationTypeListener[] listeners = types.Select(t => (NotificationTypeListener)(n => outcome = (t, n.Body))).ToArray();
+		for (int i = 0; i < types.Length; i++)
+		{
+			NotificationBus.Get.RegisterListener(types[i], listeners[i]);
+		}
+		action();
+		RunUntil(() => outcome != null);
+		for (int i = 0; i < types.Length; i++)
+		{
+			NotificationBus.Get.RemoveListener(types[i], listeners[i]);
+		}
+		return outcome;
+	}
+
+	/// <summary>
+	/// Sets the player's handle through the handle selection model and waits for the reply.
+	/// </summary>
+	public static void SetHandle(string handle)
+	{
+		bool done = false;
+		Service<HandleSelectionModel>().SetHandle(handle, new ServiceAsyncResponseHandler<SetHandleRequest>(r => done = true, r => done = true));
+		RunUntil(() => done);
+	}
+
+	/// <summary>
+	/// The store, loaded.
+	/// </summary>
+	public static StoreModel LoadedStore()
+	{
+		StoreModel store = Service<StoreModel>();
+		store.Load();
+		RunUntil(() => store.IsLoaded || store.IsError);
+		Assert.True(store.IsLoaded, store.ErrorMessage);
+		return store;
+	}
+
+	/// <summary>
+	/// The Starter Pack's first song, bought and downloaded into the library.
+	/// </summary>
+	public static LibrarySongModel OwnedSong()
+	{
+		StoreModel store = LoadedStore();
+		store.PurchasePack("3001");
+		SongLibraryModel library = Service<SongLibraryModel>();
+		RunUntil(() => library.GetSongById("1001") != null);
+		return library.GetSongById("1001");
+	}
+
 	public static void Tap(AutoSpriteControlBase control)
 	{
 		control.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
@@ -96,6 +169,14 @@ public abstract class SceneKit : IDisposable
 		V view = Child(typeof(V).Name, parent).AddComponent<V>();
 		Fill(view);
 		return view;
+	}
+
+	/// <summary>
+	/// That many views V (see View), for a view's array field.
+	/// </summary>
+	public static V[] Views<V>(int count, Transform parent = null) where V : Component
+	{
+		return Enumerable.Range(0, count).Select(i => View<V>(parent)).ToArray();
 	}
 
 	/// <summary>
@@ -292,6 +373,31 @@ public abstract class SceneKit : IDisposable
 	}
 
 	/// <summary>
+	/// A place whose screen is tested elsewhere: it only shows that the app went there.
+	/// </summary>
+	public class Away : PlacePresenter
+	{
+		public Away(Place place) { Place = place; }
+		public Place Place { get; private set; }
+		public void Reset() { }
+		public void Bind() { }
+		public void Go() { }
+		public void Unbind() { }
+	}
+
+	/// <summary>
+	/// Registers a stand-in (Away) for each place with the scene's presenter registry.
+	/// </summary>
+	public static void AwayTo(params Place[] places)
+	{
+		MBPlacePresenterRegistry registry = (MBPlacePresenterRegistry)Object.FindObjectOfType(typeof(MBPlacePresenterRegistry));
+		foreach (Place place in places)
+		{
+			registry.RegisterPresenter(new Away(place));
+		}
+	}
+
+	/// <summary>
 	/// An LL2 screen's player-info bar with its internet drop alert.
 	/// </summary>
 	public static LL2PlayerInfoPresenter PlayerInfoBar()
@@ -299,6 +405,19 @@ public abstract class SceneKit : IDisposable
 		LL2PlayerInfoPresenter bar = View<PlayerInfoView>().gameObject.AddComponent<LL2PlayerInfoPresenter>();
 		bar.m_internetDropAlert = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
 		return bar;
+	}
+
+	/// <summary>
+	/// LL2's song pack purchase dialogs.
+	/// </summary>
+	public static PurchaseSongPackDialogSequencePresenter Purchases()
+	{
+		PurchaseSongPackDialogSequencePresenter sequence = new GameObject("sequence").AddComponent<PurchaseSongPackDialogSequencePresenter>();
+		sequence.m_confirmationAlertPresenter = Popup<LL2PurchaseConfirmationAlertPresenter, LL2PurchaseConfirmationAlertView>();
+		sequence.m_balanceAlertPresenter = Popup<LL2PurchaseBalanceAlertPresenter, LL2PurchaseBalanceAlertView>();
+		sequence.m_purchaseCompleteAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		sequence.m_purchaseFailedAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		return sequence;
 	}
 
 	public class AlertLayerView : MBView

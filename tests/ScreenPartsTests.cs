@@ -1,8 +1,4 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -11,90 +7,18 @@ using Xunit;
 /// The shared screen parts (thumbnail, stars, player-info bars) on the LL2 services and the game
 /// server stand-in.
 /// </summary>
-public class ScreenPartsTests : IDisposable
+public class ScreenPartsTests : SceneKit
 {
-	class Strings : LocalizationService
-	{
-		public string GetString(string tag) { return tag; }
-	}
-
-	private readonly GameServer m_server = new GameServer();
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("parts-tests").FullName;
-
 	public ScreenPartsTests()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
-		PlayerLoop.Reset();
-		new GameObject("startup").AddComponent<LL2ServiceLoader>().LoadServices(true);
-	}
-
-	public void Dispose()
-	{
-		m_server.Dispose();
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_dataPath, true);
-	}
-
-	private static T Service<T>() where T : class
-	{
-		return ServiceLocator.Get.GetService<T>();
-	}
-
-	private static void RunUntil(Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 10)
-		{
-			PlayerLoop.Step();
-			Thread.Sleep(1);
-		}
-	}
-
-	private static SongModel FreeSong()
-	{
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded || store.IsError);
-		return store.FreeSongs[0];
-	}
-
-	private static SongThumbnailPresenter Thumbnail()
-	{
-		GameObject go = new GameObject("thumbnail");
-		go.AddComponent<MeshRenderer>();
-		go.AddComponent<ClippableMeshView>();
-		return go.AddComponent<SongThumbnailPresenter>();
-	}
-
-	private static T Bar<T>() where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		PlayerInfoView view = go.AddComponent<PlayerInfoView>();
-		view.m_titleLabel = new GameObject("title").AddComponent<SpriteText>();
-		view.m_goldNotesLabel = new GameObject("gold notes").AddComponent<SpriteText>();
-		view.m_silverStarsLabel = new GameObject("silver stars").AddComponent<SpriteText>();
-		return go.AddComponent<T>();
-	}
-
-	private static TWSErrorAlertPopupPresenter Alert()
-	{
-		GameObject go = new GameObject("alert");
-		MBModalAlertPopupView view = go.AddComponent<MBModalAlertPopupView>();
-		view.m_headerLabel = go.AddComponent<SpriteText>();
-		view.m_messageLabel = new GameObject("message").AddComponent<SpriteText>();
-		view.m_confirmButton = go.AddComponent<UIButton>();
-		view.m_cancelButton = new GameObject("cancel").AddComponent<UIButton>();
-		return go.AddComponent<TWSErrorAlertPopupPresenter>();
+		StartServices<LL2ServiceLoader>(false);
 	}
 
 	[Fact]
 	public void ThumbnailShowsTheSongsDownloadedArt()
 	{
-		SongModel song = FreeSong();
-		SongThumbnailPresenter thumbnail = Thumbnail();
+		SongModel song = LoadedStore().FreeSongs[0];
+		SongThumbnailPresenter thumbnail = Part<SongThumbnailPresenter, ClippableMeshView>();
 		thumbnail.GoWith(song);
 		Assert.False(thumbnail.View.renderer.enabled);
 
@@ -109,8 +33,8 @@ public class ScreenPartsTests : IDisposable
 	[Fact]
 	public void UnboundThumbnailIgnoresArtArrivingLater()
 	{
-		SongModel song = FreeSong();
-		SongThumbnailPresenter thumbnail = Thumbnail();
+		SongModel song = LoadedStore().FreeSongs[0];
+		SongThumbnailPresenter thumbnail = Part<SongThumbnailPresenter, ClippableMeshView>();
 		thumbnail.GoWith(song);
 		thumbnail.GoWith(song);
 		thumbnail.Unbind();
@@ -127,15 +51,9 @@ public class ScreenPartsTests : IDisposable
 	[Fact]
 	public void ResultsViewShowsTheScoresStars()
 	{
-		GameObject screen = new GameObject("results");
-		SongResultsView view = screen.AddComponent<SongResultsView>();
-		GoldStarView star = new GameObject("star").AddComponent<GoldStarView>();
-		view.m_stars = Enumerable.Range(0, 3).Select(i => new GameObject("slot").AddComponent<GoldStarViewPlacement>()).ToArray();
-		foreach (GoldStarViewPlacement slot in view.m_stars)
-		{
-			slot.m_prefab = star;
-		}
-		SongStarsPresenter stars = screen.AddComponent<SongStarsPresenter>();
+		SongResultsView view = View<SongResultsView>();
+		view.m_stars = Views<GoldStarViewPlacement>(3);
+		SongStarsPresenter stars = view.gameObject.AddComponent<SongStarsPresenter>();
 
 		stars.Reset();
 		stars.Bind();
@@ -154,8 +72,8 @@ public class ScreenPartsTests : IDisposable
 
 		LL2PlayerInfoModel info = Service<LL2PlayerInfoModel>();
 		info.ScreenTitle = "Store";
-		LL2PlayerInfoPresenter ll2Bar = Bar<LL2PlayerInfoPresenter>();
-		DLPlayerInfoPresenter dlBar = Bar<DLPlayerInfoPresenter>();
+		LL2PlayerInfoPresenter ll2Bar = Part<LL2PlayerInfoPresenter, PlayerInfoView>();
+		DLPlayerInfoPresenter dlBar = Part<DLPlayerInfoPresenter, PlayerInfoView>();
 		ll2Bar.GoWith(info);
 		dlBar.GoWith(NoModel.INSTANCE);
 		RunUntil(() => info.IsLoaded);
@@ -177,8 +95,7 @@ public class ScreenPartsTests : IDisposable
 	{
 		new FactoryServiceRegistration<LocalizationService, Strings>().RegisterService(ServiceLocator.Get);
 		m_server.Dispose();
-		LL2PlayerInfoPresenter bar = Bar<LL2PlayerInfoPresenter>();
-		bar.m_internetDropAlert = Alert();
+		LL2PlayerInfoPresenter bar = PlayerInfoBar();
 		bar.GoWith(Service<LL2PlayerInfoModel>());
 		bar.ReportInternetDrops = true;
 		RunUntil(() => bar.m_internetDropAlert.IsOpen);

@@ -1,70 +1,19 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using Server;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The server models and requests against the game server stand-in, through the app's services and
 /// the engine's player loop.
 /// </summary>
-public class ServerTests : IDisposable
+public class ServerTests : SceneKit
 {
-	private readonly GameServer m_server = new GameServer();
-	private readonly string m_dataPath = Directory.CreateTempSubdirectory("server-tests").FullName;
-
 	/// <summary>
-	/// The first scene's services, the song library of the song management scene, a fresh data
-	/// folder and the client pointed at the server.
+	/// The first scene's services and the song library of the song management scene.
 	/// </summary>
 	public ServerTests()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
-		PlayerLoop.Reset();
-		new GameObject("startup").AddComponent<LL2ServiceLoader>().LoadServices(true);
-		GameObject library = new GameObject("song library");
-		library.AddComponent<FSSongLibraryModel>();
-		library.AddComponent<SongLibraryModelServiceRegistration>();
-	}
-
-	public void Dispose()
-	{
-		m_server.Dispose();
-		PlayerLoop.Reset();
-		Environment.SetEnvironmentVariable("TW_SERVICE_URL", null);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		Directory.Delete(m_dataPath, true);
-	}
-
-	private static T Service<T>() where T : class
-	{
-		return ServiceLocator.Get.GetService<T>();
-	}
-
-	/// <summary>
-	/// Runs frames until done, or for 10 s of real time while the replies come in.
-	/// </summary>
-	private static void RunUntil(Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 10)
-		{
-			PlayerLoop.Step();
-			Thread.Sleep(1);
-		}
-	}
-
-	private static StoreModel LoadedStore()
-	{
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded || store.IsError);
-		Assert.True(store.IsLoaded, store.ErrorMessage);
-		return store;
+		StartServices<LL2ServiceLoader>();
 	}
 
 	[Fact]
@@ -84,33 +33,16 @@ public class ServerTests : IDisposable
 	public void PackPurchaseSpendsGoldNotesAndOwnsThePackOnlyWhenAffordable()
 	{
 		StoreModel store = LoadedStore();
-		PurchaseNotifications result = PurchaseNotifications.PURCHASE_VERIFICATION_REQUEST;
-		NotificationTypeListener success = n => result = PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS;
-		NotificationTypeListener failure = n => result = PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE;
-		NotificationBus.Get.RegisterListener(PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, success);
-		NotificationBus.Get.RegisterListener(PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, failure);
-		try
-		{
-			store.PurchasePack("3001");
-			RunUntil(() => result != PurchaseNotifications.PURCHASE_VERIFICATION_REQUEST);
-			Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, result);
-			Assert.Equal(GameServer.StartGoldNotes - 100, Service<MyGoldNotesModel>().Qty);
-			Assert.True(store.SongPacks[0].IsOwned);
-			Assert.Equal(new[] { "1001", "1002" }, store.StoreLibrarySongs.Select(s => s.Id));
-			RunUntil(() => store.SongPacks[0].Songs.All(s => s.DownloadState == DownloadState.DOWNLOADED));
-			Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title));
+		PurchaseNotifications[] results = { PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE };
+		Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, Outcome(() => store.PurchasePack("3001"), results)?.Item1);
+		Assert.Equal(GameServer.StartGoldNotes - 100, Service<MyGoldNotesModel>().Qty);
+		Assert.True(store.SongPacks[0].IsOwned);
+		Assert.Equal(new[] { "1001", "1002" }, store.StoreLibrarySongs.Select(s => s.Id));
+		RunUntil(() => store.SongPacks[0].Songs.All(s => s.DownloadState == DownloadState.DOWNLOADED));
+		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title));
 
-			result = PurchaseNotifications.PURCHASE_VERIFICATION_REQUEST;
-			store.PurchasePack("3002");
-			RunUntil(() => result != PurchaseNotifications.PURCHASE_VERIFICATION_REQUEST);
-			Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, result);
-			Assert.False(store.SongPacks[1].IsOwned);
-		}
-		finally
-		{
-			NotificationBus.Get.RemoveListener(PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, success);
-			NotificationBus.Get.RemoveListener(PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, failure);
-		}
+		Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, Outcome(() => store.PurchasePack("3002"), results)?.Item1);
+		Assert.False(store.SongPacks[1].IsOwned);
 	}
 
 	[Fact]
@@ -118,9 +50,7 @@ public class ServerTests : IDisposable
 	{
 		AccountModel account = Service<AccountModel>();
 		ScoreSubmissionRequest submission = Service<ScoreSubmissionService>().SubmitScore(account.UUID, "1001", 1, 8000);
-		bool submitted = false;
-		ServiceLocator.Get.StartCoroutine(Then(submission.Execute(ServiceLocator.Get), () => submitted = true));
-		RunUntil(() => submitted);
+		RunToEnd(submission.Execute(ServiceLocator.Get));
 		Assert.False(submission.IsError, submission.Error);
 		Assert.Equal(2, submission.RegionRankForRegionType(RegionType.GLOBAL).Rank);
 
@@ -147,11 +77,5 @@ public class ServerTests : IDisposable
 
 		Assert.False(goldNotes.IsLoaded);
 		Assert.Equal(ErrorType.NETWORK, goldNotes.ErrorType);
-	}
-
-	private static System.Collections.IEnumerator Then(System.Collections.IEnumerator first, Action then)
-	{
-		yield return ServiceLocator.Get.StartCoroutine(first);
-		then();
 	}
 }

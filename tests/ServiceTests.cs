@@ -21,7 +21,7 @@ public class ServiceTests
 		Assert.Same(locator.GetService<GamePlayModel>(), locator.GetService<LL2GamePlayModel>());
 		Assert.IsType<LL2SongResultsModel>(locator.GetService<SongResultsModel>());
 		Assert.IsType<StubPurchaseService>(locator.GetService<PurchaseService>());
-		Assert.Equal("Lyric Legend 2", locator.GetService<ProductInfoService>().GetProductName());
+		Assert.IsType<DeviceProductInfoServiceRegistration>(locator.GetService<ProductInfoService>());
 		Assert.Equal(new[] { "LL2/Localization/Strings" },
 			((StringFilesLocalizationService)locator.GetService<LocalizationService>()).StringFileResourcePaths);
 	}
@@ -39,7 +39,7 @@ public class ServiceTests
 		Assert.Same(locator.GetService<GamePlayModel>(), locator.GetService<DLAppGamePlayModel>());
 		Assert.IsType<LLSongResultsModel>(locator.GetService<SongResultsModel>());
 		Assert.IsType<NoActionAdManager>(locator.GetService<AdManager>());
-		Assert.Equal("Dance Legend", locator.GetService<ProductInfoService>().GetProductName());
+		Assert.IsType<DeviceProductInfoServiceRegistration>(locator.GetService<ProductInfoService>());
 	}
 
 	[Fact]

@@ -9,16 +9,6 @@ using Xunit;
 /// </summary>
 public class StoreScreensTests : SceneKit
 {
-	static PurchaseSongPackDialogSequencePresenter Purchases()
-	{
-		PurchaseSongPackDialogSequencePresenter sequence = new GameObject("sequence").AddComponent<PurchaseSongPackDialogSequencePresenter>();
-		sequence.m_confirmationAlertPresenter = Popup<LL2PurchaseConfirmationAlertPresenter, LL2PurchaseConfirmationAlertView>();
-		sequence.m_balanceAlertPresenter = Popup<LL2PurchaseBalanceAlertPresenter, LL2PurchaseBalanceAlertView>();
-		sequence.m_purchaseCompleteAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
-		sequence.m_purchaseFailedAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
-		return sequence;
-	}
-
 	static SpriteText Label(Component cell)
 	{
 		return (SpriteText)cell.GetType().GetFields()[0].GetValue(cell);
@@ -62,25 +52,6 @@ public class StoreScreensTests : SceneKit
 		}
 	}
 
-	class TutorialStandIn : PlacePresenter
-	{
-		public Place Place { get { return TutorialScreen.PLACE; } }
-		public void Reset() { }
-		public void Bind() { }
-		public void Go() { }
-		public void Unbind() { }
-	}
-
-	static P[] Levels<P>() where P : Component
-	{
-		return Enumerable.Range(0, 5).Select(i =>
-		{
-			P level = new GameObject("level " + i).AddComponent<P>();
-			Fill(level);
-			return level;
-		}).ToArray();
-	}
-
 	static void ThumbnailOf(LLClippableMeshViewPlacement placement)
 	{
 		placement.m_prefab.gameObject.AddComponent<SongThumbnailPresenter>();
@@ -112,7 +83,7 @@ public class StoreScreensTests : SceneKit
 		scores.m_footerCellPrefab.gameObject.AddComponent<LeaderBoardFooterCellPresenter>();
 		board.m_listPresenter = scores.GetComponent<LeaderBoardListPresenter>();
 		RegionTabBarView tabs = View<RegionTabBarView>(board.transform);
-		tabs.m_tabs = Enumerable.Range(0, 4).Select(i => View<RegionTabView>(tabs.transform)).ToArray();
+		tabs.m_tabs = Views<RegionTabView>(4, tabs.transform);
 		foreach (RegionTabView tab in tabs.m_tabs)
 		{
 			tab.gameObject.AddComponent<RegionTabPresenter>();
@@ -132,13 +103,13 @@ public class StoreScreensTests : SceneKit
 		LL2DifficultySelectionPresenter difficulty = Screen<LL2DifficultySelectionView, LL2DifficultySelectionPresenter>(ScreenMenuManager.PANEL_DIFFICULTY_SELECTION);
 		difficulty.m_playerInfoBar = PlayerInfoBar();
 		ThumbnailOf(difficulty.View.m_albumThumbnail);
-		difficulty.m_difficultyLevels = Levels<LL2DifficultyLevelPresenter>();
+		difficulty.m_difficultyLevels = Views<LL2DifficultyLevelPresenter>(5);
 		difficulty.m_lockedPopupPresenter = Popup<DifficultyLockedPopupPresenter, MBModalAlertPopupView>();
 
 		LL2ViewChartsPresenter charts = Screen<DifficultySelectionView, LL2ViewChartsPresenter>(ScreenMenuManager.PANEL_VIEW_CHARTS);
 		charts.m_playerInfoBar = PlayerInfoBar();
 		ThumbnailOf(charts.View.m_albumThumbnail);
-		charts.m_difficultyLevels = Levels<LL2ViewChartsDifficultyLevelPresenter>();
+		charts.m_difficultyLevels = Views<LL2ViewChartsDifficultyLevelPresenter>(5);
 
 		VenueSelectionPresenter venue = Screen<VenueSelectionView, VenueSelectionPresenter>(ScreenMenuManager.PANEL_VENUE_SELECTION);
 		venue.gameObject.AddComponent<VenueSelectionModel>().m_venues = new[] { Venue.LateNight, Venue.Stadium }.Select((v, i) =>
@@ -152,7 +123,7 @@ public class StoreScreensTests : SceneKit
 		venue.m_listPresenter = List<VenueListView, VenueListPresenter, VenueCellPresenter>(venue).GetComponent<VenueListPresenter>();
 
 		LeaderBoardScreens(false);
-		((MBPlacePresenterRegistry)Object.FindObjectOfType(typeof(MBPlacePresenterRegistry))).RegisterPresenter(new TutorialStandIn());
+		AwayTo(TutorialScreen.PLACE);
 	}
 
 	static LL2StorePresenter LL2Store()
@@ -228,9 +199,7 @@ public class StoreScreensTests : SceneKit
 	public void PackDetailsPlaysASongsSampleAndBuysThePack(bool dl)
 	{
 		StartServices(dl);
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded);
+		StoreModel store = LoadedStore();
 		store.SelectedSongPack = store.SongPacks.First(p => p.PackName == "Starter Pack");
 		(PurchaseSongPackDialogSequencePresenter purchase, PlayerInfoView bar, ListView list, PackDetailsBuyButton buy, SpriteText price, SpriteText owned, _) = PackDetails(dl);
 
@@ -269,9 +238,7 @@ public class StoreScreensTests : SceneKit
 	public void DLStoreShowsThePacksToGetAndTheLibraryTabTheOwnedSongs()
 	{
 		StartServices<DLServiceLoader>();
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded);
+		StoreModel store = LoadedStore();
 		store.PurchasePack("3001");
 		RunUntil(() => store.StoreLibrarySongs.Count == 2);
 		SongMgmtScene<DLMainAppPresenter>();
@@ -334,20 +301,6 @@ public class StoreScreensTests : SceneKit
 		Assert.Equal(new[] { "Open Air", "Open Road" }, Shown<FreeSongCellView>(view.m_storeFreeView.ListView).OrderBy(n => n));
 		Assert.False(free.m_noFreeSongsAlertPresenter.IsOpen);
 		Assert.Empty(PlayerLoop.Errors);
-	}
-
-	/// <summary>
-	/// The Starter Pack's first song, bought and downloaded into the library.
-	/// </summary>
-	static LibrarySongModel OwnedSong()
-	{
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded);
-		store.PurchasePack("3001");
-		SongLibraryModel library = Service<SongLibraryModel>();
-		RunUntil(() => library.GetSongById("1001") != null);
-		return library.GetSongById("1001");
 	}
 
 	/// <summary>
@@ -526,9 +479,7 @@ public class StoreScreensTests : SceneKit
 	public void LeaderBoardShowsRankedScoresByRegionAndPagesOn(bool dl)
 	{
 		StartServices(dl);
-		StoreModel store = Service<StoreModel>();
-		store.Load();
-		RunUntil(() => store.IsLoaded);
+		StoreModel store = LoadedStore();
 		LeaderBoardModel model = Service<LeaderBoardModel>();
 		model.Song = store.AllSongs.First(s => s.Id == "1001");
 		model.DifficultyLevel = new DifficultyLevelModel(1, true, 0, 0);

@@ -122,11 +122,10 @@ public class UIListButton : UIListItem {
 }
 
 /// <summary>
-/// Turning a radio button on turns off the others of its group: those under the same parent with the
-/// same radioGroup. Each one whose value changes calls its delegate.
+/// Turning a radio button on turns off the others of its group, those under the same parent. Each one
+/// whose value changes calls its delegate.
 /// </summary>
 public class UIRadioBtn : AutoSpriteControlBase {
-	public int radioGroup;
 	bool m_value;
 
 	public bool Value {
@@ -139,7 +138,7 @@ public class UIRadioBtn : AutoSpriteControlBase {
 			if (value && transform.parent != null) {
 				foreach (Transform sibling in transform.parent) {
 					UIRadioBtn other = sibling.GetComponent<UIRadioBtn>();
-					if (other != null && other != this && other.radioGroup == radioGroup) {
+					if (other != null && other != this) {
 						other.Value = false;
 					}
 				}

@@ -1,6 +1,6 @@
 // Stand-in for the sprite/GUI toolkit's transitions and animation settings (EZTransition, EZAnimation,
-// AnimParams). Nothing is animated: a transition keeps its subject and the settings of its elements.
-using System.Collections.Generic;
+// AnimParams). Nothing is animated: a transition keeps its subject and hands out the settings of its
+// elements.
 using UnityEngine;
 
 public class EZAnimation {
@@ -19,19 +19,13 @@ public class AnimParams {
 }
 
 public class EZTransition {
-	public string name;
 	public GameObject MainSubject;
-	public List<AnimParams> elements = new List<AnimParams>();
 
 	public EZTransition(string name) {
-		this.name = name;
 	}
 
 	public AnimParams AddElement(EZAnimation.ANIM_TYPE type) {
-		AnimParams p = new AnimParams();
-		p.type = type;
-		elements.Add(p);
-		return p;
+		return new AnimParams { type = type };
 	}
 
 	/// <summary>

@@ -15,8 +15,6 @@ public class SpriteText : MonoBehaviour {
 	public Color color = Color.white;
 	public string text = "";
 	protected bool m_hidden;
-	Rect3D m_clippingRect;
-	bool m_clipped;
 
 	public virtual void Start() {
 	}
@@ -81,20 +79,10 @@ public class SpriteText : MonoBehaviour {
 		}
 	}
 
-	public Rect3D ClippingRect {
-		get { return m_clippingRect; }
-		set {
-			m_clippingRect = value;
-			m_clipped = true;
-		}
-	}
-
-	public bool Clipped {
-		get { return m_clipped; }
-	}
+	public Rect3D ClippingRect { get; set; }
 
 	public void Unclip() {
-		m_clipped = false;
+		ClippingRect = new Rect3D();
 	}
 
 	/// <summary>

@@ -1,16 +1,11 @@
 // Stand-in for the sprite/GUI toolkit's scrolling list (UIScrollList). Nothing is drawn or scrolled on
-// screen: the list keeps its items, in order, as children of its own object, and its scroll position.
+// screen: the list keeps its items, in order, as children of its own object.
 // An item whose object is destroyed or made inactive (handed back to a pool) leaves the list.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIScrollList : MonoBehaviour {
 	readonly List<IUIListObject> m_items = new List<IUIListObject>();
-
-	/// <summary>
-	/// From 0 (top) to 1 (bottom).
-	/// </summary>
-	public float ScrollPosition { get; private set; }
 
 	public int Count {
 		get {
@@ -48,6 +43,5 @@ public class UIScrollList : MonoBehaviour {
 	}
 
 	public void ScrollListTo(float pos) {
-		ScrollPosition = pos;
 	}
 }

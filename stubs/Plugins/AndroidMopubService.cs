@@ -1,12 +1,9 @@
 // Stand-in for the game's Android bridge to the interstitial-ad plug-in. There is no device here: it
-// keeps the ad unit set on it, logs each call, and an ad is never loaded.
+// logs each call, and an ad is never loaded.
 using UnityEngine;
 
 public class AndroidMopubService : MopubService {
-	public static string AdUnitId { get; private set; }
-
 	public static void SetAPID(string adUnitId) {
-		AdUnitId = adUnitId;
 		Debug.Log("AndroidMopubService.SetAPID " + adUnitId);
 	}
 

@@ -1,13 +1,10 @@
-// Stand-in for the game's Android bridge to the analytics plug-in. There is no device here: it keeps
-// the key set on it and logs each call.
+// Stand-in for the game's Android bridge to the analytics plug-in. There is no device here: it logs
+// each call.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class NativeAndroidLocalyticsFacade : LocalyticsFacade {
-	public static string AppKey { get; private set; }
-
 	public static void SetLocalyticsKey(string appKey) {
-		AppKey = appKey;
 		Debug.Log("NativeAndroidLocalyticsFacade.SetLocalyticsKey " + appKey);
 	}
 

@@ -1,14 +1,9 @@
-// Stand-in for the game's Android bridge to the offer-wall plug-in. There is no device here: it keeps
-// the keys set on it and logs each call.
+// Stand-in for the game's Android bridge to the offer-wall plug-in. There is no device here: it logs
+// each call.
 using UnityEngine;
 
 public class NativeAndroidTapjoyFacade : TapjoyFacade {
-	public static string AppId { get; private set; }
-	public static string SecretKey { get; private set; }
-
 	public static void SetTapJoyKeys(string appId, string secretKey) {
-		AppId = appId;
-		SecretKey = secretKey;
 		Debug.Log("NativeAndroidTapjoyFacade.SetTapJoyKeys " + appId);
 	}
 

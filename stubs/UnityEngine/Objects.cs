@@ -112,7 +112,7 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		internal Component AddComponent(Type type)
+		public Component AddComponent(Type type)
 		{
 			Component c = Attach(type);
 			if (c is MonoBehaviour mb && active) PlayerLoop.Wake(mb);

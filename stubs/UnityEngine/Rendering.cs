@@ -116,9 +116,7 @@ namespace UnityEngine
 
 	public enum QueueMode { CompleteOthers }
 
-	public class TrackedReference { }
-
-	public class AnimationState : TrackedReference
+	public class AnimationState
 	{
 		public float speed { get; set; } = 1f;
 		public float normalizedTime { get; set; }
