@@ -92,28 +92,6 @@ public class LL2GamePlayTests : SceneKit
 	}
 
 	/// <summary>
-	/// The header of a wave file holding that many seconds of 8 kHz sound.
-	/// </summary>
-	private static byte[] Wav(int seconds)
-	{
-		MemoryStream m = new MemoryStream();
-		BinaryWriter w = new BinaryWriter(m);
-		w.Write("RIFF".ToCharArray());
-		w.Write(36 + seconds * 8000);
-		w.Write("WAVEfmt ".ToCharArray());
-		w.Write(16);
-		w.Write((short)1);
-		w.Write((short)1);
-		w.Write(8000);
-		w.Write(8000);
-		w.Write((short)1);
-		w.Write((short)8);
-		w.Write("data".ToCharArray());
-		w.Write(seconds * 8000);
-		return m.ToArray();
-	}
-
-	/// <summary>
 	/// A cue card part: its card, bridge and halo sprites and its text, with a touch area that
 	/// tells it of touches beginning and moving on it.
 	/// </summary>
@@ -355,7 +333,7 @@ public class LL2GamePlayTests : SceneKit
 		TWSongModel download = new TWSongModel();
 		SongDataParser parser = Service<SongDataParserFactory>().NewParserInstance();
 		Assert.True(parser.ReadTo(download, new StringReader(SONG)));
-		library.AddSong(download, SONG, Wav(12), parser.GamePlayData, parser.SongLength);
+		library.AddSong(download, SONG, Server.GameServer.SilentWavHeader(12), parser.GamePlayData, parser.SongLength);
 
 		List<object> levels = new List<object>();
 		GameModel game = null;
