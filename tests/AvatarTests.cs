@@ -134,6 +134,7 @@ public class AvatarTests : SceneKit
 		Assert.True(File.Exists(Path.Combine(m_dataPath, "items", "2.unity3d")));
 		Assert.False(caps.Loaded);
 
+		GoldNotes(60);
 		MyGoldNotesModel goldNotes = Service<MyGoldNotesModel>();
 		goldNotes.Load();
 		RunUntil(() => goldNotes.IsLoaded);
@@ -144,7 +145,7 @@ public class AvatarTests : SceneKit
 
 		Assert.Equal((ItemPurchaseNotifications.PURCHASE_COMPLETE_CONFIRMATION_REQUEST, (object)2), Purchase(closet, jacketItem));
 		Assert.True(jackets.Owned);
-		Assert.Equal(GameServer.StartGoldNotes - 40, goldNotes.Qty);
+		Assert.Equal(20, goldNotes.Qty);
 		Assert.Equal((ItemPurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, (object)1), Purchase(closet, capItem));
 		Assert.False(caps.Owned);
 	}
@@ -204,6 +205,7 @@ public class AvatarTests : SceneKit
 	public void PurchaseDialogChecksTheBalanceBuysThroughTheClosetAndAlertsTheResult()
 	{
 		AvatarClosetModel closet = Loaded(Start<LL2ServiceLoader, LL2AvatarClosetModel>());
+		GoldNotes(60);
 		MyGoldNotesModel goldNotes = Service<MyGoldNotesModel>();
 		goldNotes.Load();
 		RunUntil(() => goldNotes.IsLoaded);
@@ -228,7 +230,7 @@ public class AvatarTests : SceneKit
 		RunUntil(() => complete.IsOpen);
 		Assert.Equal("Stage Jackets is yours!", complete.View.MessageLabel.Text);
 		Assert.True(closet.ItemPacks[2].Owned);
-		Assert.Equal(GameServer.StartGoldNotes - 40, goldNotes.Qty);
+		Assert.Equal(20, goldNotes.Qty);
 
 		// The balance shown here may be out of date; the server decides.
 		Service<MySilverStarsModel>().UpdateQty(50, false);

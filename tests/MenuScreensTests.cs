@@ -117,6 +117,7 @@ public class MenuScreensTests : SceneKit
 		StoreModel store = LoadedStore();
 		if (songs)
 		{
+			GoldNotes(100);
 			store.PurchasePack("3001");
 			RunUntil(() => Service<SongLibraryModel>().PlayableSongs.Count == 2);
 		}

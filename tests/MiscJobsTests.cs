@@ -183,9 +183,10 @@ public class MiscJobsTests : SceneKit
 		RunUntil(() => boost.IsLoaded && boost.CreditBoostMax == GameServer.MaxCreditBoosts);
 		Assert.Equal(0, boost.CreditBoost);
 
+		GoldNotes(GameServer.CreditBoostPrice);
 		Outcome(() => boost.PurcahseCreditBoost(), LLNotifications.PURCHASE_CREDIT_BOOST_SUCCESS);
 		Assert.Equal(1, boost.CreditBoost);
-		Assert.Equal(GameServer.StartGoldNotes - GameServer.CreditBoostPrice, Service<MyGoldNotesModel>().Qty);
+		Assert.Equal(0, Service<MyGoldNotesModel>().Qty);
 
 		// The model of the next start has them before the server answers.
 		CreditBoostModel next = new GameObject("next start").AddComponent<TWCreditBoostModel>();
@@ -277,7 +278,7 @@ public class MiscJobsTests : SceneKit
 		MyGoldNotesModel goldNotes = Service<MyGoldNotesModel>();
 		goldNotes.Reload();
 		RunUntil(() => goldNotes.IsLoaded);
-		Assert.Equal(GameServer.StartGoldNotes, goldNotes.Qty);
+		Assert.Equal(0, goldNotes.Qty);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 }

@@ -17,11 +17,12 @@ using Object = UnityEngine.Object;
 /// </summary>
 public abstract class SceneKit : IDisposable
 {
-	protected GameServer m_server = new GameServer();
+	protected static GameServer m_server;
 	protected readonly string m_dataPath = Directory.CreateTempSubdirectory("scene-tests").FullName;
 
 	protected SceneKit()
 	{
+		m_server = new GameServer();
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_dataPath);
 		Environment.SetEnvironmentVariable("TW_SERVICE_URL", m_server.Url);
 		PlayerLoop.Reset();
@@ -128,6 +129,15 @@ public abstract class SceneKit : IDisposable
 	}
 
 	/// <summary>
+	/// Gives this device's account that many gold notes on the server stand-in: billing can't be
+	/// had, so only a test's own call gives any.
+	/// </summary>
+	public static void GoldNotes(int qty)
+	{
+		m_server.SetGoldNotes(Service<AccountModel>().UUID, qty);
+	}
+
+	/// <summary>
 	/// The store, loaded.
 	/// </summary>
 	public static StoreModel LoadedStore()
@@ -145,6 +155,7 @@ public abstract class SceneKit : IDisposable
 	public static LibrarySongModel OwnedSong()
 	{
 		StoreModel store = LoadedStore();
+		GoldNotes(100);
 		store.PurchasePack("3001");
 		SongLibraryModel library = Service<SongLibraryModel>();
 		RunUntil(() => library.GetSongById("1001") != null);

@@ -65,6 +65,7 @@ public class ScreenPartsTests : SceneKit
 	[Fact]
 	public void PlayerInfoBarsShowTheLoadedBalances()
 	{
+		GoldNotes(70);
 		MySilverStarsModel silverStars = Service<MySilverStarsModel>();
 		silverStars.AddQty(30);
 		RunUntil(() => silverStars.Qty == 30);
@@ -80,7 +81,7 @@ public class ScreenPartsTests : SceneKit
 
 		foreach (PlayerInfoView view in new[] { ll2Bar.View, dlBar.View })
 		{
-			Assert.Equal(GameServer.StartGoldNotes.ToString(), view.m_goldNotesLabel.Text);
+			Assert.Equal("70", view.m_goldNotesLabel.Text);
 			Assert.Equal("30", view.m_silverStarsLabel.Text);
 		}
 		Assert.Equal("Store", ll2Bar.View.TitleLabel.Text);

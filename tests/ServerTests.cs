@@ -21,7 +21,7 @@ public class ServerTests : SceneKit
 	{
 		StoreModel store = LoadedStore();
 
-		Assert.Equal(GameServer.StartGoldNotes, Service<MyGoldNotesModel>().Qty);
+		Assert.Equal(0, Service<MyGoldNotesModel>().Qty);
 		Assert.Equal(new[] { "Starter Pack", "Echo Lane Hits", "Free Picks" }, store.SongPacks.Select(p => p.PackName));
 		Assert.Equal(new[] { 100, 250, 0 }, store.SongPacks.Select(p => p.GoldNotesQty));
 		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, store.SongPacks[0].Songs.Select(s => s.Title));
@@ -34,8 +34,9 @@ public class ServerTests : SceneKit
 	{
 		StoreModel store = LoadedStore();
 		PurchaseNotifications[] results = { PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE };
+		GoldNotes(200);
 		Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, Outcome(() => store.PurchasePack("3001"), results)?.Item1);
-		Assert.Equal(GameServer.StartGoldNotes - 100, Service<MyGoldNotesModel>().Qty);
+		Assert.Equal(100, Service<MyGoldNotesModel>().Qty);
 		Assert.True(store.SongPacks[0].IsOwned);
 		Assert.Equal(new[] { "1001", "1002" }, store.StoreLibrarySongs.Select(s => s.Id));
 		RunUntil(() => store.SongPacks[0].Songs.All(s => s.DownloadState == DownloadState.DOWNLOADED));

@@ -199,6 +199,7 @@ public class StoreScreensTests : SceneKit
 	public void PackDetailsPlaysASongsSampleAndBuysThePack(bool dl)
 	{
 		StartServices(dl);
+		GoldNotes(150);
 		StoreModel store = LoadedStore();
 		store.SelectedSongPack = store.SongPacks.First(p => p.PackName == "Starter Pack");
 		(PurchaseSongPackDialogSequencePresenter purchase, PlayerInfoView bar, ListView list, PackDetailsBuyButton buy, SpriteText price, SpriteText owned, _) = PackDetails(dl);
@@ -226,8 +227,8 @@ public class StoreScreensTests : SceneKit
 		Assert.False(buy.gameObject.active);
 		Assert.True(owned.gameObject.active);
 		Assert.Equal(LStr.Get("PSLAlreadyOwnLabel"), owned.Text);
-		RunUntil(() => bar.m_goldNotesLabel.Text == (Server.GameServer.StartGoldNotes - 100).ToString());
-		Assert.Equal((Server.GameServer.StartGoldNotes - 100).ToString(), bar.m_goldNotesLabel.Text);
+		RunUntil(() => bar.m_goldNotesLabel.Text == "50");
+		Assert.Equal("50", bar.m_goldNotesLabel.Text);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -239,6 +240,7 @@ public class StoreScreensTests : SceneKit
 	{
 		StartServices<DLServiceLoader>();
 		StoreModel store = LoadedStore();
+		GoldNotes(100);
 		store.PurchasePack("3001");
 		RunUntil(() => store.StoreLibrarySongs.Count == 2);
 		SongMgmtScene<DLMainAppPresenter>();
