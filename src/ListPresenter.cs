@@ -16,6 +16,7 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 	where ItemPresenterType : MBGenericPresenter<ItemModelType, ItemViewType>
 {
 	private List<ItemPresenterType> m_itemPresenters = new List<ItemPresenterType>();
+	private List<ItemViewType> m_cells = new List<ItemViewType>();
 	private int m_numItemsPresented;
 	private IComparer<ItemModelType> m_sort;
 	private Filter<ItemModelType> m_filter;
@@ -100,6 +101,7 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 			View cell = m_view.AddItem(NextAddItemPosition);
 			ItemPresenterType presenter = cell.GetPresenter<ItemPresenterType>();
 			m_itemPresenters.Add(presenter);
+			m_cells.Add((ItemViewType)cell);
 			presenter.GoWith(item);
 		}
 		AfterCreateListComplete();
@@ -110,7 +112,8 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 	}
 
 	/// <summary>
-	/// Unbinds every cell presenter; deleting the cell is left to the cell presenter's Unbind.
+	/// Unbinds every cell presenter, then deletes the cells it made that are still there (some cell
+	/// presenters delete their own in Unbind).
 	/// </summary>
 	public virtual void ClearItems()
 	{
@@ -121,5 +124,13 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 			presenter.Unbind();
 		}
 		m_itemPresenters.Clear();
+		foreach (ItemViewType cell in m_cells)
+		{
+			if (cell != null)
+			{
+				cell.Delete();
+			}
+		}
+		m_cells.Clear();
 	}
 }

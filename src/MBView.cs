@@ -4,7 +4,7 @@ using UnityEngine;
 /// MonoBehaviour base of the views. Its presenter is the one set in m_presenter, else the Presenter
 /// component on the same GameObject (on the parent's when PresenterIsParent).
 /// </summary>
-public abstract class MBView : MonoBehaviour, View
+public class MBView : MonoBehaviour, View
 {
 	protected Presenter m_presenter;
 

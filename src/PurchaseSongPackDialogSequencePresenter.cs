@@ -69,6 +69,14 @@ public class PurchaseSongPackDialogSequencePresenter : MBPresenter
 	private void OnPurchaseFailed(Notification n)
 	{
 		PurchaseVerificationError error = n.Body as PurchaseVerificationError;
-		m_purchaseFailedAlertPresenter.Open(new TWSError(error.ErrorType, error.Message));
+		if (error.Message == null)
+		{
+			SongPackModel pack = ServiceLocator.Get.GetService<StoreModel>().SelectedSongPack;
+			m_purchaseFailedAlertPresenter.Open(new TWSError(ErrorType.FAIL, "The purchase of " + pack.PackName + " failed."));
+		}
+		else
+		{
+			m_purchaseFailedAlertPresenter.Open(new TWSError(error.ErrorType, error.Message));
+		}
 	}
 }

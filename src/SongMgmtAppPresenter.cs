@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// PlaceController of the song-management scene. ChangePlace shows a place's screen presenter,
 /// first pushing the place being left on the PlaceHistoryModel when asked to; the back and home
-/// buttons of the screens return to the last place of that history and to the default place.
+/// buttons of the screens return to the last place of that history and to the default place. The
+/// scene's modal alert layer is bound with it.
 /// </summary>
 public abstract class SongMgmtAppPresenter : ScenePresenter<SongMgmtAppModel, SongMgmtAppView>
 {
@@ -29,6 +30,7 @@ public abstract class SongMgmtAppPresenter : ScenePresenter<SongMgmtAppModel, So
 
 	public override void Bind()
 	{
+		m_view.ModalAlertView.GetPresenter<ModalAlertPresenter>().GoWith(NoModel.INSTANCE);
 		NotificationBus.Get.RegisterListener<LLNotifications>(LLNotifications.BACK_BUTTON, OnBackButton);
 		NotificationBus.Get.RegisterListener<LLNotifications>(LLNotifications.HOME_BUTTON, OnHomeButton);
 	}
@@ -37,6 +39,7 @@ public abstract class SongMgmtAppPresenter : ScenePresenter<SongMgmtAppModel, So
 	{
 		NotificationBus.Get.RemoveListener<LLNotifications>(LLNotifications.BACK_BUTTON, OnBackButton);
 		NotificationBus.Get.RemoveListener<LLNotifications>(LLNotifications.HOME_BUTTON, OnHomeButton);
+		m_view.ModalAlertView.Presenter.Unbind();
 		base.Unbind();
 	}
 

@@ -12,7 +12,6 @@ public class VenueCellPresenter : MBGenericViewComponentPresenter<VenueCellModel
 	public override void Unbind() 
 	{
 		m_view.Button.SetValueChangedDelegate( null);
-		m_view.Delete();
 	}
 
 	public override void Go() 

@@ -15,12 +15,6 @@ public class AccountTests : SceneKit
 	{
 	}
 
-	class SongMgmt : SongMgmtAppPresenter
-	{
-		protected override Place DefaultPlace { get { return MainMenuScreen.PLACE; } }
-		public void Show(Place place) { ChangePlace(place, true); }
-	}
-
 	public AccountTests()
 	{
 		Start("device");
@@ -104,24 +98,6 @@ public class AccountTests : SceneKit
 		Assert.False(Loaded<CurrentLocationModel>().IsLocationSet);
 	}
 
-	[Fact]
-	public void BackButtonReturnsThroughThePlaceHistory()
-	{
-		new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
-		AwayTo(MainMenuScreen.PLACE, OptionsScreen.PLACE, LocationScreen.PLACE);
-		SongMgmt app = new GameObject("song mgmt").AddComponent<SongMgmt>();
-		app.Bind();
-		app.Show(MainMenuScreen.PLACE);
-		app.Show(OptionsScreen.PLACE);
-		app.Show(LocationScreen.PLACE);
-
-		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
-		Assert.Same(OptionsScreen.PLACE, app.CurrentPlace);
-		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
-		Assert.Same(MainMenuScreen.PLACE, app.CurrentPlace);
-		Assert.Empty(Service<PlaceHistoryModel>().History);
-		app.Unbind();
-	}
 
 	[Fact]
 	public void TransportErrorTurnsReachabilityOffUntilAHealthCheckGetsThrough()

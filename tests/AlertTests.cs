@@ -34,7 +34,7 @@ public class AlertTests
 	{
 		PurchaseSongPackDialogSequencePresenter sequence = Sequence(50);
 		ModalAlertPresenter layer = new GameObject("alert layer").AddComponent<ModalAlertPresenter>();
-		layer.gameObject.AddComponent<AlertLayerView>();
+		layer.gameObject.AddComponent<MBView>();
 		layer.GoWith(NoModel.INSTANCE);
 		Assert.False(layer.gameObject.active);
 

@@ -288,7 +288,7 @@ public class LL2GamePlayTests : SceneKit
 		gamePlayPresenter.m_uiPanelManager = new GameObject("panels").AddComponent<UIPanelManager>();
 		gamePlayPresenter.m_sceneGamePlayModel = game;
 		GameObject alerts = new GameObject("alerts");
-		alerts.AddComponent<AlertLayerView>();
+		alerts.AddComponent<MBView>();
 		GameObject scenePresenter = new GameObject("scene");
 		scenePresenter.AddComponent<LL2GamePlaySceneView>();
 		scenePresenter.AddComponent<LL2GamePlayScenePresenter>().m_modalAlertPresenter = alerts.AddComponent<ModalAlertPresenter>();

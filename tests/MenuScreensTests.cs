@@ -306,6 +306,24 @@ public class MenuScreensTests : SceneKit
 	}
 
 	[Fact]
+	public void BackButtonReturnsThroughThePlaceHistory()
+	{
+		StartServices<DLServiceLoader>(false);
+		SongMgmtScene<DLMainAppPresenter>();
+		AwayTo(OptionsScreen.PLACE, LocationScreen.PLACE, AboutScreen.PLACE);
+		Go(OptionsScreen.PLACE);
+		Go(LocationScreen.PLACE);
+		Go(AboutScreen.PLACE);
+		AppController app = Service<AppController>();
+
+		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
+		Assert.Same(LocationScreen.PLACE, app.CurrentPlace);
+		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
+		Assert.Same(OptionsScreen.PLACE, app.CurrentPlace);
+		Assert.Empty(Service<PlaceHistoryModel>().History);
+	}
+
+	[Fact]
 	public void LocationIsFoundByGPSOrGuessForgottenAndPickedAgainFromTheRecentOnes()
 	{
 		StartServices<LL2ServiceLoader>();
@@ -337,6 +355,10 @@ public class MenuScreensTests : SceneKit
 		Tap(cells[1].CellViewBkg.Button);
 		Assert.Same(LocationScreen.PLACE, Service<AppController>().CurrentPlace);
 		Assert.Equal("Lyon, France", location.View.CurrentLocationView.CurrentLocationLabel.Text);
+
+		Tap(view.RecentsButton);
+		PlayerLoop.Step();
+		Assert.Equal(new[] { "Lyon, France", "Paris, France" }, list.GetComponentsInChildren<RecentLocationCellView>().Select(c => c.LocationLabel.Text));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

@@ -345,12 +345,12 @@ public abstract class SceneKit : IDisposable
 		menu.m_presenterRegistry = (MBPlacePresenterRegistry)Object.FindObjectOfType(typeof(MBPlacePresenterRegistry));
 
 		GameObject alerts = new GameObject("alerts");
-		alerts.AddComponent<AlertLayerView>();
+		alerts.AddComponent<MBView>();
 		alerts.AddComponent<ModalAlertPresenter>();
 		GameObject app = new GameObject("song mgmt app");
 		SongMgmtAppView appView = app.AddComponent<SongMgmtAppView>();
 		appView.m_loadingCircle = new GameObject("circle").AddComponent<PackedSprite>();
-		appView.m_modalAlertView = alerts.GetComponent<AlertLayerView>();
+		appView.m_modalAlertView = alerts.GetComponent<MBView>();
 		app.AddComponent<SongMgmtAppModel>();
 		return (SongMgmtAppPresenter)Add(app, typeof(M) == typeof(DLMainAppPresenter) ? typeof(DLSongMgmtAppPresenter) : typeof(LL2SongMgmtAppPresenter));
 	}
@@ -429,10 +429,6 @@ public abstract class SceneKit : IDisposable
 		sequence.m_purchaseCompleteAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
 		sequence.m_purchaseFailedAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
 		return sequence;
-	}
-
-	public class AlertLayerView : MBView
-	{
 	}
 
 	/// <summary>

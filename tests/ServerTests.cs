@@ -29,20 +29,32 @@ public class ServerTests : SceneKit
 		Assert.Equal(new[] { "Open Road", "Open Air" }, store.FreeSongs.Select(s => s.Title));
 	}
 
+	/// <summary>
+	/// The server decides: a purchase it refuses, the client's balance being out of date, opens the
+	/// failure alert.
+	/// </summary>
 	[Fact]
 	public void PackPurchaseSpendsGoldNotesAndOwnsThePackOnlyWhenAffordable()
 	{
+		GoldNotes(350);
 		StoreModel store = LoadedStore();
 		PurchaseNotifications[] results = { PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE };
-		GoldNotes(200);
 		Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_SUCCESS, Outcome(() => store.PurchasePack("3001"), results)?.Item1);
-		Assert.Equal(100, Service<MyGoldNotesModel>().Qty);
+		Assert.Equal(250, Service<MyGoldNotesModel>().Qty);
 		Assert.True(store.SongPacks[0].IsOwned);
 		Assert.Equal(new[] { "1001", "1002" }, store.StoreLibrarySongs.Select(s => s.Id));
 		RunUntil(() => store.SongPacks[0].Songs.All(s => s.DownloadState == DownloadState.DOWNLOADED));
 		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title));
 
-		Assert.Equal(PurchaseNotifications.PURCHASE_VERIFICATION_FAILURE, Outcome(() => store.PurchasePack("3002"), results)?.Item1);
+		GoldNotes(0);
+		PurchaseSongPackDialogSequencePresenter sequence = Purchases();
+		sequence.Reset();
+		sequence.Bind();
+		sequence.Go();
+		NotificationBus.Get.Dispatch(PurchaseNotifications.PURCHASE_CONFIRMATION_REQUEST, store.SongPacks[1]);
+		Tap(sequence.m_confirmationAlertPresenter.View.ConfirmButton);
+		RunUntil(() => sequence.m_purchaseFailedAlertPresenter.IsOpen);
+		Assert.Equal("The purchase of Echo Lane Hits failed.", sequence.m_purchaseFailedAlertPresenter.View.MessageLabel.Text);
 		Assert.False(store.SongPacks[1].IsOwned);
 	}
 

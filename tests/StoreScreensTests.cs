@@ -190,8 +190,8 @@ public class StoreScreensTests : SceneKit
 	}
 
 	/// <summary>
-	/// A song's sample plays from its cell; the pack is bought through the purchase dialogs and
-	/// the screen then shows it owned.
+	/// A song's sample plays from its cell; the pack is bought through the purchase dialogs, over
+	/// the scene's alert layer, and the screen then shows it owned, its songs once on a second visit.
 	/// </summary>
 	[Theory]
 	[InlineData(false)]
@@ -205,6 +205,8 @@ public class StoreScreensTests : SceneKit
 		(PurchaseSongPackDialogSequencePresenter purchase, PlayerInfoView bar, ListView list, PackDetailsBuyButton buy, SpriteText price, SpriteText owned, _) = PackDetails(dl);
 
 		Go(PackDetailsScreen.PLACE);
+		GameObject layer = ((SongMgmtAppView)Object.FindObjectOfType(typeof(SongMgmtAppView))).ModalAlertView.gameObject;
+		Assert.False(layer.active);
 		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Shown<AbstractCellViewContent>(list));
 		Assert.Equal("100", price.Text);
 		Assert.True(buy.gameObject.active);
@@ -221,14 +223,21 @@ public class StoreScreensTests : SceneKit
 		Assert.False(sample.PlayButton.IsHidden());
 
 		Tap(buy);
+		Assert.True(layer.active);
 		Tap(purchase.m_confirmationAlertPresenter.View.ConfirmButton);
 		RunUntil(() => purchase.m_purchaseCompleteAlertPresenter.IsOpen);
+		Assert.True(layer.active);
+		Tap(purchase.m_purchaseCompleteAlertPresenter.View.CancelButton);
+		Assert.False(layer.active);
 		Assert.True(store.SelectedSongPack.IsOwned);
 		Assert.False(buy.gameObject.active);
 		Assert.True(owned.gameObject.active);
 		Assert.Equal(LStr.Get("PSLAlreadyOwnLabel"), owned.Text);
 		RunUntil(() => bar.m_goldNotesLabel.Text == "50");
 		Assert.Equal("50", bar.m_goldNotesLabel.Text);
+
+		Go(PackDetailsScreen.PLACE);
+		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Shown<AbstractCellViewContent>(list));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
