@@ -23,7 +23,6 @@ public class GenericObjectPool<T> : ObjectPool<T> where T : class, Activatable
 
 	public bool PoolObjects
 	{
-		get { return m_poolObjects; }
 		set { m_poolObjects = value; }
 	}
 

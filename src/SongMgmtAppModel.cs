@@ -10,7 +10,6 @@ public class SongMgmtAppModel : AbstractCoLoadableModel
 
 	public bool HasShownSplashScreen
 	{
-		get { return m_hasShownSplashScreen; }
 		set { m_hasShownSplashScreen = value; }
 	}
 

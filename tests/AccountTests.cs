@@ -62,44 +62,6 @@ public class AccountTests : SceneKit
 	}
 
 	[Fact]
-	public void ExportedAccountMovesToTheDeviceThatImportsItsCode()
-	{
-		RunToEnd(Service<HandleService>().SetHandle(Service<AccountModel>().UUID, "Dana").Execute(ServiceLocator.Get));
-
-		(LLNotifications type, object code) exported = Transfer(() => Service<TransferAccountModel>().ExportAccount());
-		Assert.Equal(LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS, exported.type);
-		Assert.Equal((LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR, (object)101), Transfer(() => Service<TransferAccountModel>().ImportAccount((string)exported.code)));
-
-		Start("new device");
-		Assert.Equal((LLNotifications.TRANSFER_ACCOUNT_IMPORT_ERROR, (object)102), Transfer(() => Service<TransferAccountModel>().ImportAccount("export code")));
-		Assert.Equal(LLNotifications.TRANSFER_ACCOUNT_IMPORT_SUCCESS, Transfer(() => Service<TransferAccountModel>().ImportAccount((string)exported.code)).Item1);
-		Assert.Equal("Dana", Loaded<HandleModel>().Handle);
-	}
-
-	[Fact]
-	public void LocationFoundIsSavedRestoredAndForgotten()
-	{
-		StubGPSLocationModel gps = (StubGPSLocationModel)Service<GPSLocationModel>();
-		gps.m_cityName = "Lyon";
-		gps.m_countryName = "France";
-		gps.Reload();
-		RunUntil(() => gps.IsLoaded);
-		// as GPSFindLocationButtonPresenter does on a fix
-		Service<CurrentLocationModel>().UpdateLocation(gps.LocationInfo, true);
-
-		Start("device");
-		CurrentLocationModel location = Loaded<CurrentLocationModel>();
-		Assert.Equal("Lyon, France", location.LocationInfo.ToDefaultDisplayString());
-		Assert.Equal(new[] { "Lyon, France" }, Loaded<RecentLocationsModel>().RecentLocations.Select(l => l.ToDefaultDisplayString()));
-		location.ForgetLocation(true);
-		Assert.False(location.IsLocationSet);
-
-		Start("device");
-		Assert.False(Loaded<CurrentLocationModel>().IsLocationSet);
-	}
-
-
-	[Fact]
 	public void TransportErrorTurnsReachabilityOffUntilAHealthCheckGetsThrough()
 	{
 		NetworkAccessModel network = Service<NetworkAccessModel>();

@@ -280,7 +280,7 @@ public class AvatarTests : SceneKit
 
 		Tap(gender);
 		Assert.Equal(AvatarBodyType.Female, avatar.Config.BodyType);
-		PlayerLoop.Run(2);
+		Frames(2);
 		Assert.Equal(AvatarBodyType.Female, avatar.Body.bodyType);
 		Assert.Equal(AvatarHeadType.FemaleC, avatar.Body.Head.headType);
 		Assert.Equal(2, screen.m_headOptionsPresenter.View.ToggleButton.StateNum);

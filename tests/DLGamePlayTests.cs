@@ -20,6 +20,18 @@ public class DLGamePlayTests
 			{""StartBeat"":5,""Moves"":[{""MoveId"":""clap"",""MoveItrs"":3},{""MoveId"":""step"",""MoveItrs"":1}]},
 			{""StartBeat"":3,""Moves"":[{""MoveId"":""step"",""MoveItrs"":2}]}]}}";
 
+	/// <summary>
+	/// A 10 s clip, from a silent wave file as the engine reads one.
+	/// </summary>
+	static AudioClip Clip()
+	{
+		string path = Path.GetTempFileName();
+		File.WriteAllBytes(path, Server.GameServer.SilentWavHeader(10));
+		WWW www = new WWW("file://" + path);
+		SceneKit.RunUntil(() => www.isDone);
+		return www.GetAudioClip(false);
+	}
+
 	static DLSongGamePlayData Song()
 	{
 		DLSongGamePlayData data;
@@ -35,7 +47,7 @@ public class DLGamePlayTests
 		go.AddComponent<AudioSource>();
 		DLAudioSourceAudioPlayerModel player = go.AddComponent<DLAudioSourceAudioPlayerModel>();
 		DLGamePlayModel game = new DLGamePlayModel();
-		game.Init(player, PlayerLoop.NewClip(10f), null, new DLScoreModel(), null, Song());
+		game.Init(player, Clip(), null, new DLScoreModel(), null, Song());
 		List<DLMoveScoreEventArgs> scores = new List<DLMoveScoreEventArgs>();
 		List<float> meter = new List<float>();
 		game.MoveScoreAdded += (s, a) => { scores.Add(a); meter.Add(game.KickItUpModel.Progress); };
@@ -135,7 +147,7 @@ public class DLGamePlayTests
 		GameObject go = new GameObject("audio");
 		go.AddComponent<AudioSource>();
 		DLGamePlayModel game = new DLGamePlayModel();
-		game.Init(go.AddComponent<DLAudioSourceAudioPlayerModel>(), PlayerLoop.NewClip(10f), null, new DLScoreModel(), null, song);
+		game.Init(go.AddComponent<DLAudioSourceAudioPlayerModel>(), Clip(), null, new DLScoreModel(), null, song);
 		List<DLResultType> results = new List<DLResultType>();
 		game.MoveScoreAdded += (s, a) => results.Add(a.Result.ResultType);
 		game.PlayAudio();

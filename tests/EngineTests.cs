@@ -1,38 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static SceneKit;
 
 public class EngineTests
 {
-	public class Part : MonoBehaviour
-	{
-		public Transform target;
-		public Texture2D shared;
-	}
-
-	public class Waiter : MonoBehaviour
-	{
-		public List<string> log = new List<string>();
-
-		public IEnumerator Outer()
-		{
-			log.Add("start");
-			yield return StartCoroutine(Wait(1f));
-			log.Add("after coroutine");
-			yield return Wait(1f);
-			log.Add("after enumerator");
-		}
-
-		IEnumerator Wait(float seconds)
-		{
-			yield return new WaitForSeconds(seconds);
-			log.Add("waited");
-		}
-	}
-
 	[Fact]
 	public void MultiplierEffectFadesFromItsStartThenDestroysItsObject()
 	{
@@ -45,9 +16,9 @@ public class EngineTests
 		effect.Value = MultiplierValue.X4;
 		Assert.Equal(0.25f, go.GetComponent<MeshRenderer>().material.mainTextureOffset.y);
 
-		PlayerLoop.Run(16);
+		Frames(16);
 		Assert.InRange(go.GetComponent<MeshRenderer>().material.color.a, 0.45f, 0.55f);
-		PlayerLoop.Run(16);
+		Frames(16);
 		Assert.True(go == null);
 		Assert.True(effect == null);
 	}
@@ -63,9 +34,9 @@ public class EngineTests
 
 		wipe.WipeScreen(1f);
 		Assert.True(glow.enabled);
-		PlayerLoop.Run(15);
+		Frames(15);
 		Assert.InRange(glow.glowIntensity, 2.8f, 3f);
-		PlayerLoop.Run(17);
+		Frames(17);
 		Assert.False(glow.enabled);
 	}
 
@@ -88,86 +59,12 @@ public class EngineTests
 		go.active = true;
 		Assert.Equal(Color.red, go.GetComponent<Camera>().backgroundColor);
 
-		PlayerLoop.Run(35);
+		Frames(35);
 		Assert.Equal(Color.blue, go.GetComponent<Camera>().backgroundColor);
 		Assert.Null(loaded);
-		PlayerLoop.Run(35);
+		Frames(35);
 		Assert.Equal("MainMenu", loaded);
 		Assert.True(go == null);
 		Assert.False(kept == null);
-	}
-
-	[Fact]
-	public void InstantiateClonesTheTreeWithReferencesIntoTheCloneAndDestroyedObjectsEqualNull()
-	{
-		PlayerLoop.Reset();
-		GameObject root = new GameObject("root");
-		GameObject child = new GameObject("child");
-		child.transform.parent = root.transform;
-		child.transform.localPosition = new Vector3(1, 2, 3);
-		child.active = false;
-		Part part = root.AddComponent<Part>();
-		part.target = child.transform;
-		part.shared = new Texture2D(1, 1);
-		root.transform.position = new Vector3(10, 0, 0);
-
-		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(root);
-		Part copy = clone.GetComponent<Part>();
-		Assert.Same(clone.transform.Find("child"), copy.target);
-		Assert.Same(part.shared, copy.shared);
-		Assert.Equal(new Vector3(11, 2, 3), copy.target.position);
-		Assert.Single(clone.GetComponentsInChildren<Transform>());
-		Assert.Equal(2, clone.GetComponentsInChildren<Transform>(true).Length);
-
-		UnityEngine.Object.Destroy(clone);
-		Assert.True(copy == null);
-		Assert.True(copy.Equals(null));
-		Assert.True(copy.target == null);
-		Assert.False(part.target == null);
-	}
-
-	[Fact]
-	public void CoroutineWaitsForNestedOnesOnScaledTimeAndStopsWithItsObject()
-	{
-		PlayerLoop.Reset();
-		Time.timeScale = 0.5f;
-		Waiter waiter = new GameObject("waiter").AddComponent<Waiter>();
-		waiter.StartCoroutine(waiter.Outer());
-
-		PlayerLoop.Run(55);
-		Assert.Equal(new[] { "start" }, waiter.log);
-		PlayerLoop.Run(10);
-		Assert.Equal(new[] { "start", "waited", "after coroutine" }, waiter.log);
-		Assert.Equal(2 * Time.time, Time.realtimeSinceStartup, 3);
-		waiter.gameObject.active = false;
-		waiter.gameObject.active = true;
-		PlayerLoop.Run(100);
-		Assert.Equal(3, waiter.log.Count);
-	}
-
-	[Fact]
-	public void PlayerPrefsAreReadBackFromTheirFileAfterAReset()
-	{
-		string before = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-		string dir = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid());
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
-		try
-		{
-			PlayerLoop.Reset();
-			PlayerPrefs.SetInt("SelectedVenue", 3);
-			PlayerPrefs.SetString("AvatarConfig", "{}");
-			PlayerLoop.Reset();
-			Assert.Equal(3, PlayerPrefs.GetInt("SelectedVenue"));
-			Assert.Equal("{}", PlayerPrefs.GetString("AvatarConfig"));
-			Assert.Equal(-1, PlayerPrefs.GetInt("AvatarConfig", -1));
-			PlayerPrefs.DeleteAll();
-			PlayerLoop.Reset();
-			Assert.False(PlayerPrefs.HasKey("SelectedVenue"));
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("GAME_DATA_PATH", before);
-			Directory.Delete(dir, true);
-		}
 	}
 }

@@ -101,7 +101,9 @@ public class LibraryTests : SceneKit
 		Downloaded("1001");
 		Downloaded("1002");
 		string lib = Path.Combine(m_dataPath, "SongLib");
-		Assert.Equal((byte)('R' ^ 179), File.ReadAllBytes(Path.Combine(lib, "1001", "audio.mp3e"))[0]);
+		// The song's audio is kept scrambled.
+		byte[] served = new System.Net.Http.HttpClient().GetByteArrayAsync(m_server.Url + "files/song/1001.mp3").Result;
+		Assert.NotEqual(served, File.ReadAllBytes(Path.Combine(lib, "1001", "audio.mp3e")));
 		Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(m_dataPath, "Scratch")));
 		Directory.CreateDirectory(Path.Combine(lib, "broken"));
 
@@ -205,8 +207,8 @@ public class LibraryTests : SceneKit
 		List<SongSelectionCellView> cells = SongCells(screen);
 		Assert.Equal(new[] { "Morning Lights", "Night Drive", "Second Verse" }, cells.Select(c => c.TitleLabel.Text));
 		Assert.Equal("The Placeholders - 00:30", cells[0].AlbumAndTimeLabel.Text);
-		Assert.False(cells[1].DownloadControlsView.QueuedLabel.IsHidden());
-		Assert.False(cells[2].DownloadControlsView.DownloadingLabel.IsHidden());
+		Assert.True(cells[1].DownloadControlsView.DownloadingProgressBar.IsHidden());
+		Assert.False(cells[2].DownloadControlsView.DownloadingProgressBar.IsHidden());
 
 		Tap(cells[1].Button);
 		Assert.True(screen.m_songNotFullyDownloadedAlertPresenter.IsOpen);

@@ -266,11 +266,11 @@ public class MenuScreensTests : SceneKit
 		Assert.Equal(LStr.Get("CSGameCredits"), credits.View.CreditsLabel.Text);
 		Transform scroll = credits.View.ScrollTextAnimation.transform;
 		float y = scroll.localPosition.y;
-		PlayerLoop.Run(2);
+		Frames(2);
 		Assert.True(scroll.localPosition.y > y);
 		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
 		y = scroll.localPosition.y;
-		PlayerLoop.Run(2);
+		Frames(2);
 		Assert.Equal(y, scroll.localPosition.y);
 
 		Tap(view.FreeMusicPlayerButton);
@@ -324,7 +324,7 @@ public class MenuScreensTests : SceneKit
 	}
 
 	[Fact]
-	public void LocationIsFoundByGPSOrGuessForgottenAndPickedAgainFromTheRecentOnes()
+	public void LocationIsFoundByGPSOrGuessForgottenPickedAgainFromTheRecentOnesAndKeptForTheNextStart()
 	{
 		StartServices<LL2ServiceLoader>();
 		SongMgmtScene<LL2MainAppPresenter>();
@@ -360,6 +360,14 @@ public class MenuScreensTests : SceneKit
 		PlayerLoop.Step();
 		Assert.Equal(new[] { "Lyon, France", "Paris, France" }, list.GetComponentsInChildren<RecentLocationCellView>().Select(c => c.LocationLabel.Text));
 		Assert.Empty(PlayerLoop.Errors);
+
+		// The location is kept for the next start.
+		PlayerLoop.Reset();
+		StartServices<LL2ServiceLoader>();
+		CurrentLocationModel restored = Service<CurrentLocationModel>();
+		restored.Load();
+		RunUntil(() => restored.IsLoaded);
+		Assert.Equal("Lyon, France", restored.LocationInfo.ToDefaultDisplayString());
 	}
 
 	[Fact]
@@ -406,9 +414,10 @@ public class MenuScreensTests : SceneKit
 	}
 
 	[Fact]
-	public void LL2ImportSendsTheCodeTypedInTellsAnUnknownCodeAndOnSuccessGoesToTheMainMenu()
+	public void LL2ImportSendsTheCodeTypedInTellsAnUnknownCodeAndOnSuccessMovesTheAccountHereAndGoesToTheMainMenu()
 	{
 		StartServices<LL2ServiceLoader>();
+		SetHandle("Dana");
 		string code = (string)Outcome(() => Service<TransferAccountModel>().ExportAccount(), LLNotifications.TRANSFER_ACCOUNT_EXPORT_SUCCESS)?.Item2;
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Application.persistentDataPath, "new device"));
 		PlayerLoop.Reset();
@@ -439,6 +448,10 @@ public class MenuScreensTests : SceneKit
 		RunUntil(() => screen.m_importSuccessAlertPresenter.IsOpen);
 		Tap(screen.m_importSuccessAlertPresenter.View.CancelButton);
 		Assert.Same(MainMenuScreen.PLACE, Service<AppController>().CurrentPlace);
+		HandleModel handle = Service<HandleModel>();
+		handle.Reload();
+		RunUntil(() => handle.IsLoaded);
+		Assert.Equal("Dana", handle.Handle);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -511,7 +524,7 @@ public class MenuScreensTests : SceneKit
 			}
 		};
 		Go(AssetDownloadScreen.PLACE);
-		PlayerLoop.Run(2);
+		Frames(2);
 
 		Assert.Equal(new object[] { 3, 1 }, levels);
 		Assert.Same(MainMenuScreen.PLACE, Service<AppController>().CurrentPlace);

@@ -163,7 +163,7 @@ public class MiscJobsTests : SceneKit
 		float songEnd = Time.time;
 		EndSong(8000, 3);
 
-		PlayerLoop.Run(150);
+		Frames(150);
 		Assert.Same(MainMenuScreen.PLACE, app.CurrentPlace);
 		RunUntil(() => app.CurrentPlace == SongResultsScreen.PLACE);
 		Assert.InRange(Time.time - songEnd, 9f, 10f);
@@ -196,7 +196,7 @@ public class MiscJobsTests : SceneKit
 
 	/// <summary>
 	/// Each banner cell bound moves the rotation on, which starts at the second ad of the reply (a
-	/// ticker with no image); the first is a banner image.
+	/// ticker with no image); the first is a banner image, whose tap opens the pack it links to.
 	/// </summary>
 	[Fact]
 	public void BannerCellsTakeTheAdsInTurnAndShowTheBannersImage()
@@ -226,6 +226,11 @@ public class MiscJobsTests : SceneKit
 
 		Assert.Equal(new[] { 2, 1 }, shown);
 		Assert.Equal(1, ((Texture2D)cells[1].View.AdContent.renderer.material.mainTexture).width);
+
+		AwayTo(PackDetailsScreen.PLACE);
+		Tap(cells[1].View.Button);
+		Assert.Same(PackDetailsScreen.PLACE, Service<AppController>().CurrentPlace);
+		Assert.Equal("Echo Lane Hits", Service<StoreModel>().SelectedSongPack.PackName);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static SceneKit;
 
 public class ModelTests
 {
@@ -40,7 +41,7 @@ public class ModelTests
 		{
 			raised = null;
 			model.CheckHandle("name");
-			PlayerLoop.Run(5);
+			Frames(5);
 			bool failed = model.CheckHandleRequestStatus == CheckHandleRequestStatus.REQUEST_FAILED;
 			Assert.Equal(failed ? "failed" : "succeeded", raised);
 			Assert.Equal(!failed, model.IsLoaded);
@@ -60,13 +61,13 @@ public class ModelTests
 		for (int i = 0; i < 30 && !model.IsLoaded; i++)
 		{
 			model.CheckHandle("name");
-			PlayerLoop.Run(2);
+			Frames(2);
 		}
 		Assert.True(model.IsLoaded);
 
-		PlayerLoop.Run((int)(59f / PlayerLoop.FrameTime));
+		Frames((int)(59f / PlayerLoop.FrameTime));
 		Assert.False(model.IsExpired);
-		PlayerLoop.Run((int)(2f / PlayerLoop.FrameTime));
+		Frames((int)(2f / PlayerLoop.FrameTime));
 		Assert.True(model.IsExpired);
 	}
 }

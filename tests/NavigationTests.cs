@@ -53,7 +53,7 @@ public class NavigationTests
 
 		AppController app = locator.GetService<AppController>();
 		Assert.True(app.GoToPlace(MainMenuScreen.PLACE));
-		PlayerLoop.Run(2);
+		Frames(2);
 
 		Assert.Equal(new object[] { 1 }, levels);
 		Assert.Same(MainMenuScreen.PLACE, app.CurrentPlace);
@@ -71,7 +71,7 @@ public class NavigationTests
 		// Game play is another scene: the main menu is unbound and that scene is asked for.
 		PlayerLoop.QuitRequested = false;
 		Assert.True(app.GoToPlace(GamePlayScreen.PLACE));
-		PlayerLoop.Run(1);
+		Frames(1);
 		Assert.Equal(new object[] { 1, 2 }, levels);
 		Tap(exit);
 		Assert.False(PlayerLoop.QuitRequested);

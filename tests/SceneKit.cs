@@ -70,6 +70,17 @@ public abstract class SceneKit : IDisposable
 	}
 
 	/// <summary>
+	/// Runs that many frames.
+	/// </summary>
+	public static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			PlayerLoop.Step();
+		}
+	}
+
+	/// <summary>
 	/// Runs frames until done, or for 10 s of real time while the server's replies come in.
 	/// </summary>
 	public static void RunUntil(Func<bool> done)

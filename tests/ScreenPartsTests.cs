@@ -109,7 +109,7 @@ public class ScreenPartsTests : SceneKit
 		bar.ReportInternetDrops = true;
 		int failedChecks = 0;
 		network.LoadFailed += (sender, args) => failedChecks++;
-		PlayerLoop.Run(301); // past the network model's 10 s between checks
+		Frames(301); // past the network model's 10 s between checks
 		network.CheckAndUpdateLLServerReachability();
 		RunUntil(() => failedChecks > 0);
 		Assert.True(failedChecks > 0);

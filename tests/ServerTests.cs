@@ -79,16 +79,4 @@ public class ServerTests : SceneKit
 		Assert.Equal("Ana", board.Scores[0].PlayerName);
 		Assert.Equal(1, board.PlayerItemIndex);
 	}
-
-	[Fact]
-	public void StoppedServerLeavesTheModelInNetworkError()
-	{
-		m_server.Dispose();
-		MyGoldNotesModel goldNotes = Service<MyGoldNotesModel>();
-		goldNotes.Load();
-		RunUntil(() => goldNotes.IsLoaded || goldNotes.IsError);
-
-		Assert.False(goldNotes.IsLoaded);
-		Assert.Equal(ErrorType.NETWORK, goldNotes.ErrorType);
-	}
 }

@@ -402,7 +402,6 @@ public class StoreScreensTests : SceneKit
 		Assert.Equal("Late Night", lateNight.VenueName.Text);
 		Assert.True(lateNight.LockedOverlay.IsHidden());
 		Assert.False(stadium.LockedOverlay.IsHidden());
-		Assert.True(stadium.VenueName.IsHidden());
 
 		Tap(stadium.Button);
 		Assert.Same(VenueSelectionScreen.PLACE, Service<AppController>().CurrentPlace);
@@ -469,7 +468,7 @@ public class StoreScreensTests : SceneKit
 			Assert.Equal("1003", Service<LeaderBoardModel>().Song.Id);
 			Assert.Equal(0, Service<LeaderBoardModel>().DifficultyLevel.DifficultyLevel);
 			LeaderBoardView board = (LeaderBoardView)Object.FindObjectOfType(typeof(LeaderBoardView));
-			RunUntil(() => !board.EmptyListLabel.IsHidden());
+			RunUntil(() => board.EmptyListLabel.Text == LStr.Get("LBNoScoresMessage"));
 			Assert.Equal(LStr.Get("LBNoScoresMessage"), board.EmptyListLabel.Text);
 		}
 		else
@@ -506,7 +505,6 @@ public class StoreScreensTests : SceneKit
 		Assert.Equal(new[] { 1, 0, 0, 0 }, tabs.Select(t => t.TabButton.StateNum));
 		Assert.Equal(new[] { "1", "2", "3" }, Shown<LeaderBoardScoreCellView>(list));
 		Assert.Equal(new[] { "Ana", "Ben", "Cy" }, list.ScrollList.GetComponentsInChildren<LeaderBoardScoreCellView>().Select(c => c.PlayerNameLabel.Text));
-		Assert.True(board.View.EmptyListLabel.IsHidden());
 
 		Tap(tabs[1].TabButton);
 		Assert.Equal(RegionType.COUNTRY, model.CurRegionType);

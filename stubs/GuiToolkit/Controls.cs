@@ -7,7 +7,7 @@ using UnityEngine;
 
 public interface IUIObject {
 	GameObject gameObject { get; }
-	IUIObject Container { get; set; }
+	IUIObject Container { get; }
 }
 
 public interface IUIListObject : IUIObject {
@@ -50,7 +50,7 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject {
 	}
 
 	/// <summary>
-	/// The nearest object above this one that is itself a control, unless one is set.
+	/// The nearest object above this one that is itself a control.
 	/// </summary>
 	public IUIObject Container {
 		get {
@@ -59,7 +59,6 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject {
 			}
 			return m_container;
 		}
-		set { m_container = value; }
 	}
 
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) {

@@ -16,7 +16,7 @@ public class UIPanel : MonoBehaviour {
 /// bringing in a panel that is already among them goes back to it and drops those after it.
 /// </summary>
 public class UIPanelManager : MonoBehaviour {
-	public enum MENU_DIRECTION { Forwards, Backwards }
+	public enum MENU_DIRECTION { Forwards }
 
 	public static class PanelType {
 		public const int BOTTOM = 0;

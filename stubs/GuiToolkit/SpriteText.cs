@@ -3,8 +3,8 @@
 using UnityEngine;
 
 public class SpriteText : MonoBehaviour {
-	public enum Anchor_Pos { Upper_Left, Upper_Center, Upper_Right, Middle_Left, Middle_Center, Middle_Right, Lower_Left, Lower_Center, Lower_Right }
-	public enum Alignment_Type { Left, Center, Right }
+	public enum Anchor_Pos { }
+	public enum Alignment_Type { }
 
 	public float characterSize = 1f;
 	public float characterSpacing = 1f;
@@ -35,10 +35,6 @@ public class SpriteText : MonoBehaviour {
 
 	public virtual void Hide(bool tf) {
 		m_hidden = tf;
-	}
-
-	public bool IsHidden() {
-		return m_hidden;
 	}
 
 	public virtual void SetCharacterSize(float size) {

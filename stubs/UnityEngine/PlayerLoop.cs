@@ -2,7 +2,6 @@
 // Entry points for the host program and the tests (not engine API):
 //   PlayerLoop.Step()          runs one frame: Start, FixedUpdate, Update, coroutines, LateUpdate, OnGUI,
 //                              end-of-frame coroutines; Time advances by FrameTime * Time.timeScale.
-//   PlayerLoop.Run(frames)     runs that many frames.
 //   PlayerLoop.Reset()         empty world (all objects gone, DontDestroyOnLoad ones too), time 0, no touches,
 //                              hooks cleared; PlayerPrefs are read again from their file on next use.
 //   PlayerLoop.LevelLoader     hook that Application.LoadLevel calls (with the int or string level) at the
@@ -11,7 +10,6 @@
 //   PlayerLoop.QuitRequested   set by Application.Quit.
 //   PlayerLoop.Touches         what Input.touches answers.
 //   PlayerLoop.Acceleration    what Input.acceleration answers (a shake of the device).
-//   PlayerLoop.NewClip(sec)    an AudioClip of that length (44100 Hz).
 //   PlayerLoop.Errors          exceptions thrown by messages and coroutines (logged, not rethrown).
 // As in the engine, Destroy during a Step takes effect after LateUpdate (outside a Step at once), and an
 // object added during a frame gets its Start in the next one.
@@ -41,9 +39,7 @@ namespace UnityEngine
 		static bool inStep;
 		static object pendingLevel;
 
-		public static AudioClip NewClip(float seconds) { return new AudioClip { frequency = 44100, samples = (int)(seconds * 44100) }; }
 
-		public static void Run(int frames) { for (int i = 0; i < frames; i++) Step(); }
 
 		public static void Reset()
 		{
@@ -343,7 +339,7 @@ namespace UnityEngine
 		public bool isDone { get; internal set; } = true;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{

@@ -146,8 +146,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
+	public enum TextAnchor { }
+	public enum TextAlignment { }
 
 	public class Font : Object { }
 
