@@ -141,6 +141,7 @@ public class DLAppGamePlayModelImpl :AbstractCoLoadableModel, SongStarsModel, Ga
         m_score = new DLScoreModel(); 
         m_Difficulty = new DifficultyLevelModel(0, true, 50, 0);
          
+        ServiceLocator.Get.GetService<SongResultsModel>().Unload();
         LoadSuccess(); 
     } 
      

@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Song downloads, the song library on disk and the song selection screen, on the DL services and
-/// the game server stand-in.
+/// Song downloads, the song library on disk, the song selection and song results screens, on the DL
+/// services and the game server stand-in.
 /// </summary>
 public class LibraryTests : SceneKit
 {
@@ -154,14 +154,11 @@ public class LibraryTests : SceneKit
 	}
 
 	/// <summary>
-	/// The song selection panel of the song management scene: the presenter registry, the
-	/// ScreenMenuManager holding the panel, the screen's view with its song list (without LL2's ad
-	/// cell), and its alerts.
+	/// The song selection panel: the screen's view with its song list (without LL2's ad cell), and
+	/// its alerts.
 	/// </summary>
 	private static DLSongSelectionPresenter SongSelection()
 	{
-		ScreenMenuManager menu = new GameObject("menu").AddComponent<ScreenMenuManager>();
-		menu.m_presenterRegistry = new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
 		DLSongSelectionPresenter presenter = Screen<DLSongSelectionView, DLSongSelectionPresenter>(2);
 		SongSelectionListView list = presenter.GetComponent<DLSongSelectionView>().m_listView;
 		list.m_fullCellAdCellFactory = null;
@@ -187,14 +184,16 @@ public class LibraryTests : SceneKit
 
 	/// <summary>
 	/// A downloaded song, one downloading and one queued are listed, downloaded first; tapping the
-	/// queued one tells it is not downloaded yet, tapping the downloaded one prepares the game.
+	/// queued one tells it is not downloaded yet.
 	/// </summary>
 	[Fact]
-	public void SongSelectionListsLibraryAndDownloadingSongsAndATapPreparesTheGame()
+	public void SongSelectionListsLibraryAndDownloadingSongsAndTellsWhenOneIsNotDownloaded()
 	{
 		Downloaded("1001");
 		Queue("1002", "Second Verse", new List<string>());
 		Queue("1003", "Night Drive", new List<string>());
+		// The presenter registry and the ScreenMenuManager of the song management scene.
+		new GameObject("menu").AddComponent<ScreenMenuManager>().m_presenterRegistry = new GameObject("registry").AddComponent<MBPlacePresenterRegistry>();
 		DLSongSelectionPresenter screen = SongSelection();
 		// As the scene's place controller does on arriving at the place.
 		screen.Reset();
@@ -210,14 +209,96 @@ public class LibraryTests : SceneKit
 
 		Tap(cells[1].Button);
 		Assert.True(screen.m_songNotFullyDownloadedAlertPresenter.IsOpen);
-		Tap(cells[0].Button);
+
+		screen.Unbind();
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	private DLSongSelectionPresenter m_songSelection;
+	private DLSongResultsPresenter m_results;
+
+	/// <summary>
+	/// The main app, and the engine set to load scene 1 as the song management scene with the song
+	/// selection and song results panels: the scenes the engine is asked to load.
+	/// </summary>
+	private List<object> Scenes()
+	{
+		List<object> levels = new List<object>();
+		MainApp<DLMainAppPresenter>();
+		PlayerLoop.LevelLoader = level =>
+		{
+			levels.Add(level);
+			if ((int)level == 1)
+			{
+				SongMgmtScene<DLMainAppPresenter>();
+				m_songSelection = SongSelection();
+				m_results = Screen<DLSongResultsView, DLSongResultsPresenter>(ScreenMenuManager.PANEL_SONG_RESULTS);
+				DLSongResultsView view = m_results.GetComponent<DLSongResultsView>();
+				view.m_stars = Views<GoldStarViewPlacement>(3, view.transform);
+				m_results.m_songThumbnailPresenter = view.m_albumThumbnail.gameObject.AddComponent<SongThumbnailPresenter>();
+				m_results.m_starsPresenter = m_results.gameObject.AddComponent<SongStarsPresenter>();
+				m_results.m_rankGlobalButtonPresenter = RankButton(m_results);
+				m_results.m_rankCountryButtonPresenter = RankButton(m_results);
+				m_results.m_rankUSStateOrNonUSCityButtonPresenter = RankButton(m_results);
+				m_results.m_rankUSCityButtonPresenter = RankButton(m_results);
+			}
+		};
+		return levels;
+	}
+
+	/// <summary>
+	/// A library song tapped on the song selection screen is loaded, and the game's scene 2 is
+	/// asked for.
+	/// </summary>
+	[Fact]
+	public void ALibrarySongTappedLoadsAndOpensTheGameScene()
+	{
+		Downloaded("1001");
+		List<object> levels = Scenes();
+		Go(SongSelectionScreen.PLACE);
+		PlayerLoop.Run(2);
+
+		Tap(SongCells(m_songSelection)[0].Button);
+		RunUntil(() => levels.Count == 2);
+		Assert.Equal(new object[] { 1, 2 }, levels);
 		DLAppGamePlayModel game = Service<DLAppGamePlayModel>();
-		RunUntil(() => game.IsLoaded);
 		Assert.Equal("1001", game.Song.Id);
 		Assert.Equal(30f, game.Audio.length);
 		Assert.Equal(120, game.GamePlayData.BPM);
+		Assert.Empty(PlayerLoop.Errors);
+	}
 
-		screen.Unbind();
+	/// <summary>
+	/// The song ends with that score, as the game scene's score tally reports it on Continue: the
+	/// global rank shown once the results screen has loaded.
+	/// </summary>
+	private string Ranked(int points)
+	{
+		Service<GamePlayModel>().Score.Points = points;
+		NotificationBus.Get.Dispatch(GamePlayNotifications.SONG_COMPLETE);
+		RunUntil(() => Service<AppController>().CurrentPlace == SongResultsScreen.PLACE && Service<SongResultsModel>().IsLoaded);
+		return m_results.m_rankGlobalButtonPresenter.View.RankLabel.Text;
+	}
+
+	/// <summary>
+	/// The server's board has 9000, 7000 and 5000: the first play's 6000 ranks third; Retry starts
+	/// the game again, and the second play's 8000 is submitted and ranks second.
+	/// </summary>
+	[Fact]
+	public void EachPlayIsSubmittedAndRankedAndRetryStartsTheGameAgain()
+	{
+		SetHandle("Dana");
+		GamePlayModel game = Service<GamePlayModel>();
+		game.PrepareToPlay(Downloaded("1001"));
+		RunUntil(() => game.IsLoaded);
+		List<object> levels = Scenes();
+		((MainAppPresenter)Service<AppController>()).Bind();
+
+		Assert.Equal("3", Ranked(6000));
+		Tap(m_results.View.RetryButton);
+		RunUntil(() => levels.Count == 2);
+		Assert.Equal("2", Ranked(8000));
+		Assert.Equal(new object[] { 1, 2, 1 }, levels);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 }

@@ -22,14 +22,6 @@ public class MiscJobsTests : SceneKit
 		StartServices<LL2ServiceLoader>();
 	}
 
-	private static RegionRankButtonPresenter RankButton(Component screen)
-	{
-		RegionRankButtonPlacement placement = View<RegionRankButtonPlacement>(screen.transform);
-		RegionRankButtonPresenter button = placement.gameObject.AddComponent<RegionRankButtonPresenter>();
-		button.m_viewPlacement = placement;
-		return button;
-	}
-
 	/// <summary>
 	/// The song-management scene as LL2 holds it, with the main menu, song results, handle
 	/// selection and gold note store panels.

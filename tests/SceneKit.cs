@@ -419,6 +419,17 @@ public abstract class SceneKit : IDisposable
 	}
 
 	/// <summary>
+	/// A region rank button of a results screen.
+	/// </summary>
+	public static RegionRankButtonPresenter RankButton(Component screen)
+	{
+		RegionRankButtonPlacement placement = View<RegionRankButtonPlacement>(screen.transform);
+		RegionRankButtonPresenter button = placement.gameObject.AddComponent<RegionRankButtonPresenter>();
+		button.m_viewPlacement = placement;
+		return button;
+	}
+
+	/// <summary>
 	/// LL2's song pack purchase dialogs.
 	/// </summary>
 	public static PurchaseSongPackDialogSequencePresenter Purchases()
