@@ -258,7 +258,7 @@ public class LibraryTests : SceneKit
 		Downloaded("1001");
 		List<object> levels = Scenes();
 		Go(SongSelectionScreen.PLACE);
-		PlayerLoop.Run(2);
+		Frames(2);
 
 		Tap(SongCells(m_songSelection)[0].Button);
 		RunUntil(() => levels.Count == 2);
