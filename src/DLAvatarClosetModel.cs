@@ -309,6 +309,11 @@ public class DLAvatarClosetModel : AbstractCoLoadableModel, AvatarClosetModel
 				}
 			}
 		}
+		
+		if (NewStoreDataAvailableEvent != null)
+		{
+			NewStoreDataAvailableEvent(this, EventArgs.Empty);
+		}
 	}
 	
 	private bool IsPreloaded(int idNum)

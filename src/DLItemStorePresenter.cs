@@ -60,6 +60,8 @@ public class DLItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, Item
         // The list presenter reads the same ItemStoreModel this screen uses.
         m_listPresenter.Model = Model;
         m_listPresenter.Bind();
+
+        ServiceLocator.Get.GetService<AvatarClosetModel>().NewStoreDataAvailableEvent += OnNewStoreDataAvailable;
     }
 
     /// <summary>
@@ -106,8 +108,6 @@ public class DLItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, Item
             tabBtn.SetValueChangedDelegate(OnItemTypeTabClicked);
         }         
         
-        // If the model's filter already equals the default type, SetActiveItemType leaves the list
-        // untouched.
         SetActiveItemType(m_defaultItemType);
     }
 
@@ -118,6 +118,11 @@ public class DLItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, Item
     protected override void ScreenUnbind()
     {
         m_playerInfoPresenter.Unbind();
+
+        ServiceLocator.Get.GetService<AvatarClosetModel>().NewStoreDataAvailableEvent -= OnNewStoreDataAvailable;
+        // The filter is static: set to a type without a tab, the next visit's default type fills
+        // the list again.
+        ItemStoreModel.FilterByItemType = AvatarItemType.Eyewear;
         
         RemoveUnpurchasedItems();
 
@@ -152,19 +157,25 @@ public class DLItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, Item
     }
 
     /// <summary>
-    /// The filter lives in a static on ItemStoreModel, so it survives between visits to this
-    /// screen.
+    /// The type's server packs load in the background; the list is filled again when they come.
     /// </summary>
     private void SetActiveItemType(AvatarItemType itemType)
     {   
         if (itemType != ItemStoreModel.FilterByItemType)
         {
             ItemStoreModel.FilterByItemType = itemType;
+            ServiceLocator.Get.GetService<AvatarClosetModel>().LoadPacksByType(itemType);
         
             // refresh the list to show items of the new type
             m_listPresenter.Reset();
             m_listPresenter.Go();
         }
+    }
+
+    private void OnNewStoreDataAvailable(object sender, EventArgs args)
+    {
+        m_listPresenter.Reset();
+        m_listPresenter.Go();
     }
 
     private void RemoveUnpurchasedItems()

@@ -74,6 +74,7 @@ public class DLSongPackStorePresenter : StoreSubviewPresenter<StoreModel, DLSong
 
     protected override void SubviewUnbind()
     {
+        ClearGenreFilter();
         m_purchaseSongPackDialogSequencePresenter.Unbind();
 
         m_view.HotButton.SetValueChangedDelegate(null);

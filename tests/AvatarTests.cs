@@ -201,6 +201,19 @@ public class AvatarTests : SceneKit
 		NotificationBus.Get.Dispatch(ItemPurchaseNotifications.PURCHASE_CONFIRMATION_REQUEST, closet.SelectedItem);
 	}
 
+	/// <summary>
+	/// The item purchase dialogs: confirmation, balance, complete and failed.
+	/// </summary>
+	private static PurchaseItemDialogSequencePresenter ItemPurchases()
+	{
+		PurchaseItemDialogSequencePresenter sequence = new GameObject("sequence").AddComponent<PurchaseItemDialogSequencePresenter>();
+		sequence.m_confirmationAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		sequence.m_balanceAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		sequence.m_purchaseCompleteAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		sequence.m_purchaseFailedAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		return sequence;
+	}
+
 	[Fact]
 	public void PurchaseDialogChecksTheBalanceBuysThroughTheClosetAndAlertsTheResult()
 	{
@@ -209,11 +222,9 @@ public class AvatarTests : SceneKit
 		MyGoldNotesModel goldNotes = Service<MyGoldNotesModel>();
 		goldNotes.Load();
 		RunUntil(() => goldNotes.IsLoaded);
-		PurchaseItemDialogSequencePresenter sequence = new GameObject("sequence").AddComponent<PurchaseItemDialogSequencePresenter>();
-		TWSErrorAlertPopupPresenter confirmation = sequence.m_confirmationAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
-		TWSErrorAlertPopupPresenter balance = sequence.m_balanceAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
-		TWSErrorAlertPopupPresenter complete = sequence.m_purchaseCompleteAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
-		TWSErrorAlertPopupPresenter failed = sequence.m_purchaseFailedAlertPresenter = Popup<TWSErrorAlertPopupPresenter, MBModalAlertPopupView>();
+		PurchaseItemDialogSequencePresenter sequence = ItemPurchases();
+		TWSErrorAlertPopupPresenter confirmation = sequence.m_confirmationAlertPresenter, balance = sequence.m_balanceAlertPresenter;
+		TWSErrorAlertPopupPresenter complete = sequence.m_purchaseCompleteAlertPresenter, failed = sequence.m_purchaseFailedAlertPresenter;
 		sequence.Reset();
 		sequence.Bind();
 		sequence.Go();
@@ -240,6 +251,84 @@ public class AvatarTests : SceneKit
 		Assert.Equal("The purchase of Street Caps failed.", failed.View.MessageLabel.Text);
 		Assert.False(closet.ItemPacks[1].Owned);
 		sequence.Unbind();
+	}
+
+	/// <summary>
+	/// DL's clothes store in its song management scene, opening on the Top tab: the screen with its
+	/// model, player info bar, purchase dialogs and item list, whose rows hold three item cells. The
+	/// static item type filter is as the game starts with it.
+	/// </summary>
+	private static DLItemStorePresenter DLItemStore()
+	{
+		ItemStoreModel.FilterByItemType = default;
+		SongMgmtScene<DLMainAppPresenter>();
+		DLItemStorePresenter store = Screen<ItemStoreView, DLItemStorePresenter>(ScreenMenuManager.PANEL_ITEM_STORE);
+		store.gameObject.AddComponent<ItemStoreModel>();
+		store.m_defaultItemType = AvatarItemType.Top;
+		store.m_playerInfoPresenter = Part<DLPlayerInfoPresenter, PlayerInfoView>();
+		store.m_purchaseItemDialogSequencePresenter = ItemPurchases();
+		StoreItemsCellView row = Cells<StoreItemsListPresenter, StoreItemsCellPresenter>(store.View.m_itemsList).GetComponent<StoreItemsCellView>();
+		row.m_itemSubCells = Views<StoreItemSubCellPlacement>(3, row.transform);
+		foreach (StoreItemSubCellPlacement cell in row.m_itemSubCells)
+		{
+			cell.m_prefab.gameObject.AddComponent<StoreItemSubCellPresenter>();
+		}
+		AwayTo(OptionsScreen.PLACE);
+		return store;
+	}
+
+	/// <summary>
+	/// The ids of the items the store's list shows.
+	/// </summary>
+	private static int[] Listed(DLItemStorePresenter store)
+	{
+		return store.View.ItemsList.ScrollList.GetComponentsInChildren<StoreItemSubCellPresenter>().Where(c => c.Model != null).Select(c => c.Model.ItemId).ToArray();
+	}
+
+	[Fact]
+	public void DLItemStoreListsATabsServerPacksAndBuysOneToWear()
+	{
+		AvatarModel avatar = ShownAvatar<DLServiceLoader, DLAvatarClosetModel>();
+		GoldNotes(60);
+		DLItemStorePresenter store = DLItemStore();
+
+		Go(ItemStoreScreen.PLACE);
+		RunUntil(() => Listed(store).Contains(2));
+		Assert.Equal(new[] { -1, 201, 211, 2 }, Listed(store));
+		Tap(store.View.HeadwearTabButton);
+		RunUntil(() => Listed(store).Contains(1));
+		Assert.Equal(new[] { -1, 1 }, Listed(store));
+
+		Tap(store.View.TopTabButton);
+		PlayerLoop.Step();
+		StoreItemSubCellView jackets = store.View.ItemsList.ScrollList.GetComponentsInChildren<StoreItemSubCellPresenter>().First(c => c.Model?.ItemId == 2).View;
+		jackets.SelectToggle.Value = true; // tried on as a tap turns it on; the tap's input goes on to the scene's row
+		Assert.Contains(2, avatar.Config.ItemIds);
+		Tap(jackets.BuyButton);
+		PurchaseItemDialogSequencePresenter purchase = store.m_purchaseItemDialogSequencePresenter;
+		Tap(purchase.m_confirmationAlertPresenter.View.ConfirmButton);
+		RunUntil(() => purchase.m_purchaseCompleteAlertPresenter.IsOpen);
+		Assert.Equal("Stage Jackets is yours!", purchase.m_purchaseCompleteAlertPresenter.View.MessageLabel.Text);
+		Assert.Equal("20", store.m_playerInfoPresenter.View.m_goldNotesLabel.Text);
+
+		Go(OptionsScreen.PLACE);
+		Assert.Contains(2, AvatarModel.GetSavedConfig(PlayerPrefs.GetString(AvatarModel.AvatarConfigPlayerPrefsKey)).ItemIds);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void DLItemStoreListsItsDefaultTabAgainOnASecondVisit()
+	{
+		ShownAvatar<DLServiceLoader, DLAvatarClosetModel>();
+		DLItemStorePresenter store = DLItemStore();
+		Go(ItemStoreScreen.PLACE);
+		RunUntil(() => Listed(store).Contains(2));
+		Go(OptionsScreen.PLACE);
+
+		Go(ItemStoreScreen.PLACE);
+		PlayerLoop.Step();
+		Assert.Equal(new[] { -1, 201, 211, 2 }, Listed(store));
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	private static T Toggle<T>() where T : DLAvatarCustomizationToggleOptionsPresenter
