@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -141,7 +142,7 @@ public class MenuScreensTests : SceneKit
 		Tap(view.MultiplayerButton);
 		MultiPlayerComingSoonAlertPresenter popup = menu.m_multiplayerComingSoonPopup;
 		Assert.True(popup.IsOpen);
-		Assert.Equal(LStr.Get("MPCComingSoon"), popup.View.HeaderLabel.Text);
+		Assert.Equal(Str("MPCComingSoon"), popup.View.HeaderLabel.Text);
 		Assert.Equal(new Place[] { SongSelectionScreen.PLACE, CareerScreen.PLACE, OptionsScreen.PLACE },
 			PlacesOf(() => view.SinglePlayerButton, () => view.CareerButton, () => view.OptionsButton));
 		Assert.False(popup.IsOpen);
@@ -189,7 +190,7 @@ public class MenuScreensTests : SceneKit
 		PlayerLoop.Step();
 		CareerView view = career.View;
 
-		Assert.Equal(LStr.Get("CRTitle"), career.m_playerInfoBar.View.TitleLabel.Text);
+		Assert.Equal(Str("CRTitle"), career.m_playerInfoBar.View.TitleLabel.Text);
 		Assert.Equal(new Place[] { SongSelectionScreen.PLACE, StoreScreen.PLACE, LeaderBoardSongSelectionScreen.PLACE, CareerScreen.PLACE, CareerScreen.PLACE },
 			PlacesOf(() => view.SinglePlayerButton, () => view.StoreButton, () => view.HighScoresButton, () => view.DressingRoomButton, () => view.AvatarButton));
 		Assert.Equal(StoreSubViewType.PAID, Service<StoreModel>().ActiveSubview);
@@ -213,7 +214,7 @@ public class MenuScreensTests : SceneKit
 		PlayerLoop.Step();
 		LL2OptionsView view = options.View;
 
-		Assert.Equal(LStr.Get("OMTitle"), options.m_playerInfoBar.View.TitleLabel.Text);
+		Assert.Equal(Str("OMTitle"), options.m_playerInfoBar.View.TitleLabel.Text);
 		Assert.Equal(new Place[] { LocationScreen.PLACE, StoreScreen.PLACE, AboutScreen.PLACE, TransAccountScreen.PLACE, TutorialScreen.PLACE },
 			PlacesOf(() => view.ProfileButton, () => view.LibraryButton, () => view.AboutButton, () => view.TransAccountButton, () => view.HowToPlayButton));
 		Assert.Equal(StoreSubViewType.LIBRARY, Service<StoreModel>().ActiveSubview);
@@ -230,7 +231,7 @@ public class MenuScreensTests : SceneKit
 		Go(OptionsScreen.PLACE);
 		DLOptionsView view = options.View;
 
-		Assert.Equal(LStr.Get("OMTitle"), view.HeaderLabel.Text);
+		Assert.Equal(Str("OMTitle"), view.HeaderLabel.Text);
 		Assert.Equal(new Place[] { AvatarCustomizationScreen.PLACE, LeaderBoardSongSelectionScreen.PLACE, LocationScreen.PLACE, TransAccountScreen.PLACE, AboutScreen.PLACE },
 			PlacesOf(() => view.AvatarButton, () => view.HighScoresButton, () => view.SetLocationButton, () => view.TransferAccountButton, () => view.AboutButton));
 		Assert.Empty(PlayerLoop.Errors);
@@ -263,7 +264,7 @@ public class MenuScreensTests : SceneKit
 		Assert.Contains("Revision: " + version, mail);
 
 		Tap(view.GameCreditsButton);
-		Assert.Equal(LStr.Get("CSGameCredits"), credits.View.CreditsLabel.Text);
+		Assert.Equal(Str("CSGameCredits"), credits.View.CreditsLabel.Text);
 		Transform scroll = credits.View.ScrollTextAnimation.transform;
 		float y = scroll.localPosition.y;
 		PlayerLoop.Run(2);
@@ -274,8 +275,40 @@ public class MenuScreensTests : SceneKit
 		Assert.Equal(y, scroll.localPosition.y);
 
 		Tap(view.FreeMusicPlayerButton);
-		Assert.Equal(LStr.Get("TWMDescLabel"), player.View.MessageLabel.Text);
+		Assert.Equal(Str("TWMDescLabel"), player.View.MessageLabel.Text);
 		Assert.Contains("OpenURL https://market.android.com/", Logged(() => Tap(player.View.DownloadButtonAndroid)));
+		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
+		Tap(view.SongCreditsButton);
+		Assert.Same(SongCreditsSelectionScreen.PLACE, Service<AppController>().CurrentPlace);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void DLAboutShowsTheVersionMailsSupportWithTheHandleAndOpensTheCreditsAndTheFreePlayer()
+	{
+		StartServices<DLServiceLoader>();
+		SetHandle("Dana");
+		SongMgmtScene<DLMainAppPresenter>();
+		DLAboutPresenter about = Screen<AboutView, DLAboutPresenter>(ScreenMenuManager.PANEL_ABOUT);
+		about.m_playerInfoBar = Part<DLPlayerInfoPresenter, PlayerInfoView>();
+		GameCreditsPresenter credits = Screen<GameCreditsView, GameCreditsPresenter>(ScreenMenuManager.PANEL_GAME_CREDITS);
+		FreeMusicPlayerPresenter player = Screen<FreeMusicPlayerView, FreeMusicPlayerPresenter>(ScreenMenuManager.PANEL_FREE_MUSIC_PLAYER);
+		player.m_screenModel = View<ScreenModel>();
+		AwayTo(SongCreditsSelectionScreen.PLACE);
+		Go(AboutScreen.PLACE);
+		AboutView view = about.View;
+		RunUntil(() => Service<HandleModel>().IsLoaded);
+
+		string version = "Version " + Service<VersionService>().GetVersionName() + " (1)";
+		Assert.Equal(version, view.VersionLabel.Text);
+		string mail = Logged(() => Tap(view.ContactUsButton));
+		Assert.Contains("Username: Dana", mail);
+		Assert.Contains("Revision: " + version, mail);
+		Tap(view.GameCreditsButton);
+		Assert.Equal(new[] { Str("CSGameCreditsTitle"), Str("CSGameCredits") }, new[] { credits.View.HeaderLabel.Text, credits.View.CreditsLabel.Text });
+		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
+		Tap(view.FreeMusicPlayerButton);
+		Assert.Equal(Str("TWMDescLabel"), player.View.MessageLabel.Text);
 		NotificationBus.Get.Dispatch(LLNotifications.BACK_BUTTON);
 		Tap(view.SongCreditsButton);
 		Assert.Same(SongCreditsSelectionScreen.PLACE, Service<AppController>().CurrentPlace);
@@ -301,7 +334,7 @@ public class MenuScreensTests : SceneKit
 		Tap(cells[1].Button);
 		Assert.Same(SongCreditsScreen.PLACE, Service<AppController>().CurrentPlace);
 		Assert.Equal("The Placeholders - Second Verse\nPlaceholder credits", credits.View.CreditsLabel.Text);
-		Assert.Equal(LStr.Get("SCSongCredits"), credits.m_playerInfoBar.View.TitleLabel.Text);
+		Assert.Equal(Str("SCSongCredits"), credits.m_playerInfoBar.View.TitleLabel.Text);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -316,18 +349,18 @@ public class MenuScreensTests : SceneKit
 		LocationView view = location.View;
 		SpriteText current = view.CurrentLocationView.CurrentLocationLabel;
 		UIButton gps = view.GPSFindLocationButtonView.GPSButton;
-		Assert.Equal(LStr.Get("LocationMNoCurrentLocation"), current.Text);
+		Assert.Equal(Str("LocationMNoCurrentLocation"), current.Text);
 
 		Found((AbstractStubLocationModel)Service<GPSLocationModel>(), "Lyon", "France");
 		Tap(gps);
-		Assert.Equal(LStr.Get("LocationMBtnGPSOn"), gps.Text);
+		Assert.Equal(Str("LocationMBtnGPSOn"), gps.Text);
 		RunUntil(() => current.Text == "Lyon, France");
-		Assert.Equal(LStr.Get("LocationMBtnGPSOff"), gps.Text);
+		Assert.Equal(Str("LocationMBtnGPSOff"), gps.Text);
 		Found((AbstractStubLocationModel)Service<GuessedLocationModel>(), "Paris", "France");
 		Tap(view.GuessLocationButtonView.GetLocationButton);
 		RunUntil(() => current.Text == "Paris, France");
 		Tap(view.ForgetButton);
-		Assert.Equal(LStr.Get("LocationMNoCurrentLocation"), current.Text);
+		Assert.Equal(Str("LocationMNoCurrentLocation"), current.Text);
 
 		Tap(view.RecentsButton);
 		UIScrollList list = ((RecentLocationsListPresenter)Object.FindObjectOfType(typeof(RecentLocationsListPresenter))).View.ScrollList;
@@ -351,10 +384,10 @@ public class MenuScreensTests : SceneKit
 
 		Found((AbstractStubLocationModel)Service<GuessedLocationModel>(), "Paris", "France");
 		Tap(view.GuessLocationButtonView.GetLocationButton);
-		Assert.Equal(LStr.Get("LocationMGuessing"), view.GuessLocationButtonView.GetLocationButton.Text);
+		Assert.Equal(Str("LocationMGuessing"), view.GuessLocationButtonView.GetLocationButton.Text);
 		RunUntil(() => current.Text == "Paris, France");
 		Tap(view.ForgetButton);
-		Assert.Equal(LStr.Get("LocationMNoCurrentLocation"), current.Text);
+		Assert.Equal(Str("LocationMNoCurrentLocation"), current.Text);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -408,7 +441,7 @@ public class MenuScreensTests : SceneKit
 		Tap(view.ContinueButton);
 		ImportFailedAlertPresenter failed = screen.m_importFailedAlertPresenter;
 		RunUntil(() => failed.IsOpen);
-		Assert.Equal(LStr.Get("TAIInvalidCodeAlertTitle"), failed.View.HeaderLabel.Text);
+		Assert.Equal(Str("TAIInvalidCodeAlertTitle"), failed.View.HeaderLabel.Text);
 		Tap(failed.View.CancelButton);
 		Tap(view.TextField);
 		Assert.Equal("", view.TextField.Text);
@@ -464,6 +497,50 @@ public class MenuScreensTests : SceneKit
 		Go(IntroScreen.PLACE);
 		Tap(intro.View.ScreenStartButton);
 		Assert.Same(MainMenuScreen.PLACE, app.CurrentPlace);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	/// <summary>
+	/// The tutorial's pages (the panel manager of the prefab it puts up), once the first is in.
+	/// </summary>
+	static UIPanelManager Pages(LL2TutorialPresenter tutorial)
+	{
+		UIPanelManager pages = (UIPanelManager)typeof(LL2TutorialPresenter).GetField("m_TutorialPanelManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tutorial);
+		RunUntil(() => pages.CurrentPanel != null);
+		return pages;
+	}
+
+	[Fact]
+	public void LL2TutorialTurnsItsPagesThenGoesBackOrFromTheVenuesMarksItSeenAndStartsTheGame()
+	{
+		StartServices<LL2ServiceLoader>();
+		LL2TutorialPresenter tutorial = null;
+		FromMainMenu<LL2MainAppPresenter>(TutorialScreen.PLACE, () =>
+		{
+			tutorial = Screen<LL2TutorialView, LL2TutorialPresenter>(ScreenMenuManager.PANEL_TUTORIAL);
+			tutorial.m_TutorialResource = "LL2/Tutorial";
+			tutorial.m_BlackCover = new GameObject("black cover");
+			AwayTo(VenueSelectionScreen.PLACE);
+		});
+		UIPanelManager pages = Pages(tutorial);
+		UIButton next = tutorial.View.ClickAheadButton;
+
+		Assert.Equal(Str("TutorialClickToContinue"), tutorial.View.ContinueLabel.Text);
+		Assert.Equal(0, pages.CurrentPanel.index);
+		Tap(next);
+		Tap(next);
+		Assert.Equal(2, pages.CurrentPanel.index);
+		Tap(next);
+		Assert.Same(MainMenuScreen.PLACE, Service<AppController>().CurrentPlace);
+		Assert.Equal(0, PlayerPrefs.GetInt(LL2TutorialPresenter.PREF_SEEN_TUTORIAL));
+
+		Go(VenueSelectionScreen.PLACE);
+		Go(TutorialScreen.PLACE);
+		Pages(tutorial);
+		Tap(next);
+		Tap(next);
+		Assert.Equal(LLNotifications.LAUNCH_GAME_APP, Outcome(() => Tap(next), LLNotifications.LAUNCH_GAME_APP, LLNotifications.BACK_BUTTON)?.Item1);
+		Assert.Equal(1, PlayerPrefs.GetInt(LL2TutorialPresenter.PREF_SEEN_TUTORIAL));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

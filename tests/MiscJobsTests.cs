@@ -139,12 +139,12 @@ public class MiscJobsTests : SceneKit
 		Assert.Equal(suggestions.SuggestedHandles, view.SuggestedHandleButtons.Select(b => b.Text));
 
 		view.CustomHandleTextField.Text = "Ana";
-		RunUntil(() => view.CheckingLabel.Text == LStr.Get("SHNameNotAvailable"));
-		Assert.Equal(LStr.Get("SHNameNotAvailable"), view.CheckingLabel.Text);
+		RunUntil(() => view.CheckingLabel.Text == Str("SHNameNotAvailable"));
+		Assert.Equal(Str("SHNameNotAvailable"), view.CheckingLabel.Text);
 		Assert.False(view.SaveButton.controlIsEnabled);
 		view.CustomHandleTextField.Text = "Dana";
 		RunUntil(() => view.SaveButton.controlIsEnabled);
-		Assert.Equal(LStr.Get("SHNameAvailable"), view.CheckingLabel.Text);
+		Assert.Equal(Str("SHNameAvailable"), view.CheckingLabel.Text);
 
 		Tap(view.SaveButton);
 		RunUntil(() => app.CurrentPlace == SongResultsScreen.PLACE && Service<SongResultsModel>().IsLoaded);
@@ -168,8 +168,8 @@ public class MiscJobsTests : SceneKit
 		RunUntil(() => app.CurrentPlace == SongResultsScreen.PLACE);
 		Assert.InRange(Time.time - songEnd, 9f, 10f);
 		LL2SongResultsView view = (LL2SongResultsView)m_results.View;
-		Assert.Equal(TWUtils.ReplaceFirst(LStr.Get("ReportScoreFormat"), "%@", "8000"), view.ScoreLabel.Text);
-		Assert.Equal(LStr.Get("ReportNewPersonalBestTitle"), view.NewHighScoreLabel.Text);
+		Assert.Equal(TWUtils.ReplaceFirst(Str("ReportScoreFormat"), "%@", "8000"), view.ScoreLabel.Text);
+		Assert.Equal(Str("ReportNewPersonalBestTitle"), view.NewHighScoreLabel.Text);
 		Assert.Equal(new[] { "2", "Click to set", "Click to set", null }, new[] { m_results.m_rankGlobalButtonPresenter, m_results.m_rankCountryButtonPresenter,
 			m_results.m_rankUSStateOrNonUSCityButtonPresenter, m_results.m_rankUSCityButtonPresenter }.Select(RankLabel));
 		Assert.Empty(PlayerLoop.Errors);
@@ -273,7 +273,7 @@ public class MiscJobsTests : SceneKit
 		Assert.False(store.IsBillingSupported);
 		Assert.False(m_goldNoteStore.m_purchaseConfirmationAlertPresenter.IsOpen);
 		Assert.True(m_goldNoteStore.m_purchaseFailedAlertPresenter.IsOpen);
-		Assert.Equal(LStr.Get(GoldNotePurchaseFailedAlertPresenter.LS_MSG_NO_MARKET), m_goldNoteStore.m_purchaseFailedAlertPresenter.View.MessageLabel.Text);
+		Assert.Equal(Str(GoldNotePurchaseFailedAlertPresenter.LS_MSG_NO_MARKET), m_goldNoteStore.m_purchaseFailedAlertPresenter.View.MessageLabel.Text);
 
 		MyGoldNotesModel goldNotes = Service<MyGoldNotesModel>();
 		goldNotes.Reload();

@@ -60,7 +60,7 @@ public class NavigationTests
 		ScreenMenuManager menu = (ScreenMenuManager)Object.FindObjectOfType(typeof(ScreenMenuManager));
 		Assert.Same(mainMenu.UIPanel, menu.CurrentPanel);
 		LL2MainMenuView view = mainMenu.View;
-		Assert.Equal(LStr.Get("MMQuickPlay"), view.SinglePlayerButton.Text);
+		Assert.Equal(Str("MMQuickPlay"), view.SinglePlayerButton.Text);
 		Assert.True(view.MoreGamesButton.IsHidden());
 		Assert.True(view.BackButton.IsHidden());
 		Assert.False(view.TopLogo.IsHidden());

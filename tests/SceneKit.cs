@@ -70,6 +70,17 @@ public abstract class SceneKit : IDisposable
 	}
 
 	/// <summary>
+	/// The game's string for the tag, which its string files must hold: a label compared with it is
+	/// not blank.
+	/// </summary>
+	public static string Str(string tag)
+	{
+		string text = LStr.Get(tag);
+		Assert.False(string.IsNullOrEmpty(text), "no string for " + tag);
+		return text;
+	}
+
+	/// <summary>
 	/// Runs frames until done, or for 10 s of real time while the server's replies come in.
 	/// </summary>
 	public static void RunUntil(Func<bool> done)

@@ -148,7 +148,7 @@ public class StoreScreensTests : SceneKit
 
 		Go(StoreScreen.PLACE);
 		RunUntil(() => paid.ListView.ScrollList.Count > 0);
-		Assert.Equal(LStr.Get("MSStore"), store.m_playerInfoBar.View.TitleLabel.Text);
+		Assert.Equal(Str("MSStore"), store.m_playerInfoBar.View.TitleLabel.Text);
 		Assert.Equal(new[] { "Echo Lane Hits", "Free Picks", "Starter Pack" }, Shown<LL2SongStoreCellView>(paid.ListView).OrderBy(n => n));
 		Assert.False(paid.GenreListView.gameObject.active);
 
@@ -226,7 +226,7 @@ public class StoreScreensTests : SceneKit
 		Assert.True(store.SelectedSongPack.IsOwned);
 		Assert.False(buy.gameObject.active);
 		Assert.True(owned.gameObject.active);
-		Assert.Equal(LStr.Get("PSLAlreadyOwnLabel"), owned.Text);
+		Assert.Equal(Str("PSLAlreadyOwnLabel"), owned.Text);
 		RunUntil(() => bar.m_goldNotesLabel.Text == "50");
 		Assert.Equal("50", bar.m_goldNotesLabel.Text);
 		Assert.Empty(PlayerLoop.Errors);
@@ -289,7 +289,7 @@ public class StoreScreensTests : SceneKit
 
 		Go(StoreScreen.PLACE);
 		UIStateToggleBtn paidTab = view.GetSubviewTab(StoreSubViewType.PAID), freeTab = view.GetSubviewTab(StoreSubViewType.FREE);
-		Assert.Equal(LStr.Get("MSFree"), freeTab.Text);
+		Assert.Equal(Str("MSFree"), freeTab.Text);
 		Assert.False(freeTab.controlIsEnabled);
 		RunUntil(() => freeTab.controlIsEnabled);
 		Assert.Equal(1, paidTab.StateNum);
@@ -323,12 +323,12 @@ public class StoreScreensTests : SceneKit
 		Go(DifficultySelectionScreen.PLACE);
 		Assert.Equal("Morning Lights", screen.View.TitleLabel.Text);
 		LL2DifficultyLevelView[] levels = screen.m_difficultyLevels.Select(l => l.View).ToArray();
-		Assert.Equal(new[] { "GDBegginer", "GDEasy", "GDMedium", "GDHard", "GDExpert" }.Select(LStr.Get), levels.Select(l => l.Label.Text));
+		Assert.Equal(new[] { "GDBegginer", "GDEasy", "GDMedium", "GDHard", "GDExpert" }.Select(Str), levels.Select(l => l.Label.Text));
 		Assert.Equal(new[] { true, true, false, false, false }, levels.Select(l => l.Locked.IsHidden()));
 
 		Tap(levels[2].Button);
 		Assert.True(screen.m_lockedPopupPresenter.IsOpen);
-		Assert.Equal(LStr.Get("GDMedium") + " Locked", screen.m_lockedPopupPresenter.View.HeaderLabel.Text);
+		Assert.Equal(Str("GDMedium") + " Locked", screen.m_lockedPopupPresenter.View.HeaderLabel.Text);
 		Tap(screen.m_lockedPopupPresenter.View.CancelButton);
 
 		Tap(levels[1].Button);
@@ -356,11 +356,11 @@ public class StoreScreensTests : SceneKit
 		LL2ViewChartsPresenter screen = (LL2ViewChartsPresenter)Object.FindObjectOfType(typeof(LL2ViewChartsPresenter));
 
 		Go(ViewChartsScreen.PLACE);
-		Assert.Equal(LStr.Get("HSDTitle"), screen.m_playerInfoBar.View.TitleLabel.Text);
+		Assert.Equal(Str("HSDTitle"), screen.m_playerInfoBar.View.TitleLabel.Text);
 		Assert.Equal("Morning Lights", screen.View.TitleLabel.Text);
 		Assert.Equal("The Placeholders", screen.View.AlbumAndTimeLabel.Text);
 		LL2DifficultyLevelView[] levels = screen.m_difficultyLevels.Select(l => l.View).ToArray();
-		Assert.Equal(LStr.Get("GDEasy"), levels[1].Label.Text);
+		Assert.Equal(Str("GDEasy"), levels[1].Label.Text);
 		Assert.Equal(new[] { true, true, false, false, false }, levels.Select(l => l.Locked.IsHidden()));
 
 		Tap(levels[1].Button);
@@ -389,7 +389,7 @@ public class StoreScreensTests : SceneKit
 
 		Go(VenueSelectionScreen.PLACE);
 		ListView list = screen.m_listPresenter.View;
-		VenueCellView lateNight = Cell<VenueCellView>(list, ""), stadium = Cell<VenueCellView>(list, string.Format(LStr.Get("VSLockedFormat"), 3));
+		VenueCellView lateNight = Cell<VenueCellView>(list, ""), stadium = Cell<VenueCellView>(list, string.Format(Str("VSLockedFormat"), 3));
 		Assert.Equal("Late Night", lateNight.VenueName.Text);
 		Assert.True(lateNight.LockedOverlay.IsHidden());
 		Assert.False(stadium.LockedOverlay.IsHidden());
@@ -461,7 +461,7 @@ public class StoreScreensTests : SceneKit
 			Assert.Equal(0, Service<LeaderBoardModel>().DifficultyLevel.DifficultyLevel);
 			LeaderBoardView board = (LeaderBoardView)Object.FindObjectOfType(typeof(LeaderBoardView));
 			RunUntil(() => !board.EmptyListLabel.IsHidden());
-			Assert.Equal(LStr.Get("LBNoScoresMessage"), board.EmptyListLabel.Text);
+			Assert.Equal(Str("LBNoScoresMessage"), board.EmptyListLabel.Text);
 		}
 		else
 		{
@@ -492,7 +492,7 @@ public class StoreScreensTests : SceneKit
 
 		Go(LeaderBoardScreen.PLACE);
 		RunUntil(() => list.ScrollList.Count > 0);
-		Assert.Equal("Morning Lights - The Placeholders - " + LStr.Get("GDEasy"), board.View.SongArtistDifficultyLevelLabel.Text);
+		Assert.Equal("Morning Lights - The Placeholders - " + Str("GDEasy"), board.View.SongArtistDifficultyLevelLabel.Text);
 		Assert.Equal(new[] { "Global", "Country", "State", "City" }, tabs.Select(t => t.TabButton.Text));
 		Assert.Equal(new[] { 1, 0, 0, 0 }, tabs.Select(t => t.TabButton.StateNum));
 		Assert.Equal(new[] { "1", "2", "3" }, Shown<LeaderBoardScoreCellView>(list));

@@ -100,7 +100,8 @@ namespace UnityEngine
 			{
 				if (Path.GetFileNameWithoutExtension(f) != Path.GetFileName(full)) continue;
 				byte[] bytes = File.ReadAllBytes(f);
-				Object asset = Path.GetExtension(f).ToLowerInvariant() == ".wav" ? AudioClip.FromWav(bytes) : new TextAsset(bytes);
+				string kind = Path.GetExtension(f).ToLowerInvariant();
+				Object asset = kind == ".wav" ? AudioClip.FromWav(bytes) : kind == ".prefab" ? AssetBundle.Build(bytes) : new TextAsset(bytes);
 				if (asset == null || !type.IsInstanceOfType(asset)) continue;
 				asset.name = Path.GetFileName(full);
 				return asset;

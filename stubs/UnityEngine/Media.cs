@@ -74,8 +74,9 @@ namespace UnityEngine
 	}
 
 	// A bundle here is JSON naming its main asset, a GameObject, and the components on it with their
-	// public field values: {"name": "...", "components": {"TypeName": {"field": value, ...}, ...}}.
-	// Data that is no such JSON holds no main asset.
+	// public field values, and its children in the same form: {"name": "...", "components":
+	// {"TypeName": {"field": value, ...}, ...}, "children": [...]}. Data that is no such JSON holds no
+	// main asset. Resources.Load reads a .prefab file in this form too.
 	public class AssetBundle : Object
 	{
 		internal byte[] data;
@@ -99,11 +100,16 @@ namespace UnityEngine
 
 		public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return new AssetBundleCreateRequest { assetBundle = new AssetBundle { data = binary } }; }
 
-		static GameObject Build(byte[] data)
+		internal static GameObject Build(byte[] data)
 		{
 			JsonElement root;
 			try { root = JsonDocument.Parse(data).RootElement; }
 			catch (JsonException) { return null; }
+			return Build(root);
+		}
+
+		static GameObject Build(JsonElement root)
+		{
 			GameObject go = new GameObject(root.GetProperty("name").GetString());
 			foreach (JsonProperty component in root.GetProperty("components").EnumerateObject())
 			{
@@ -116,6 +122,8 @@ namespace UnityEngine
 						: Convert.ChangeType(field.Value.ToString(), f.FieldType, CultureInfo.InvariantCulture));
 				}
 			}
+			if (root.TryGetProperty("children", out JsonElement children))
+				foreach (JsonElement child in children.EnumerateArray()) Build(child).transform.parent = go.transform;
 			return go;
 		}
 	}
