@@ -102,8 +102,9 @@ public class LibraryTests : SceneKit
 		Downloaded("1002");
 		string lib = Path.Combine(m_dataPath, "SongLib");
 		// The song's audio is kept scrambled.
-		byte[] served = new System.Net.Http.HttpClient().GetByteArrayAsync(m_server.Url + "files/song/1001.mp3").Result;
-		Assert.NotEqual(served, File.ReadAllBytes(Path.Combine(lib, "1001", "audio.mp3e")));
+		WWW served = new WWW(m_server.Url + "files/song/1001.mp3");
+		RunUntil(() => served.isDone);
+		Assert.NotEqual(served.bytes, File.ReadAllBytes(Path.Combine(lib, "1001", "audio.mp3e")));
 		Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(m_dataPath, "Scratch")));
 		Directory.CreateDirectory(Path.Combine(lib, "broken"));
 
