@@ -15,7 +15,6 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 	where ItemViewType : AbstractCellViewContent
 	where ItemPresenterType : MBGenericPresenter<ItemModelType, ItemViewType>
 {
-	private List<ItemPresenterType> m_itemPresenters = new List<ItemPresenterType>();
 	private List<ItemViewType> m_cells = new List<ItemViewType>();
 	private int m_numItemsPresented;
 	private IComparer<ItemModelType> m_sort;
@@ -99,10 +98,8 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 		foreach (ItemModelType item in items)
 		{
 			View cell = m_view.AddItem(NextAddItemPosition);
-			ItemPresenterType presenter = cell.GetPresenter<ItemPresenterType>();
-			m_itemPresenters.Add(presenter);
 			m_cells.Add((ItemViewType)cell);
-			presenter.GoWith(item);
+			cell.GetPresenter<ItemPresenterType>().GoWith(item);
 		}
 		AfterCreateListComplete();
 	}
@@ -112,18 +109,17 @@ public abstract class ListPresenter<ModelType, ViewType, ItemModelType, ItemView
 	}
 
 	/// <summary>
-	/// Unbinds every cell presenter, then deletes the cells it made that are still there (some cell
-	/// presenters delete their own in Unbind).
+	/// Unbinds the presenter of every cell it made, then deletes those cells that are still there
+	/// (some cell presenters delete their own in Unbind).
 	/// </summary>
 	public virtual void ClearItems()
 	{
 		StopAllCoroutines();
 		m_numItemsPresented = 0;
-		foreach (ItemPresenterType presenter in m_itemPresenters)
+		foreach (ItemViewType cell in m_cells)
 		{
-			presenter.Unbind();
+			cell.GetPresenter<ItemPresenterType>().Unbind();
 		}
-		m_itemPresenters.Clear();
 		foreach (ItemViewType cell in m_cells)
 		{
 			if (cell != null)
