@@ -39,8 +39,6 @@ namespace UnityEngine
 		static bool inStep;
 		static object pendingLevel;
 
-
-
 		public static void Reset()
 		{
 			foreach (GameObject go in objects)
