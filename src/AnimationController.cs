@@ -16,6 +16,7 @@ public class AnimationController : MonoBehaviour
 	private string currentClip;
 	private float m_curAnimSpeed;
 	private bool m_overrideSpeed;
+	private bool m_explicitSpeed;
 
 	public float speed = 1.0f;	
 
@@ -65,6 +66,7 @@ public class AnimationController : MonoBehaviour
 		currentState = animation.PlayQueued(currentClip, QueueMode.CompleteOthers);
 		currentState.speed = speed;
 		playing = true;
+		m_explicitSpeed = false;
 	}
 
 	public void Pause()
@@ -80,8 +82,9 @@ public class AnimationController : MonoBehaviour
 	{
 		if (currentState != null)
 		{
-			// Clearing the override lets Update push the public speed again on the next frame.
-			m_overrideSpeed = false;
+			// Unless the clip was played at an explicit speed, clearing the override lets Update
+			// push the public speed again on the next frame.
+			m_overrideSpeed = m_explicitSpeed;
 			currentState.speed = m_curAnimSpeed;
 		}
 	}
@@ -103,6 +106,7 @@ public class AnimationController : MonoBehaviour
 		currentState.speed = atSpeed;
 		playing = true;
 		m_overrideSpeed = true;
+		m_explicitSpeed = true;
 		m_curAnimSpeed = atSpeed;
 	}
 }
