@@ -48,9 +48,8 @@ public class AvatarResourceLoader : MonoBehaviour
             yield return new WaitForSeconds(3.0f);
         }
 
-        // Position plus local position counts a parent's offset twice, moving the avatar by that
-        // offset.
-        Vector3 OriginalAvatarPos = this.gameObject.transform.position + this.gameObject.transform.localPosition;  // add in localpos
+        // World position already includes any parent's offset and the local position.
+        Vector3 OriginalAvatarPos = this.gameObject.transform.position;  // world position of the loader
 
         m_AvatarObj.transform.position = OriginalAvatarPos;     // proper centering
 	}
