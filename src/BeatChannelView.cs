@@ -145,7 +145,7 @@ public class BeatChannelView : MonoBehaviour, ITouchEventSubscriber, IView {
 
 			FlashEffect effect = (FlashEffect)Instantiate(hitEffectPrefab);
 			effect.transform.parent = transform;
-			effect.transform.localPosition = beatTargetTransform.position;
+			effect.transform.position = beatTargetTransform.position;
 		}
 	}
 }
