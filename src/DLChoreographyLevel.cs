@@ -35,7 +35,7 @@ public class DLChoreographyLevel {
 	//==========================
 
   public DLMoveModel NewKickItUpMove() {
-    return this[0].NewInstance();
+    return m_moves[0].Move.NewInstance();
   }
 
 	/// <summary>
