@@ -96,8 +96,8 @@ public class DLCompositeMovePresenter : MBGenericViewComponentPresenter<DLMoveMo
     {
         DLGestureView[] gestureViews = m_view.Gestures;
 
-        // A count mismatch is only logged; the loop below still walks the model's gestures, so
-        // fewer views than model gestures would index past the array.
+        // A count mismatch is only logged; the loop below stops at the shorter of the two, so
+        // model gestures beyond the view count are left without a view.
         if (Model.Gestures.Length != gestureViews.Length)
         {
             Debug.LogError(string.Concat("Incompatible model and view: modelId=",
@@ -106,7 +106,7 @@ public class DLCompositeMovePresenter : MBGenericViewComponentPresenter<DLMoveMo
                         name, ", num-presenters=", gestureViews.Length));
         }
 
-        for (int i = 0; i < Model.Gestures.Length; ++i)
+        for (int i = 0; i < Model.Gestures.Length && i < gestureViews.Length; ++i)
         {
             // Each gesture presenter must share this layer, because ApplyToMoveGestures raycasts
             // only against 1 << GestureLayer.
