@@ -124,6 +124,7 @@ public class DLGamePlayPresenter : ScreenPresenter<DLGamePlayModel, DLGamePlayVi
 		ResetGame();
 		m_avatarModel.StartNewMove("idle", Model.BPM);
 		m_wipeScreenEffect.WipeScreen(0.3f);
+		m_active = true;
 	}
 	
 	private void ResetGame()
