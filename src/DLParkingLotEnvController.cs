@@ -87,9 +87,9 @@ public class DLParkingLotEnvController : MonoBehaviour
 		EZTransition trans = new EZTransition("trans");
 		trans.MainSubject = m_gamePlayCamera.gameObject;
 		AnimParams move = trans.AddElement(EZAnimation.ANIM_TYPE.Translate);
-		// In By mode vec and vec2 are handed to EZ GUI as given, taken from the local position and
+		// In FromTo mode vec and vec2 are the start and end, taken from the local position and
 		// world euler angles of the two markers.
-		move.mode = EZAnimation.ANIM_MODE.By;
+		move.mode = EZAnimation.ANIM_MODE.FromTo;
 		
 		move.vec = m_cameraFrom.localPosition;
 		move.vec2 = m_cameraTo.localPosition;
@@ -100,7 +100,7 @@ public class DLParkingLotEnvController : MonoBehaviour
 		EZTransition rot = new EZTransition("rot");
 		rot.MainSubject = m_gamePlayCamera.gameObject;
 		AnimParams rotParams = rot.AddElement(EZAnimation.ANIM_TYPE.Rotate);
-		rotParams.mode = EZAnimation.ANIM_MODE.By;
+		rotParams.mode = EZAnimation.ANIM_MODE.FromTo;
 		
 		rotParams.vec = m_cameraFrom.eulerAngles;
 		rotParams.vec2 = m_cameraTo.eulerAngles;

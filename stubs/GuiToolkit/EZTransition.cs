@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class EZAnimation {
 	public enum ANIM_TYPE { Translate, Rotate }
-	public enum ANIM_MODE { By }
+	public enum ANIM_MODE { FromTo }
 	public enum EASING_TYPE { BounceInOut }
 }
 
