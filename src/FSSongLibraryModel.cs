@@ -150,7 +150,7 @@ public class FSSongLibraryModel : AbstractCoLoadableModel,
 	/// </summary>
 	public void AddSong( SongModel song, string songDataXml, byte[] audio, SongGamePlayData gamePlayData, float length ){
 		if( !IsLoaded ){
-			// The add goes on right after Load returns, so m_songs must already be set by then.
+			// Load may still be running after it returns, so the song list may not be set yet.
 			Load();
 		}
 		FSSongModel addSongModel = new FSSongModel( song, this );
@@ -297,6 +297,9 @@ public class FSSongLibraryModel : AbstractCoLoadableModel,
 	/// </summary>
 	private void AddSongToList( FSSongModel songModel ){
 		lock( this ){
+			if( m_songs == null ){
+				m_songs = new List<LibrarySongModel>();
+			}
 			for( int i=0; i < m_songs.Count; i++ ){
 				if( m_songs[ i ].Id == songModel.Id ){
 					m_songs[ i ] = songModel;
@@ -342,6 +345,15 @@ public class FSSongLibraryModel : AbstractCoLoadableModel,
 			}
 		}
 		
+		// Songs added while this coroutine was yielding are kept when their id was not read here.
+		if( m_songs != null ){
+			foreach( LibrarySongModel added in m_songs ){
+				if( !songsById.ContainsKey( added.Id ) ){
+					songsById[ added.Id ] = added;
+					songs.Add( added );
+				}
+			}
+		}
 		// Assigned once at the end, so m_songs never holds a half-built list while this coroutine
 		// is yielding.
 		m_songs = songs;

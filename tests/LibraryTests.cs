@@ -125,6 +125,22 @@ public class LibraryTests : SceneKit
 		Assert.Equal(new[] { "broken" }, Directory.GetDirectories(lib).Select(Path.GetFileName));
 	}
 
+	/// <summary>
+	/// After a restart the library is read from disk only when first needed, and a download that
+	/// ends first starts that read.
+	/// </summary>
+	[Fact]
+	public void ASongDownloadedBeforeTheLibraryIsReadAgainJoinsTheSongsOnDisk()
+	{
+		Downloaded("1001");
+		PlayerLoop.Reset();
+		StartServices<DLServiceLoader>();
+
+		Downloaded("1002");
+		Assert.Equal(new[] { "Morning Lights", "Second Verse" }, Service<SongLibraryModel>().PlayableSongs.Select(s => s.Title).OrderBy(t => t));
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
 	private static bool Result(GamePlayModel game, int points, int stars)
 	{
 		game.Score.Points = points;
