@@ -124,6 +124,11 @@ public class GestureRecognizer  {
             } 
         } 
          
+        if( BestPoint < 0 ) {
+            //No key was chosen => return 0,0
+            return new Vector2(0.0f, 0.0f);
+        }
+         
         //Return it 
         if( !InBetween ) { 
              
