@@ -116,9 +116,9 @@ public class ItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, ItemSt
   protected override void ScreenUnbind()
   {
     ServiceLocator.Get.GetService<AvatarClosetModel>().NewStoreDataAvailableEvent -= OnNewStoreDataAvailable;
-    // FilterByItemType is static and outlives this screen. Setting it here fixes what the next
-    // visit's SetActiveItemType compares against.
-    ItemStoreModel.FilterByItemType = AvatarItemType.Prop;
+    // FilterByItemType is static and outlives this screen. Setting it here to a type other than
+    // the default makes the next visit's SetActiveItemType reload.
+    ItemStoreModel.FilterByItemType = (m_defaultItemType == AvatarItemType.Prop) ? AvatarItemType.Top : AvatarItemType.Prop;
 
     // Unbought items must come off before the configuration is saved, so the saved outfit only
     // holds owned items.
