@@ -217,7 +217,13 @@ public class LL2ReadOnlySong : ISong
 			SongObjectMapper handler = new SongObjectMapper();
 			
 			SmallXmlParser parser = new SmallXmlParser();
-			parser.Parse(r, handler);
+			try {
+				parser.Parse(r, handler);
+			} catch (Exception e) {
+				Debug.LogError("[" + Time.time + "] XmlSongObjectMapper::TryParse parse error: " + e.Message);
+				xmlSong = null;
+				return false;
+			}
 			
 			string error = null;
 			// Parsing does not throw on a bad document. It returns false, logs the error and sets
