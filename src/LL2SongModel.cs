@@ -168,8 +168,8 @@ public class LL2SongModel : MonoBehaviour, IModel
             TimeIndex += Time.deltaTime * 1000;
 
         // Sections keep advancing until one second (1000 ms) past the later of the last lyric's
-        // end and the last beat's start. After that, SongEndedEvent fires again on every frame
-        // while someone is subscribed.
+        // end and the last beat's start. After that, SongEndedEvent fires once while someone
+        // is subscribed.
         if (TimeIndex < songEndTime + 1000) {
             // The loops advance only while time is strictly past the next start time. One frame
             // can skip several entries if time jumps ahead.
@@ -192,7 +192,8 @@ public class LL2SongModel : MonoBehaviour, IModel
             else if (NextLyric != null || NextBeat != null)
                 nextSongMode = NextLyric != null ? SongMode.Lyric : SongMode.Beat;
         }
-        else if (SongEndedEvent != null) {
+        else if (!songEndedRaised && SongEndedEvent != null) {
+            songEndedRaised = true;
             SongEndedEvent(this);
         }
 
@@ -218,4 +219,5 @@ public class LL2SongModel : MonoBehaviour, IModel
     SongMode nextSongMode;
 
     float TimeIndex;
+    bool songEndedRaised;
 }
