@@ -213,7 +213,7 @@ public class LyricGameModel : MonoBehaviour, IModel
         {
             // check if we've already cached a start time for this screen
             if (!this.screenStartTimes.ContainsKey(lyric.Screen) ||
-                this.screenStartTimes[lyric.Screen] < lyric.StartTime)
+                this.screenStartTimes[lyric.Screen] > lyric.StartTime)
             {
                 // add the lyric by screen
                 this.screenStartTimes[lyric.Screen] = lyric.StartTime;

@@ -27,6 +27,19 @@ public class LL2GamePlayTests : SceneKit
 	</song>";
 
 	/// <summary>
+	/// Medium has a word on the first screen and two on the second, from 6000 and 8000 ms.
+	/// </summary>
+	const string TWO_SCREENS = @"<song songid=""43"" title=""Two Screens"" artist=""The Testers"" length=""10"">
+		<difficulty><word startTime=""3000"" duration=""300"" loc=""0,0,0"" map=""1""><part duration=""300"" active=""true"">Easy</part></word></difficulty>
+		<difficulty>
+			<word startTime=""3000"" duration=""300"" loc=""0,0,0"" map=""1""><part type=""tap"" duration=""300"" active=""true"">First</part></word>
+			<word startTime=""6000"" duration=""300"" screen=""1"" loc=""0,100,0"" map=""2""><part type=""tap"" duration=""300"" active=""true"">Next</part></word>
+			<word startTime=""8000"" duration=""300"" screen=""1"" loc=""0,0,0"" map=""3""><part type=""tap"" duration=""300"" active=""true"">Later</part></word>
+		</difficulty>
+		<beats><beat startTime=""1000"" hitType=""0""/></beats>
+	</song>";
+
+	/// <summary>
 	/// The avatar's body, head, hair and items are 3D prefabs with animation controllers, not built
 	/// here: this avatar keeps the default look.
 	/// </summary>
@@ -315,8 +328,11 @@ public class LL2GamePlayTests : SceneKit
 		throw new InvalidOperationException(text + " is not shown");
 	}
 
-	[Fact]
-	public void ALibrarySongPlayedByTouchAndShakeScoresEachHitAndIsSavedBeforeTheResultsScreen()
+	/// <summary>
+	/// LL2 started with the song in its library, then the song played on Medium (level 1) through the
+	/// game scene, which loads as scene 2; levels logs each scene loaded.
+	/// </summary>
+	private static GameModel Playing(string song, List<object> levels)
 	{
 		StartServices<LL2ServiceLoader>();
 		FSSongLibraryModel library = (FSSongLibraryModel)Service<SongLibraryModel>();
@@ -332,10 +348,9 @@ public class LL2GamePlayTests : SceneKit
 		RunUntil(() => library.IsLoaded);
 		TWSongModel download = new TWSongModel();
 		SongDataParser parser = Service<SongDataParserFactory>().NewParserInstance();
-		Assert.True(parser.ReadTo(download, new StringReader(SONG)));
-		library.AddSong(download, SONG, Server.GameServer.SilentWavHeader(12), parser.GamePlayData, parser.SongLength);
+		Assert.True(parser.ReadTo(download, new StringReader(song)));
+		library.AddSong(download, song, Server.GameServer.SilentWavHeader(12), parser.GamePlayData, parser.SongLength);
 
-		List<object> levels = new List<object>();
 		GameModel game = null;
 		PlayerLoop.LevelLoader = level =>
 		{
@@ -347,11 +362,19 @@ public class LL2GamePlayTests : SceneKit
 		};
 		Service<AppController>().StartApp();
 		GamePlayModel gamePlay = Service<GamePlayModel>();
-		gamePlay.PrepareToPlay(library.GetSongById("42"));
+		gamePlay.PrepareToPlay(library.GetSongById(download.Id));
 		gamePlay.Difficulty = new DifficultyLevelModel(1, true, 0, 0);
 		RunUntil(() => gamePlay.IsLoaded);
 		NotificationBus.Get.Dispatch(LLNotifications.LAUNCH_GAME_APP);
 		RunUntil(() => game != null && game.CurrentGameMode == GameMode.Playing);
+		return game;
+	}
+
+	[Fact]
+	public void ALibrarySongPlayedByTouchAndShakeScoresEachHitAndIsSavedBeforeTheResultsScreen()
+	{
+		List<object> levels = new List<object>();
+		GameModel game = Playing(SONG, levels);
 		LL2ScoreModel score = game.ScoreModel;
 		List<int> points = new List<int>();
 		Action<int> at = ms =>
@@ -399,11 +422,23 @@ public class LL2GamePlayTests : SceneKit
 		// 4 words on Medium make a most of 160; 125 is past 66% of it, the fourth star.
 		Assert.Equal(new object[] { 1, 2, 1 }, levels);
 		Assert.Equal(4, tally.starsView.Count);
-		FSSongScores scores = (FSSongScores)library.GetSongById("42").SongScores;
+		FSSongScores scores = (FSSongScores)Service<SongLibraryModel>().GetSongById("42").SongScores;
 		Assert.Equal(125, scores.GetHighScoreForLevel(1));
 		Assert.Equal(4, scores.GetStarsForLevel(1));
 		RunUntil(() => Service<MySilverStarsModel>().Qty == 125 / 5);
 		Assert.Equal(125, PerformanceModel.LatestPerformance.Score);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	/// <summary>
+	/// Only the current screen's words are shown; the next screen becomes current at its first word.
+	/// </summary>
+	[Fact]
+	public void TheNextScreensWordsShowFromItsFirstWordsStart()
+	{
+		GameModel game = Playing(TWO_SCREENS, new List<object>());
+		RunUntil(() => game.SongModel.PlayerTime >= 6100);
+		Part(game, "Next");
 		Assert.Empty(PlayerLoop.Errors);
 	}
 }
