@@ -56,7 +56,7 @@ public class MonoBehaviourWithInput : MonoBehaviour {
     public virtual void Update () { 
          
         // Trackers follow each touch's position in this frame's Input list, not its fingerId.
-        for( int i = 0; i < Input.touchCount; ++i ) { 
+        for( int i = 0; i < Input.touchCount && i < m_DragDataList.Length; ++i ) { 
             Touch thisTouch = Input.GetTouch(i); 
              
             if( thisTouch.phase == TouchPhase.Began ) { 
