@@ -46,6 +46,7 @@ public class OutlinedText : MonoBehaviour
 
     private void SetProperties()
     {
+        innerText.text = outlineText.text = text;
         innerText.characterSize = outlineText.characterSize = characterSize;
         innerText.anchor = outlineText.anchor = anchor;
         innerText.alignment = outlineText.alignment = alignment;
