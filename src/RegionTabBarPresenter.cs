@@ -25,9 +25,9 @@ public class RegionTabBarPresenter : MBGenericViewComponentPresenter<LeaderBoard
 	
 	public override void Go()
 	{
-		foreach (RegionTabView view in m_view.Tabs)
+		for (int i = 0; i < Model.RegionTypes.Length && i < m_view.Tabs.Length; ++i)
 		{
-			view.Presenter.Go();
+			m_view.Tabs[i].Presenter.Go();
 		}
 	}
 	
