@@ -54,9 +54,9 @@ public class ScrollTextAnimation : MonoBehaviour
 		if (m_scroll == true)
 		{
 			m_transform.Translate(0, m_yVelocity * Time.deltaTime, 0);
-			// Once the text rises past m_EndPoint it snaps back to its start height, so it loops
+			// Once the text rises past LoopY it snaps back to its start height, so it loops
 			// without stopping.
-			if(m_transform.localPosition.y > m_EndPoint)
+			if(m_transform.localPosition.y > LoopY)
 			{
 				Vector3 temp = m_transform.localPosition;
 				temp.y = m_yStartPos;

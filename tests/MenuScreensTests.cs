@@ -247,7 +247,6 @@ public class MenuScreensTests : SceneKit
 		about.m_playerInfoBar = PlayerInfoBar();
 		LL2GameCreditsPresenter credits = Screen<GameCreditsView, LL2GameCreditsPresenter>(ScreenMenuManager.PANEL_GAME_CREDITS);
 		credits.m_playerInfoBar = PlayerInfoBar();
-		credits.View.m_scrollTextAnimation.m_EndPoint = 10; // the top it loops at, set in the scene
 		LL2FreeMusicPlayerPresenter player = Screen<FreeMusicPlayerView, LL2FreeMusicPlayerPresenter>(ScreenMenuManager.PANEL_FREE_MUSIC_PLAYER);
 		player.m_playerInfoBar = PlayerInfoBar();
 		player.m_screenModel = View<ScreenModel>();
