@@ -88,7 +88,7 @@ public class TWDownloadModel : MonoBehaviour, DownloadModel
 		StopAllCoroutines();
 		lock(this)
 		{
-			if(m_activeDownload != null) {
+			if(m_activeDownload != null && !m_activeDownload.IsDone) {
 				m_activeDownload.SongModel.UpdateDownloadState(DownloadState.QUEUED);
 				m_downloadQueue.Add(m_activeDownload);
 				m_activeDownload = null;
