@@ -325,12 +325,12 @@ public class TWStoreModel : AbstractCoLoadableModel, StoreModel
     SongPackModel anotherSongPackModel = null;
     foreach(SongPackModel otherSongPack in SongPacks)
     {
-      if(!otherSongPack.IsFree)
+      if(!otherSongPack.IsFree && otherSongPack != thisSongPack)
       {
         foreach(SongModel otherSongSong in otherSongPack.Songs)
         {
-          // Throws if thisSongPack has no songs. The pack passed in is itself non-free, so it can
-          // be returned as its own match, and the last matching pack wins.
+          // Throws if thisSongPack has no songs. The pack passed in is skipped, and the last
+          // matching pack wins.
           if(otherSongSong.Artist == thisSongPack.Songs[0].Artist)  //only the artist of the first song is compared, most packs have a single artist
           {
             anotherSongPackModel = otherSongPack;
