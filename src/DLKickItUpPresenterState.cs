@@ -1,32 +1,9 @@
-/// <summary>
-/// Empty placeholder states; they have no behaviour yet.
-/// </summary>
-public class DLKickItUpPresenterStateBuildingProgress : DLKickItUpPresenterState {
-	public DLKickItUpPresenterStateBuildingProgress() {
-		
-	}
-	
-	public void EnterState() { }
-	public void UpdateForTime() { }
-	public void ExitState() { }
-}
-
-public class DLKickItUpPresenterStateChallengeIssued : DLKickItUpPresenterState {
-	public DLKickItUpPresenterStateChallengeIssued() {
-		
-	}
-	
-	public void EnterState() { }
-	public void UpdateForTime() { }
-	public void ExitState() { }
-}
-
-public class DLKickItUpPresenterStateLevelUpTransition : DLKickItUpPresenterState {
-	public DLKickItUpPresenterStateLevelUpTransition() {
-		
-	}
-	
-	public void EnterState() { }
-	public void UpdateForTime() { }
-	public void ExitState() { }
+public interface DLKickItUpPresenterState
+{
+    /// <summary>
+    /// EnterState and ExitState bracket repeated UpdateForTime calls.
+    /// </summary>
+    void EnterState();
+    void UpdateForTime();
+    void ExitState();
 }
