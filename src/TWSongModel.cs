@@ -61,8 +61,8 @@ public class TWSongModel : SongModel
 	/// </summary>
 	public DifficultyLevelModel GetDifficultyLevel(int level)
 	{
-		DirectoryInfo mm3 = new DirectoryInfo (Application.persistentDataPath + "/SongLib");
-		DirectoryInfo songDir = new DirectoryInfo (mm3.FullName + "/" + Id);
+		DirectoryInfo songLibDir = new DirectoryInfo (Application.persistentDataPath + "/SongLib");
+		DirectoryInfo songDir = new DirectoryInfo (songLibDir.FullName + "/" + Id);
 		FileInfo scoresFile = new FileInfo (songDir.FullName + "/scoring.properties");
 		FSSongScores songScores = new FSSongScores (scoresFile);
 		songScores.Load ();
