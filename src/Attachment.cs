@@ -10,11 +10,11 @@ public class Attachment : MonoBehaviour
 	{
 		// Clones the mesh, parents it under the bone at bonePath relative to this transform, and
 		// offsets it by the bone position.
-		MeshFilter groove = Instantiate(mesh) as MeshFilter;
+		MeshFilter attachedMesh = Instantiate(mesh) as MeshFilter;
 		Transform bone = transform.Find(bonePath);
-		groove.transform.parent = bone;
-		groove.transform.position += bone.position;
+		attachedMesh.transform.parent = bone;
+		attachedMesh.transform.position += bone.position;
 
-		Debug.Log(string.Format("Attached '{0}' to '{1}' at '{2}'", groove.name, name, bone.name));
+		Debug.Log(string.Format("Attached '{0}' to '{1}' at '{2}'", attachedMesh.name, name, bone.name));
 	}
 }

@@ -313,10 +313,10 @@ public class AvatarModel : MonoBehaviour, Model
     private bool AssignDefaultItemOfType(AvatarItemType type)
     {
         // -1 means the closet has no preloaded item of this type, so nothing is added.
-        int num = Closet.GetPreloadedItemNumberForType(type);
-        if (num != -1)
+        int preloadedItemId = Closet.GetPreloadedItemNumberForType(type);
+        if (preloadedItemId != -1)
         {
-            Config.ItemIds.Add(num);
+            Config.ItemIds.Add(preloadedItemId);
             return true;
         }
 
@@ -369,23 +369,20 @@ public class AvatarModel : MonoBehaviour, Model
             }
             equiptItems = new Dictionary<AvatarItemType, AvatarItem>();
             availableBodies = new Dictionary<AvatarBodyType, AvatarBody>();
-            AvatarBody[] array = bodyPrefabs;
-            foreach (AvatarBody current in array)
+            foreach (AvatarBody bodyPrefab in bodyPrefabs)
             {
                 // Two prefabs of the same type would make Add throw.
-                availableBodies.Add(current.bodyType, current);
+                availableBodies.Add(bodyPrefab.bodyType, bodyPrefab);
             }
             availableHeads = new Dictionary<AvatarHeadType, AvatarHead>();
-            AvatarHead[] array2 = headPrefabs;
-            foreach (AvatarHead current2 in array2)
+            foreach (AvatarHead headPrefab in headPrefabs)
             {
-                availableHeads.Add(current2.headType, current2);
+                availableHeads.Add(headPrefab.headType, headPrefab);
             }
             availableHairs = new Dictionary<AvatarHairType, AvatarHair>();
-            AvatarHair[] array3 = hairPrefabs;
-            foreach (AvatarHair current3 in array3)
+            foreach (AvatarHair hairPrefab in hairPrefabs)
             {
-                availableHairs.Add(current3.hairType, current3);
+                availableHairs.Add(hairPrefab.hairType, hairPrefab);
             }
             m_hasInit = true;
         }
@@ -471,11 +468,11 @@ public class AvatarModel : MonoBehaviour, Model
             {
                 ForceDecency();
             }
-            foreach (int current in Config.ItemIds)
+            foreach (int itemId in Config.ItemIds)
             {
-                if (Closet.ItemPacks.ContainsKey(current))
+                if (Closet.ItemPacks.ContainsKey(itemId))
                 {
-                    AvatarItem item = Closet.ItemPacks[current].Item;
+                    AvatarItem item = Closet.ItemPacks[itemId].Item;
                     if (item != null)
                     {
                         // Headwear changes hair: male goes bald, female either loses hair or gets
@@ -496,7 +493,7 @@ public class AvatarModel : MonoBehaviour, Model
                                 HairType = AvatarHairType.FemaleLong;
                             }
                         }
-                        item.InstantiateAndAttach(Body as AvatarBody);
+                        item.InstantiateAndAttach(Body);
                         // One item per type is tracked; a later id of the same type replaces the
                         // earlier entry.
                         equiptItems[item.itemType] = item;
@@ -589,19 +586,19 @@ public class AvatarModel : MonoBehaviour, Model
     /// </summary>
     private float GetItemBonuses(ItemBonusType bonusType)
     {
-        float num = 0f;
-        foreach (int current in Config.ItemIds)
+        float totalBonus = 0f;
+        foreach (int itemId in Config.ItemIds)
         {
-            if (Closet.ItemPacks.ContainsKey(current))
+            if (Closet.ItemPacks.ContainsKey(itemId))
             {
-                IAvatarItemPack avatarItemPack = Closet.ItemPacks[current];
+                IAvatarItemPack avatarItemPack = Closet.ItemPacks[itemId];
                 if (avatarItemPack.BonusType == bonusType)
                 {
-                    num += avatarItemPack.Bonus;
+                    totalBonus += avatarItemPack.Bonus;
                 }
             }
         }
-        return num;
+        return totalBonus;
     }
 
     public void SaveConfiguration()

@@ -9,7 +9,7 @@ public class AvatarResourceLoader : MonoBehaviour
 
 	void Start () 
     {
-        StartCoroutine( LoadAndPlayAudioClip() );
+        StartCoroutine( LoadAvatar() );
 	}
 
     void OnDestroy()
@@ -22,11 +22,11 @@ public class AvatarResourceLoader : MonoBehaviour
         }
     }
 	
-	IEnumerator LoadAndPlayAudioClip()
+	IEnumerator LoadAvatar()
     {
-		yield return StartCoroutine( DoLoadAndPlayAudioClip() );
+		yield return StartCoroutine( DoLoadAvatar() );
 	}
-    IEnumerator DoLoadAndPlayAudioClip()
+    IEnumerator DoLoadAvatar()
     {
         yield return new WaitForEndOfFrame();
 

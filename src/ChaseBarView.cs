@@ -166,11 +166,11 @@ public class ChaseBarView : MonoBehaviour, IView
         // A percent of 0 puts the tab at the left edge of the usable width and 1 at the right
         // edge. The margin is a fraction that reduces the bar's width.
         var totalWidth = chaseBar.bounds.size.x*(1-chaseBarMargin);
-        var verticalOrientation = orientation == ChaseBarTabOrientation.Outside ? -tabOrientationVerticalOffset : tabOrientationVerticalOffset;
+        var verticalOffset = orientation == ChaseBarTabOrientation.Outside ? -tabOrientationVerticalOffset : tabOrientationVerticalOffset;
         // Outside tabs sit 2 units toward the camera and inside tabs 3, and they are offset
         // vertically in opposite directions. The player tab's height is used for both.
         return chaseBar.transform.position + Vector3.back*(orientation == ChaseBarTabOrientation.Outside ? 2 : 3) + Vector3.left*totalWidth/2 + Vector3.right*totalWidth*percent + Vector3.down*
-               playerTab.GetTabHeight()*verticalOrientation;
+               playerTab.GetTabHeight()*verticalOffset;
     }
 
     #endregion

@@ -17,11 +17,11 @@ public class DLCameraFollow : MonoBehaviour {
     /// depends on frame rate. 0.1 closes about a tenth of the gap per frame.
     /// </summary>
     private void Update() { 
-        Transform cube = m_target.Body.Center;    
-        Quaternion lookAtRotation = Quaternion.LookRotation(cube.position - m_thisTransform.position); 
+        Transform bodyCenter = m_target.Body.Center;    
+        Quaternion lookAtRotation = Quaternion.LookRotation(bodyCenter.position - m_thisTransform.position); 
         m_thisTransform.rotation = Quaternion.Lerp(m_thisTransform.rotation, lookAtRotation, m_speed); 
          
-        Debug.DrawLine(m_thisTransform.position, cube.transform.position); 
+        Debug.DrawLine(m_thisTransform.position, bodyCenter.transform.position); 
     } 
      
 } 

@@ -123,9 +123,9 @@ public class DLChoreographyLevel {
         move.MoveStartsOnBeat = m_startBeat;
       }
     } else {
-      DLMoveModel move_1 = this[m_moves.Count - 1];
-      move.OnDeckStartBeat = move_1.MoveStartsOnBeat;
-      move.MoveStartsOnBeat = move_1.MoveEndsOnBeat + 1;
+      DLMoveModel previousMove = this[m_moves.Count - 1];
+      move.OnDeckStartBeat = previousMove.MoveStartsOnBeat;
+      move.MoveStartsOnBeat = previousMove.MoveEndsOnBeat + 1;
     }
     m_moves.Add(new DLTimelineMoveHolder(move));
   }

@@ -28,11 +28,11 @@ public class DLDataDrivenMoveViewFactory : DLMoveViewFactory {
 	public void DeleteMovePool() {
 		// The field is swapped for a fresh map before destroying, so later GetMove calls build new
 		// pools.
-		Dictionary<string, MovePool> moveIdsByMovePool = m_movePoolsByMoveId;
+		Dictionary<string, MovePool> oldPoolsByMoveId = m_movePoolsByMoveId;
 		m_movePoolsByMoveId = new Dictionary<string, MovePool>();
-		foreach (string dictKey in moveIdsByMovePool.Keys) {
+		foreach (string dictKey in oldPoolsByMoveId.Keys) {
 			MovePool p = null;
-			if (moveIdsByMovePool.TryGetValue(dictKey, out p)) {
+			if (oldPoolsByMoveId.TryGetValue(dictKey, out p)) {
 				p.DestroyPool();
 			}
 		}
