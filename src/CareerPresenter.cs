@@ -17,7 +17,7 @@ public class CareerPresenter : SongMgmtScreenPresenter<DefaultModel, CareerView>
     //override properties
     public override Place Place { get { return CareerScreen.PLACE; } }
 
-    protected override int ScreenPanelIndex { get { return 25; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_CAREER; } }
 
     //lol2 no logo
     protected override bool DisplaysLogo { get { return false; } }

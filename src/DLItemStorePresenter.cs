@@ -36,7 +36,7 @@ public class DLItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, Item
 
     protected override int ScreenPanelIndex
     {
-        get { return 24; }
+        get { return ScreenMenuManager.PANEL_ITEM_STORE; }
     }
 
     protected override bool DisplaysLogo

@@ -19,7 +19,7 @@ public class DLMainMenuPresenter : SongMgmtScreenPresenter<AvatarClosetModel, DL
 
     protected override int ScreenPanelIndex
     {
-        get { return 1; }
+        get { return ScreenMenuManager.PANEL_MAIN_MENU; }
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ public class DLSongResultsPresenter : SongMgmtScreenPresenter<SongResultsModel,D
 	protected override int ScreenPanelIndex
 	{
 		// Selects this screen's panel among the screen panels.
-		get {return 20;}
+		get {return ScreenMenuManager.PANEL_SONG_RESULTS;}
 	}
 
 	protected override void ScreenBind()

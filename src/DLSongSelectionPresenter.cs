@@ -23,7 +23,7 @@ public class DLSongSelectionPresenter : SongMgmtScreenPresenter<SongLibraryModel
 
 	protected override int ScreenPanelIndex
 	{
-		get {return 2;}
+		get {return ScreenMenuManager.PANEL_SONG_SELECTION;}
 	}
 	
 	protected override void ScreenBind ()

@@ -21,7 +21,7 @@ public class DLSongStorePresenter : SongMgmtScreenPresenter<StoreModel,DLSongSto
 	
 	protected override int ScreenPanelIndex
 	{
-		get {return 5;}
+		get {return ScreenMenuManager.PANEL_STORE;}
 	}
 	
 	protected override bool DisplaysLogo

@@ -21,7 +21,7 @@ public class DLTransAccountImportPresenter : SongMgmtScreenPresenter<DefaultMode
     /// <summary>
     /// Panel index for this screen. The transfer account screen uses 22.
     /// </summary>
-    protected override int ScreenPanelIndex { get { return 23; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_TRANSFER_ACCOUNT_IMPORT; } }
     protected override bool DisplaysLogo { get { return false; } }
 
     protected override void ScreenGoSetup()

@@ -78,7 +78,7 @@ public class DifficultySelectionPresenter : SongMgmtScreenPresenter<LibrarySongM
     }
 
     protected override int ScreenPanelIndex {
-        get { return 10; }
+        get { return ScreenMenuManager.PANEL_DIFFICULTY_SELECTION; }
     }
 
     #endregion

@@ -60,7 +60,7 @@ public class EarnFreeGoldNotesPresenter : SongMgmtScreenPresenter<DefaultModel, 
 
     protected override int ScreenPanelIndex {
         get {
-            return 9;
+            return ScreenMenuManager.PANEL_EARN_FREE_GOLD_NOTES;
         }
     }
 

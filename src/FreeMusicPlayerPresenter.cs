@@ -15,7 +15,7 @@ public class FreeMusicPlayerPresenter : SongMgmtScreenPresenter<DefaultModel, Fr
     protected override int ScreenPanelIndex
     {
         // Index of this screen's panel in the panel manager.
-        get { return 14; }
+        get { return ScreenMenuManager.PANEL_FREE_MUSIC_PLAYER; }
     }
 
     private static string LS_TITLE = "TWMFreeMPTitle";

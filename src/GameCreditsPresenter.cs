@@ -19,7 +19,7 @@ public class GameCreditsPresenter : SongMgmtScreenPresenter<DefaultModel, GameCr
 
     protected override int ScreenPanelIndex
     {
-        get { return 19; }
+        get { return ScreenMenuManager.PANEL_GAME_CREDITS; }
     }
 
     private static string LS_HEADER = "CSGameCreditsTitle";

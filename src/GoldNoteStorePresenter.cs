@@ -30,7 +30,7 @@ public class GoldNoteStorePresenter : SongMgmtScreenPresenter<GoldNoteStoreModel
 
     protected override int ScreenPanelIndex
     {
-        get { return 8; }
+        get { return ScreenMenuManager.PANEL_GOLD_NOTE_STORE; }
     }
 
     protected override bool DisplaysLogo

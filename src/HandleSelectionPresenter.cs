@@ -55,7 +55,7 @@ public class HandleSelectionPresenter : SongMgmtScreenPresenter<HandleSelectionM
 	{
 		get
 		{
-			return 21;
+			return ScreenMenuManager.PANEL_HANDLE_SELECTION;
 		}
 	}
 	

@@ -35,7 +35,7 @@ public class IntroPresenter : SongMgmtScreenPresenter<MainAppModel, IntroView>
 	{
 		get
 		{
-			return 0;
+			return ScreenMenuManager.PANEL_INTRO;
 		}	
 	}
 	

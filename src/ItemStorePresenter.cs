@@ -41,7 +41,7 @@ public class ItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, ItemSt
   }
   protected override int ScreenPanelIndex 
   {
-    get { return 24; }
+    get { return ScreenMenuManager.PANEL_ITEM_STORE; }
   }
   protected override bool DisplaysLogo 
   {

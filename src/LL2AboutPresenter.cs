@@ -22,7 +22,7 @@ public class LL2AboutPresenter : SongMgmtScreenPresenter<DefaultModel, AboutView
     /// <summary>
     /// Panel index that selects this screen's panel.
     /// </summary>
-    protected override int ScreenPanelIndex { get { return 13; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_ABOUT; } }
 
     protected override void ScreenGoSetup() {
         LL2PlayerInfoModel info = ServiceLocator.Get.GetService<LL2PlayerInfoModel>();

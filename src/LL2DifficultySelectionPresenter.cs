@@ -72,7 +72,7 @@ public class LL2DifficultySelectionPresenter : SongMgmtScreenPresenter<LibrarySo
         }
     }
 
-    protected override int ScreenPanelIndex { get { return 10; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_DIFFICULTY_SELECTION; } }
 
     private void OnDifficultyLockedPopupOpen(Notification n) {
         DifficultyLevelModel model = n.Body as DifficultyLevelModel;

@@ -13,7 +13,7 @@ public class LL2FreeMusicPlayerPresenter : SongMgmtScreenPresenter<DefaultModel,
     //override properties
     public override Place Place { get { return FreeMusicPlayerScreen.PLACE; } }
 
-    protected override int ScreenPanelIndex { get { return 14; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_FREE_MUSIC_PLAYER; } }
 
     protected override void ScreenGoSetup() {
 

@@ -15,7 +15,7 @@ public class LL2GameCreditsPresenter : SongMgmtScreenPresenter<DefaultModel, Gam
 
     protected override bool DisplaysLogo { get { return false; } }
 
-    protected override int ScreenPanelIndex { get { return 19; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_GAME_CREDITS; } }
 
     /// <summary>
     /// Setup happens at load time here, not in ScreenGoSetup as on the other screens.

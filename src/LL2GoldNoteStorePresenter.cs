@@ -40,7 +40,7 @@ public class LL2GoldNoteStorePresenter : SongMgmtScreenPresenter<GoldNoteStoreMo
 	{
 		get
 		{
-			return 8;
+			return ScreenMenuManager.PANEL_GOLD_NOTE_STORE;
 		}
 	}
 	

@@ -29,7 +29,7 @@ public class LL2LeaderBoardSongSelectionPresenter : SongMgmtScreenPresenter<Lead
 
   protected override int ScreenPanelIndex 
   {
-    get { return 4 ; }
+    get { return ScreenMenuManager.PANEL_LEADER_BOARD_SONG_SELECTION ; }
 
   }
 

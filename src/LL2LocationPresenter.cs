@@ -21,7 +21,7 @@ public class LL2LocationPresenter : SongMgmtScreenPresenter<DefaultModel, Locati
 
   protected override int ScreenPanelIndex 
   {
-    get { return 17 ; }
+    get { return ScreenMenuManager.PANEL_LOCATION ; }
   }
   protected override bool DisplaysLogo 
   {

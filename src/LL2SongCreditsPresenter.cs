@@ -24,7 +24,7 @@ public class LL2SongCreditsPresenter : SongMgmtScreenPresenter<SongCreditsModel,
 
     protected override int ScreenPanelIndex
     {
-        get { return 16; }
+        get { return ScreenMenuManager.PANEL_SONG_CREDITS; }
     }
 
     protected override void ScreenGoLoaded()

@@ -18,7 +18,7 @@ public class LL2SongCreditsSelectionPresenter : SongMgmtScreenPresenter<SongLibr
 
     protected override int ScreenPanelIndex
     {
-        get { return 15; }
+        get { return ScreenMenuManager.PANEL_SONG_CREDITS_SELECTION; }
     }
 
     protected override bool DisplaysLogo

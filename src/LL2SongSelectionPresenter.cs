@@ -23,7 +23,7 @@ public class LL2SongSelectionPresenter : SongMgmtScreenPresenter<SongLibraryMode
 
     protected override int ScreenPanelIndex
     {
-        get { return 2; }
+        get { return ScreenMenuManager.PANEL_SONG_SELECTION; }
     }
 
     protected override void ScreenBind()

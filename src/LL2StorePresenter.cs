@@ -22,7 +22,7 @@ public class LL2StorePresenter : SongMgmtScreenPresenter<StoreModel, LL2StoreVie
 
     protected override int ScreenPanelIndex
     {
-        get { return 5; }
+        get { return ScreenMenuManager.PANEL_STORE; }
     }
 
     protected override bool DisplaysLogo

@@ -19,7 +19,7 @@ public class LL2TransAccountImportPresenter : SongMgmtScreenPresenter<DefaultMod
 
 	protected override int ScreenPanelIndex 
 	{
-		get { return 23; }
+		get { return ScreenMenuManager.PANEL_TRANSFER_ACCOUNT_IMPORT; }
 	}
 
 	protected override bool DisplaysLogo 

@@ -27,7 +27,7 @@ public class LL2TransAccountPresenter: SongMgmtScreenPresenter<DefaultModel, Tra
         get
         {
             // Index of this screen's panel, used by the screen base class.
-            return 22;
+            return ScreenMenuManager.PANEL_TRANSFER_ACCOUNT;
         }
     }
 

@@ -20,7 +20,7 @@ public class LL2TutorialPresenter : SongMgmtScreenPresenter<DefaultModel, LL2Tut
 
 	protected override int ScreenPanelIndex 
 	{
-		get { return 6; }
+		get { return ScreenMenuManager.PANEL_TUTORIAL; }
 	}
 
 	protected override bool DisplaysLogo 

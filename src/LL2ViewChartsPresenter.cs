@@ -17,7 +17,7 @@ public class LL2ViewChartsPresenter : SongMgmtScreenPresenter<ViewChartsModel, D
 		}
 	}
 	
-	protected override int ScreenPanelIndex { get { return 11; } }
+	protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_VIEW_CHARTS; } }
 	
 	protected override void ScreenBind() 
 	{

@@ -37,7 +37,7 @@ public class LeaderBoardPresenter : SongMgmtScreenPresenter<LeaderBoardModel, Le
 	{
 		get
 		{
-			return 12;
+			return ScreenMenuManager.PANEL_LEADER_BOARD;
 		}
 	}
 		

@@ -26,7 +26,7 @@ public class LeaderBoardSongSelectionPresenter : SongMgmtScreenPresenter<LeaderB
     {
         get
         {
-            return 4;
+            return ScreenMenuManager.PANEL_LEADER_BOARD_SONG_SELECTION;
         }
     }
 

@@ -22,7 +22,7 @@ public class LocationPresenter : SongMgmtScreenPresenter<DefaultModel, LocationV
     {
         get
         {
-            return 17;
+            return ScreenMenuManager.PANEL_LOCATION;
         }
     }
 

@@ -71,7 +71,7 @@ public class MainMenuPresenter : SongMgmtScreenPresenter<DefaultModel, MainMenuV
     {
         get
         {
-            return 1;
+            return ScreenMenuManager.PANEL_MAIN_MENU;
         }
     }
 

@@ -29,7 +29,7 @@ public class ReferAFriendPresenter: SongMgmtScreenPresenter<DefaultModel, ReferA
     protected override int ScreenPanelIndex
     {
         // Index of this screen's panel among the screen panels; it must match the scene layout.
-        get { return 27; }
+        get { return ScreenMenuManager.PANEL_REFER_FRIEND; }
     }
 
     protected override bool DisplaysLogo

@@ -41,7 +41,7 @@ public class SongResultsPresenter : SongMgmtScreenPresenter<SongResultsModel, So
 
   protected override int ScreenPanelIndex {
     get {
-      return 20;
+      return ScreenMenuManager.PANEL_SONG_RESULTS;
     }
   }
 

@@ -60,7 +60,7 @@ public class StorePresenter : SongMgmtScreenPresenter<StoreModel, StoreView>
         get
         {
             // This screen's slot in the base screen's panel list; other screens use other indexes.
-            return 5;
+            return ScreenMenuManager.PANEL_STORE;
         }
     }
 

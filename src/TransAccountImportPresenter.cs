@@ -18,7 +18,7 @@ public class TransAccountImportPresenter : SongMgmtScreenPresenter<DefaultModel,
     #region GenericViewComponentPresenter overrides
     
     public override Place Place { get { return TransAccountImportScreen.PLACE; } }
-    protected override int ScreenPanelIndex { get { return 23; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_TRANSFER_ACCOUNT_IMPORT; } }
     protected override bool DisplaysLogo { get { return false; } }
     
     protected override void ScreenGoSetup ()

@@ -19,7 +19,7 @@ public class TransAccountPresenter : SongMgmtScreenPresenter<DefaultModel, Trans
     #region GenericViewComponentPresenter overrides
     
     public override Place Place { get { return TransAccountScreen.PLACE; } }
-    protected override int ScreenPanelIndex { get { return 22; } }
+    protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_TRANSFER_ACCOUNT; } }
     protected override bool DisplaysLogo { get { return false; } }
     
     protected override void ScreenGoSetup ()

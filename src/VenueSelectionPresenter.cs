@@ -26,7 +26,7 @@ public class VenueSelectionPresenter : SongMgmtScreenPresenter<VenueSelectionMod
 		}
 	}
 
-	protected override int ScreenPanelIndex { get { return 28; } }
+	protected override int ScreenPanelIndex { get { return ScreenMenuManager.PANEL_VENUE_SELECTION; } }
 	
 	protected override bool DisplaysLogo { get { return false; } }
 
