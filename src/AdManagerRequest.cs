@@ -134,8 +134,7 @@ public class AdManagerRequest : TWMonoXmlObjectServiceRequest<List<TWAdDataModel
 		// The item mapper is wrapped in a list mapper so every "ad" element adds one entry to the
 		// list.
 		var mapper = new AdDataModelContentHandler(ELEM_AD);
-			var mapper2 = new GenericMonoXmlListMapper<TWAdDataModel>(mapper);
-			this.SetMapper(mapper2);
+		this.SetMapper(new GenericMonoXmlListMapper<TWAdDataModel>(mapper));
 	}
 	
 }

@@ -10,9 +10,9 @@ public class AvatarConfig : JsonWriteable {
 		ItemIds = new List<int>();
 	}
 
-    public AvatarConfig(AvatarBodyType bodyType, AvatarSkinTone skinType, AvatarHeadType headType, AvatarHairType hairType, AvatarHairColor hairColor, int[] itemIds) {
+    public AvatarConfig(AvatarBodyType bodyType, AvatarSkinTone skinTone, AvatarHeadType headType, AvatarHairType hairType, AvatarHairColor hairColor, int[] itemIds) {
         BodyType = bodyType;
-        SkinTone = skinType;
+        SkinTone = skinTone;
         HeadType = headType;
         HairType = hairType;
         HairColor = hairColor;

@@ -452,7 +452,7 @@ public class BackgroundPresenter : MBGenericViewComponentPresenter<DefaultModel,
 		// gives 0.
 		if( minDistMillis <= 110 )
 		{
-			anim_pct = 1f - ( (float)minDistMillis / (float)110 );
+			anim_pct = 1f - ( minDistMillis / 110f );
 		}
 
 		m_view.SpeakerAnimation.DrawSpeakersAtPct( anim_pct );

@@ -152,8 +152,7 @@ public abstract class DLAbstractMoveModel : Model, DLMoveModel {
 	
 	public float MoveEndTime {
 		get {
-			int endBeat = MoveEndsOnBeat;
-			return BeatEndTime(endBeat);
+			return BeatEndTime(MoveEndsOnBeat);
 		}
 	}
 	

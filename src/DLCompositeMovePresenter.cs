@@ -383,9 +383,9 @@ public class DLCompositeMovePresenter : MBGenericViewComponentPresenter<DLMoveMo
         {
             Presenter.ScreenPos = DLMovePresenterScreenPosition.ON_DECK;
             View.transform.localPosition = ON_DECK_MOVE_POS;
-            // Must stay equal to ON_DECK_SCALE, which the countdown interpolation starts from. The
-            // label is doubled so text stays readable at a third of the size (net 2/3).
-            View.transform.localScale    = Vector3.one / 3.0f;
+            // The countdown interpolation starts from ON_DECK_SCALE. The label is doubled so text
+            // stays readable at a third of the size (net 2/3).
+            View.transform.localScale    = ON_DECK_SCALE;
             View.MoveLabel.transform.localScale = Vector3.one * 2.0f;
 
             // Input is accepted only in the active state.
@@ -499,7 +499,7 @@ public class DLCompositeMovePresenter : MBGenericViewComponentPresenter<DLMoveMo
             Presenter.ScreenPos = DLMovePresenterScreenPosition.ACTIVE;
             View.GestureInputArea.InputEnabled = true;
             View.transform.localPosition = ACTIVE_MOVE_POS;
-            View.transform.localScale    = Vector3.one;
+            View.transform.localScale    = ACTIVE_SCALE;
         }
 
         public override void UpdateForTime()

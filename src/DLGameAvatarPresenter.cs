@@ -17,7 +17,7 @@ public class DLGameAvatarPresenter : AvatarPresenter, IPresenter {
         AvatarModel model = transform.parent.GetComponent<AvatarModel>();
         model.InitAvatar();
         model.LoadConfiguration();
-        ((Component) avatarView).transform.localScale = ((Component) model).transform.localScale;
+        avatarView.transform.localScale = model.transform.localScale;
     }
 
     /// <summary>

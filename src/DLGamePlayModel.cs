@@ -244,8 +244,7 @@ public class DLGamePlayModel : Model {
 
   public DLMoveModel OnDeckMove { get { return m_choreography.GetMove(m_onDeckMove); } }
   public DLMoveModel ActiveMove { get {
-    DLMoveModel t = m_choreography.GetMove(m_activeMove);
-    return t;
+    return m_choreography.GetMove(m_activeMove);
   } }
 
   public DLMoveFeedbackRingModel MoveFeedbackRingModel { get { return m_moveFeedbackModel; } }
