@@ -40,8 +40,7 @@ public class LL2PauseMenuPresenter : MBGenericViewComponentPresenter<LL2GamePlay
 		
 		// The exit button takes the more-games button's position and the more-games button is
 		// hidden, so exit fills that slot.
-		Vector3 originalExitButtonPosition = m_view.MoreGamesButton.transform.position;
-		m_view.ExitButton.transform.position = originalExitButtonPosition;
+		m_view.ExitButton.transform.position = m_view.MoreGamesButton.transform.position;
 		m_view.MoreGamesButton.Hide(true);
 		
 		// The menu starts hidden and appears only when the model raises Paused.

@@ -32,7 +32,7 @@ public class LL2SongCreditsPresenter : SongMgmtScreenPresenter<SongCreditsModel,
 
 
     	// The shared player info bar shows this screen's title, so the title is set before GoWith.
-    	LL2PlayerInfoModel pim = (LL2PlayerInfoModel)ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
+    	LL2PlayerInfoModel pim = ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
 		pim.ScreenTitle = LStr.Get( LS_TITLE );
 		m_playerInfoBar.GoWith(pim);
 

@@ -36,7 +36,7 @@ public class LL2SongCreditsSelectionPresenter : SongMgmtScreenPresenter<SongLibr
     protected override void ScreenGoLoaded()
     {
 
-    	LL2PlayerInfoModel pim = (LL2PlayerInfoModel)ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
+    	LL2PlayerInfoModel pim = ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
 		pim.ScreenTitle = LStr.Get( LS_TITLE );
 
 		m_playerInfoBar.GoWith(pim);

@@ -67,8 +67,7 @@ public class LL2SongResultsPresenter : SongResultsPresenter
         
         m_view.TitleLabel.Text = song.Title;
         
-        string artistAndDifficulty = song.Artist;
-        m_view.ArtistAndDifficultyLabel.Text = artistAndDifficulty;
+        m_view.ArtistAndDifficultyLabel.Text = song.Artist;
 
         // Saving the result also reports whether it is a new personal best, which drives the label
         // below.

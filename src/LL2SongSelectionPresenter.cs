@@ -66,7 +66,7 @@ public class LL2SongSelectionPresenter : SongMgmtScreenPresenter<SongLibraryMode
     
     protected override void ScreenGoSetup()
     {
-        LL2PlayerInfoModel pim = (LL2PlayerInfoModel)ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
+        LL2PlayerInfoModel pim = ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
         pim.ScreenTitle = LStr.Get( LS_TITLE );
         m_playerInfoBar.GoWith(pim);
     }

@@ -18,8 +18,8 @@ public class LL2SongStoreCellPresenter : MBGenericViewComponentPresenter<SongPac
 
     public override void Go()
     {
-        SongPackModel songModel = this.Model;
-        m_view.PackNameLabel.Text = songModel.PackName;
+        SongPackModel pack = this.Model;
+        m_view.PackNameLabel.Text = pack.PackName;
 
         // The "#" characters are removed from the shown pack name only; the model is left as it
         // is.
@@ -31,9 +31,9 @@ public class LL2SongStoreCellPresenter : MBGenericViewComponentPresenter<SongPac
 
         // The thumbnail comes from the first song; a pack with no songs keeps the cell without
         // one.
-        if (songModel.SongQty > 0 && songModel.Songs[0] != null)
+        if (pack.SongQty > 0 && pack.Songs[0] != null)
         {
-            m_songThumbnailPresenter.GoWith(songModel.Songs[0]);
+            m_songThumbnailPresenter.GoWith(pack.Songs[0]);
         }
     }
 

@@ -34,7 +34,7 @@ public class LL2StorePresenter : SongMgmtScreenPresenter<StoreModel, LL2StoreVie
 	{
 		// The title follows the active subview; an unknown value falls back to the paid store
 		// title.
-		LL2PlayerInfoModel pim = (LL2PlayerInfoModel)ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
+		LL2PlayerInfoModel pim = ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
 
 
 		switch (ServiceLocator.Get.GetService<StoreModel>().ActiveSubview)

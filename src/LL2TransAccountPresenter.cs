@@ -42,9 +42,9 @@ public class LL2TransAccountPresenter: SongMgmtScreenPresenter<DefaultModel, Tra
 
     protected override void ScreenGoSetup()
     {
-        LL2PlayerInfoModel movedPlayerInfo = ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
-        movedPlayerInfo.ScreenTitle = LStr.Get(LS_TITLE); 
-        m_playerInfoBar.GoWith(movedPlayerInfo);
+        LL2PlayerInfoModel playerInfoModel = ServiceLocator.Get.GetService<LL2PlayerInfoModel>();
+        playerInfoModel.ScreenTitle = LStr.Get(LS_TITLE); 
+        m_playerInfoBar.GoWith(playerInfoModel);
         // Set after GoWith, so drops in the connection are reported on this screen.
         m_playerInfoBar.ReportInternetDrops = true;
 
@@ -110,14 +110,14 @@ public class LL2TransAccountPresenter: SongMgmtScreenPresenter<DefaultModel, Tra
 
     private void ExportTransferSuccess(Notification n)
     {
-        string controllerId = n.Body as string;
+        string exportCode = n.Body as string;
 
         // Runs only after the export is reported as successful: local songs and every PlayerPrefs
         // key are wiped, leaving this device without the moved account data.
         ServiceLocator.Get.GetService<SongLibraryModel>().DeleteAllSongs();
         PlayerPrefs.DeleteAll();
-        // The id from the notification body is shown in the success alert.
-        m_exportSuccessAlertPresenter.Open(new TWSError(ErrorType.NONE, controllerId));
+        // The code from the notification body is shown in the success alert.
+        m_exportSuccessAlertPresenter.Open(new TWSError(ErrorType.NONE, exportCode));
     }
 
     private void ExportTransferFailed(Notification n)

@@ -57,13 +57,13 @@ public class LLSongResultsModel : AbstractCoLoadableModel, SongResultsModel {
     if (m_scoreSubReq == null) {
       return null;
     }
-    RegionRankModel originalModel = m_scoreSubReq.RegionRankForRegionType(regionType);
-    if (originalModel != null) {
+    RegionRankModel rank = m_scoreSubReq.RegionRankForRegionType(regionType);
+    if (rank != null) {
       // insert our own song and difficulty rather than depend on the server's
-      originalModel.Song = Song;
-      originalModel.DifficultyLevel = this.DifficultyLevel;
+      rank.Song = Song;
+      rank.DifficultyLevel = this.DifficultyLevel;
     }
-    return originalModel;
+    return rank;
   }
 
   protected override IEnumerator DoLoadCoroutine() {

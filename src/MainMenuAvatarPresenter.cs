@@ -20,12 +20,12 @@ public class MainMenuAvatarPresenter : AvatarPresenter, IPresenter
         if (!this.IsLoaded)
         {
             // The AvatarModel must be on the parent object or LoadConfiguration throws.
-            AvatarModel acm = this.transform.parent.GetComponent<AvatarModel>();
+            AvatarModel avatarModel = this.transform.parent.GetComponent<AvatarModel>();
             if ( Closet.IsLoaded )
             {
-                acm.LoadConfiguration();
+                avatarModel.LoadConfiguration();
                 // The first child takes the model's scale so it matches the model's size.
-                this.transform.GetChild(0).transform.localScale = acm.transform.localScale;
+                this.transform.GetChild(0).transform.localScale = avatarModel.transform.localScale;
                 this.IsLoaded = true;
             }
         }

@@ -21,9 +21,7 @@ public class MultiplayerChallengeCellView :
 
     protected override void AddClippableObjectsToCellBkg()
 	{
-		// The cell button must be a ContainerClippingUIListButton; otherwise the cast gives null
-		// and the next line throws.
-		ContainerClippingUIListButton button = CellViewBkg.Button as ContainerClippingUIListButton;
+		ContainerClippingUIListButton button = CellViewBkg.Button;
 		button.ChildLabels = new SpriteText[] {
 			m_challengerNameLabel, m_songAndArtistLabel
 		};

@@ -75,7 +75,7 @@ public class MultiplayerChallengesModel :
             }
         }
 
-        var tmp = new List<MultiplayerChallengeModel>();
+        var loadedChallenges = new List<MultiplayerChallengeModel>();
         // Challenges whose song id is not in the store are dropped with a warning, so the list can
         // be shorter than the server's.
         foreach (Challenge c in challenges.Challenges)
@@ -91,11 +91,11 @@ public class MultiplayerChallengesModel :
                 continue;
             }
 
-            tmp.Add(new MultiplayerChallengeModel(c, song));
+            loadedChallenges.Add(new MultiplayerChallengeModel(c, song));
         }
 
         // The list is assigned only when complete, so readers never see a half-built list.
-        m_challenges = tmp;
+        m_challenges = loadedChallenges;
 
         LoadSuccess();
     }
