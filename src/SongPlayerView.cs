@@ -87,7 +87,7 @@ public class SongPlayerView : MonoBehaviour, IView
             // Milliseconds per sample: 1000 divided by samples per second. A 44100 Hz clip gives
             // about 0.0227. If the clip is null, the period keeps its old value, which is 0 when
             // nothing has been loaded yet.
-            this.samplePeriod = 1000 / ((float)this.audio.clip.samples / ((float)this.audio.clip.length));
+            this.samplePeriod = 1000 / ((float)this.audio.clip.samples / this.audio.clip.length);
         }
 	}
 }

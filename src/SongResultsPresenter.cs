@@ -64,12 +64,12 @@ public class SongResultsPresenter : SongMgmtScreenPresenter<SongResultsModel, So
     m_songThumbnailPresenter.Bind();
     m_songThumbnailPresenter.Go();
     m_view.TitleLabel.Text = song.Title;
-    string albumAndArtist = song.Artist;
+    string artistAndDifficulty = song.Artist;
     // Difficulty is appended only when the song has an album; otherwise only the artist is shown.
     if (song.Album != null) {
-      albumAndArtist = albumAndArtist + " - " + Model.GamePlayModel.Difficulty.LevelDisplayName;
+      artistAndDifficulty = artistAndDifficulty + " - " + Model.GamePlayModel.Difficulty.LevelDisplayName;
     }
-    m_view.ArtistAndDifficultyLabel.Text = albumAndArtist;
+    m_view.ArtistAndDifficultyLabel.Text = artistAndDifficulty;
     // save result before loading this click so that we know what the previous high score was
     m_IsLastScoreSubmissionNewPersonalBest = ServiceLocator.Get.GetService<SongLibraryModel>().SaveResult(Model.GamePlayModel);
     m_view.ScoreLabel.Text = FormatScore(Model.Score.Points, m_IsLastScoreSubmissionNewPersonalBest);

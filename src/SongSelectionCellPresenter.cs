@@ -65,12 +65,12 @@ public class SongSelectionCellPresenter : MBGenericViewComponentPresenter<SongMo
   private void UpdateDisplay() {
     SongModel song = Model;
     m_view.TitleLabel.Text = song.Title;
-    string albumAndTime = song.Artist;
+    string artistAndTime = song.Artist;
     // Only library songs have a length; others show just the artist.
     if (song is LibrarySongModel) {
-      albumAndTime = albumAndTime + " - " + ToLengthStr(Mathf.FloorToInt((song as LibrarySongModel).Length));
+      artistAndTime = artistAndTime + " - " + ToLengthStr(Mathf.FloorToInt((song as LibrarySongModel).Length));
     }
-    m_view.AlbumAndTimeLabel.Text = albumAndTime;
+    m_view.AlbumAndTimeLabel.Text = artistAndTime;
     m_thumbnailPresenter.Go();
     UsePlayableSong();
     DisplayStarsOrDownloadControls();

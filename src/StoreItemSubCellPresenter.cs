@@ -206,8 +206,8 @@ public class StoreItemSubCellPresenter : MBGenericViewComponentPresenter<ClosetI
     {
       if(m_listItem == null)
       {
-        IUIObject radioBtn = View.SelectToggle.Container.Container;
-        StoreItemsCellView cellView = radioBtn.gameObject.GetComponent<StoreItemsCellView>();
+        IUIObject rowContainer = View.SelectToggle.Container.Container;
+        StoreItemsCellView cellView = rowContainer.gameObject.GetComponent<StoreItemsCellView>();
         m_listItem = cellView.CellViewBkg.Button;
       }
       return m_listItem;

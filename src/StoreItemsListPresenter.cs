@@ -14,11 +14,11 @@ public class StoreItemsListPresenter : ListPresenter<ItemStoreModel, StoreItemsL
   {
     get 
     {
-      var ownedItemsList = Model.FilteredItems;
+      var filteredItems = Model.FilteredItems;
       var newList = new List<StoreItemsCellModel>();
       // i starts at -1, so the first slot holds ClosetItem.Remove. With 5 items and 3 per row, the
       // rows are [Remove,0,1] and [2,3,4]. With no items there is one row [Remove,null,null].
-      for (int i = -1; i < ownedItemsList.Count; ) //iterate through every 3rd item
+      for (int i = -1; i < filteredItems.Count; ) //iterate through every 3rd item
       {
         var temp = new StoreItemsCellModel();
         temp.Avatar = Model.Avatar;
@@ -33,7 +33,7 @@ public class StoreItemsListPresenter : ListPresenter<ItemStoreModel, StoreItemsL
             continue;
           }
           // Slots after the last item are null and show as empty.
-          temp.Items[j] = i < ownedItemsList.Count ? ownedItemsList[i++] : null;
+          temp.Items[j] = i < filteredItems.Count ? filteredItems[i++] : null;
         }
         
         newList.Add(temp);

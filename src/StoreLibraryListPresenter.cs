@@ -20,9 +20,7 @@ public class StoreLibraryListPresenter : ListPresenter<StoreModel, StoreLibraryL
             UnityEngine.Debug.Log("[" + UnityEngine.Time.time + "] - " + GetType() + "::ItemModelList.  Songs found - " + ServiceLocator.Get.GetService<StoreModel>().StoreLibrarySongs.Count);
 
             // The shared list is returned directly, not a copy.
-            List<SongModel> s = ServiceLocator.Get.GetService<StoreModel>().StoreLibrarySongs;
-            
-            return s;
+            return ServiceLocator.Get.GetService<StoreModel>().StoreLibrarySongs;
         }
     }
 

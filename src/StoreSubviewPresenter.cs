@@ -94,8 +94,7 @@ public abstract class StoreSubviewPresenter<ModelType, ViewType, ItemModelType, 
 
     protected virtual void OnModelLoadFail( object sender, System.EventArgs args )
     {
-        // Cast is always valid because ModelType is constrained to LoadableModel.
-        var loadableModel = (LoadableModel) Model;
+        var loadableModel = Model;
         Debug.Log( GetType().ToString() + "::OnModelLoadFail: errortype=" + loadableModel.ErrorType + ", error=" + loadableModel.ErrorMessage );
 
         // The failure alert is optional; without one, a load failure is only logged.

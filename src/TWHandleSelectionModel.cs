@@ -25,15 +25,12 @@ public class TWHandleSelectionModel : AbstractTWSModel<SuggestedHandlesRequest>,
 	{
 		if (m_selectedHandle == null)
 		{
-			string strt = SystemInfo.deviceName;
-			byte[] unicodeBytes = System.Text.Encoding.Unicode.GetBytes(strt);
+			string deviceName = SystemInfo.deviceName;
+			byte[] unicodeBytes = System.Text.Encoding.Unicode.GetBytes(deviceName);
 			byte[] asciiBytes = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.ASCII, unicodeBytes);
 			char[] asciiChars = new char[System.Text.Encoding.ASCII.GetCharCount(asciiBytes, 0, asciiBytes.Length)];
 			System.Text.Encoding.ASCII.GetChars(asciiBytes, 0, asciiBytes.Length, asciiChars, 0);
-			string asciiString = new string(asciiChars);				
-			string handle = asciiString;
-			
-			m_selectedHandle = handle; 
+			m_selectedHandle = new string(asciiChars);
 		}
 		
 		return ServiceLocator.Get.GetService<HandleService>().GetSuggestedHandles(AccountModel.UUID, m_selectedHandle);

@@ -115,8 +115,7 @@ public class TWLeaderBoardModel : AbstractTWSModel<GetLeaderBoardRequest>, Leade
 			}
 			else
 			{
-				bool b = m_nextStartBelow > 0;
-				return b;
+				return m_nextStartBelow > 0;
 			}
 		}
 	}
@@ -205,9 +204,7 @@ public class TWLeaderBoardModel : AbstractTWSModel<GetLeaderBoardRequest>, Leade
 			int playerItemIx = PlayerItemIndex;
 			if (playerItemIx >= 0)
 			{
-				int val = Mathf.CeilToInt(((float)playerItemIx / 50.0f)) * -50;
-				
-				start = val;
+				start = Mathf.CeilToInt(((float)playerItemIx / 50.0f)) * -50;
 			}
 			
 			int numLoading = Mathf.Min(RankOfFirstItem, limit);

@@ -327,11 +327,11 @@ public class TWStoreModel : AbstractCoLoadableModel, StoreModel
     {
       if(!otherSongPack.IsFree && otherSongPack != thisSongPack)
       {
-        foreach(SongModel otherSongSong in otherSongPack.Songs)
+        foreach(SongModel otherPackSong in otherSongPack.Songs)
         {
           // Throws if thisSongPack has no songs. The pack passed in is skipped, and the last
           // matching pack wins.
-          if(otherSongSong.Artist == thisSongPack.Songs[0].Artist)  //only the artist of the first song is compared, most packs have a single artist
+          if(otherPackSong.Artist == thisSongPack.Songs[0].Artist)  //only the artist of the first song is compared, most packs have a single artist
           {
             anotherSongPackModel = otherSongPack;
           }

@@ -15,19 +15,19 @@ public class TestingScript : MonoBehaviour {
 	void Update () {
 	
 		// Counts touches still in progress, meaning not ended or cancelled.
-		int notTouching = 0;
+		int activeTouchCount = 0;
 		
 		foreach(Touch t in Input.touches)
 		{
 			if (t.phase != TouchPhase.Canceled && t.phase != TouchPhase.Ended)
 			{
-				notTouching++;
+				activeTouchCount++;
 			}
 		}
 		
 		// While a touch is held this serializes every frame, adding one entry to BoolList each
 		// time.
-		if(notTouching>0)
+		if(activeTouchCount>0)
 		{
 			DoIt ();
 		}

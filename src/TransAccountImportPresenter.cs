@@ -71,12 +71,11 @@ public class TransAccountImportPresenter : SongMgmtScreenPresenter<DefaultModel,
     private void ImportTransferFailed (Notification n)
     {
         // Body is unboxed as int; any other body type throws InvalidCastException here.
-        int errorMsg = (int)n.Body;
-        var s = errorMsg.ToString();
+        int errorCode = (int)n.Body;
         
         // The code is passed as a string so ImportFailedAlertPresenter can switch on it, e.g. 102
         // becomes "102".
-        m_importFailedAlertPresenter.Open (new TWSError(ErrorType.NONE, s));
+        m_importFailedAlertPresenter.Open (new TWSError(ErrorType.NONE, errorCode.ToString()));
     }
     
     #endregion notification responses

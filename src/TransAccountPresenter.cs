@@ -80,10 +80,10 @@ public class TransAccountPresenter : SongMgmtScreenPresenter<DefaultModel, Trans
         var code = n.Body as string;
         
         // clear all local songs
-        var songModel = ServiceLocator.Get.GetService<SongLibraryModel>();
+        var songLibraryModel = ServiceLocator.Get.GetService<SongLibraryModel>();
         // Local songs and all PlayerPrefs are wiped after a successful export, before the code is
         // shown, so this device no longer keeps the exported account's data.
-        songModel.DeleteAllSongs();
+        songLibraryModel.DeleteAllSongs();
         // DeleteAll clears every saved preference, including the first-run tutorial flag, so the
         // tutorial is treated as unseen afterwards.
         PlayerPrefs.DeleteAll();

@@ -10,7 +10,7 @@ public class VenueModel : MonoBehaviour, IModel
     private void Awake()
     {
         // The assigned component must implement IVenueIntroFinishedHandler, or this cast throws.
-        venuePresenter.VenueIntroFinishedHandler = (IVenueIntroFinishedHandler)(object)venueIntroFinishedHandler;
+        venuePresenter.VenueIntroFinishedHandler = (IVenueIntroFinishedHandler)venueIntroFinishedHandler;
 
         // The saved venue index defaults to 0 when none has been stored.
         venuePresenter.ActiveVenue = (Venue)PlayerPrefs.GetInt(PREF_SELECTED_VENUE, 0);

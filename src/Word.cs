@@ -41,7 +41,7 @@ public class Word
 	{
 		if (timeAsFloat < 0) 
 		{
-			timeAsFloat = startTime / 1000.0f;
+			timeAsFloat = startTime / (float)miliseconds;
 		}
 		return timeAsFloat;
 	}
@@ -50,7 +50,7 @@ public class Word
 	{
 		if (durationAsFloat < 0) 
 		{
-			durationAsFloat = duration / 1000.0f;
+			durationAsFloat = duration / (float)miliseconds;
 		}
 		return durationAsFloat;
 	}
