@@ -345,7 +345,7 @@ public class GameModel : MonoBehaviour, IVenueIntroFinishedHandler, ITouchEventS
 		mainCamera.farClipPlane = 1000;
 		// Real time is used, so the countdown is unaffected by Time.timeScale.
 		countdownFinishTime = Time.realtimeSinceStartup + countdownSeconds;
-		(m_LoadingCircleIntro as PackedSprite).Hide(true);
+		m_LoadingCircleIntro.Hide(true);
 		currentGameMode = GameMode.Countdown;
 	}
 	
@@ -440,8 +440,8 @@ public class GameModel : MonoBehaviour, IVenueIntroFinishedHandler, ITouchEventS
 			LL2SongResultsModel songResultsModel = ServiceLocator.Get.GetService<SongResultsModel>() as LL2SongResultsModel;
 			StartCoroutine(songResultsModel.LoadCoroutine());
 
-			(m_LoadingCircleIntro as SpriteBase).Hide(false);
-			(m_LoadingCircleIntro as AutoSpriteBase).PlayAnim(0);
+			m_LoadingCircleIntro.Hide(false);
+			m_LoadingCircleIntro.PlayAnim(0);
 			
 			// unload to make space for preload of next screen's texturesandmeshes
 			ServiceLocator.Get.GetService<AvatarClosetModel>().UnLoadAllItemsBut(new int[0]);

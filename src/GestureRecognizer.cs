@@ -32,20 +32,15 @@ public class GestureRecognizer  {
             // differ.
             for(int i = 1; i < loopCount; i ++ ) { 
                  
-                float temp; 
                 if( i < MasterShape.Length ){ 
-                    temp = Vector2.Distance(MasterShape[i-1], MasterShape[i]); 
-                    masterDist += temp; 
+                    masterDist += Vector2.Distance(MasterShape[i-1], MasterShape[i]); 
                     // Vector2.Angle measures between the two points taken as vectors from the
                     // origin, and is unsigned, 0 to 180.
-                    temp = Vector2.Angle(MasterShape[i-1], MasterShape[i]); 
-                    masterDegree += temp; 
+                    masterDegree += Vector2.Angle(MasterShape[i-1], MasterShape[i]); 
                 } 
                 if( i < SampleShape.Count ) { 
-                    temp = Vector2.Distance(SampleShape[i-1], SampleShape[i]); 
-                    sampleDist += temp; 
-                    temp = Vector2.Angle(SampleShape[i-1], SampleShape[i]); 
-                    sampleDegree += temp; 
+                    sampleDist += Vector2.Distance(SampleShape[i-1], SampleShape[i]); 
+                    sampleDegree += Vector2.Angle(SampleShape[i-1], SampleShape[i]); 
                 } 
                  
             } 
@@ -107,15 +102,15 @@ public class GestureRecognizer  {
         float bestDistance = 999.0f; 
          
         for( int i = 0; i < KeyPoints.Length; ++i ) { 
-            bool distanceIsLessThanMinDistance = false;
+            bool isBeyondMinDistance = false;
 			// A key is skipped when testPoint lies more than MinDistance beyond it in x or in y.
 			// Keys beyond testPoint are never skipped.
 			if(testPoint.x - (KeyPoints[i].x + KeyOffset.x) > MinDistance)
-				distanceIsLessThanMinDistance = true;
+				isBeyondMinDistance = true;
 			else if(testPoint.y - (KeyPoints[i].y + KeyOffset.y) > MinDistance)
-				distanceIsLessThanMinDistance = true;
+				isBeyondMinDistance = true;
 			
-            if( !distanceIsLessThanMinDistance ) { 
+            if( !isBeyondMinDistance ) { 
                 float dist = Vector2.Distance(testPoint, KeyPoints[i] + KeyOffset ); 
                 if( dist < bestDistance ) { 
                     bestDistance = dist; 

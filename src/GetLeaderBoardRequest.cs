@@ -12,8 +12,8 @@ public class GetLeaderBoardRequest : TWMonoXmlObjectServiceRequest<List<LeaderBo
 	
 	public GetLeaderBoardRequest(ServiceRequestContent req) : base(req)
 	{
-		LeaderBoardScoreXmlObjectMapper mapThing = new LeaderBoardScoreXmlObjectMapper(ELEM_RESULT);
-		GenericMonoXmlListMapper<LeaderBoardScore> scoreMapper = new GenericMonoXmlListMapper<LeaderBoardScore>(mapThing);
+		LeaderBoardScoreXmlObjectMapper scoreItemMapper = new LeaderBoardScoreXmlObjectMapper(ELEM_RESULT);
+		GenericMonoXmlListMapper<LeaderBoardScore> scoreMapper = new GenericMonoXmlListMapper<LeaderBoardScore>(scoreItemMapper);
 
 		SetMapper(scoreMapper);
 	}

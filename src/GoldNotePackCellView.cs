@@ -24,9 +24,8 @@ public class GoldNotePackCellView : AbstractCellViewContent
 
     protected override void AddClippableObjectsToCellBkg()
     {
-        // The labels are given to the button so they clip with it; the button must be a
-        // ContainerClippingUIListButton.
-        ContainerClippingUIListButton button = CellViewBkg.Button as ContainerClippingUIListButton;
+        // The labels are given to the button so they clip with it.
+        ContainerClippingUIListButton button = CellViewBkg.Button;
         button.ChildLabels = new SpriteText[] { m_goldNotesQtyLabel, m_messageLabel, m_priceLabel };
     }
 }

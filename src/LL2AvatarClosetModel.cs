@@ -294,7 +294,7 @@ public class LL2AvatarClosetModel : AbstractCoLoadableModel, AvatarClosetModel
 			if (!IsPreloaded(pack.Id))
 			{
 				ItemPacks[pack.Id] = pack;
-				((IAvatarItemPack)pack).UnLoad(DefaultThumbnail, DefaultAvatarItem);
+				pack.UnLoad(DefaultThumbnail, DefaultAvatarItem);
             }
 		}
 	}

@@ -105,11 +105,11 @@ public class LL2GoldNoteStorePresenter : SongMgmtScreenPresenter<GoldNoteStoreMo
 		// success is left to other handlers.
 		DisplayLoadingCircle(false);
 		
-		GoldNoteRequestPurchaseResponseModel successModel = n.Body as GoldNoteRequestPurchaseResponseModel;
+		GoldNoteRequestPurchaseResponseModel responseModel = n.Body as GoldNoteRequestPurchaseResponseModel;
 		
-		if(!successModel.IsSuccess)
+		if(!responseModel.IsSuccess)
 		{
-			m_purchaseFailedAlertPresenter.Open(successModel);
+			m_purchaseFailedAlertPresenter.Open(responseModel);
 		}
 	}
 	

@@ -76,8 +76,7 @@ public class LL2MainMenuPresenter : SongMgmtScreenPresenter<
 
         // The position is read before the hide, so the exit button lands where the more-games
         // button was laid out.
-        var pos = m_view.MoreGamesButton.transform.position;
-        m_view.ExitButton.transform.position = pos;
+        m_view.ExitButton.transform.position = m_view.MoreGamesButton.transform.position;
         m_view.MoreGamesButton.Hide(true);
     }
 

@@ -19,7 +19,7 @@ public class LL2PackDetailsCellView : AbstractCellViewContent
 
     protected override void AddClippableObjectsToCellBkg()
     {
-        ContainerClippingUIListButton button = CellViewBkg.Button as ContainerClippingUIListButton;
+        ContainerClippingUIListButton button = CellViewBkg.Button;
         button.ChildLabels = new SpriteText[] {
 			m_titleLabel, m_artistLabel
 		};
