@@ -118,10 +118,10 @@ public class DLKickItUpModel : Model, DLProgressModel, DLScoreMultiplierModel {
 		ResetProgress();
 		
 		// Update the model's score:
-		DLScoreModel m_scoreModel = m_gamePlayModel.ScoreModel;
-		int oldScore = m_scoreModel.Points;
+		DLScoreModel scoreModel = m_gamePlayModel.ScoreModel;
+		int oldScore = scoreModel.Points;
 		// Level 2 banks 1000 * 4 = 4000 points.
-		m_scoreModel.Points += CASH_OUT_POINTS * ScoreMultiplier;
+		scoreModel.Points += CASH_OUT_POINTS * ScoreMultiplier;
 		
 		// The delta sent is the base amount, not the multiplied amount that was added.
 		if(ChallengeDeclined != null) ChallengeDeclined(this, new ValueUpdatedEventArgs<int>(CASH_OUT_POINTS, oldScore));

@@ -71,8 +71,7 @@ public class DLSongResultsPresenter : SongMgmtScreenPresenter<SongResultsModel,D
 		
 		// ScreenTitle & SubTitle
 		m_view.TitleLabel.Text = song.Title;
-		string nTxtDif = song.Artist;		
-		m_view.ArtistAndDifficultyLabel.Text = nTxtDif;
+		m_view.ArtistAndDifficultyLabel.Text = song.Artist;
 		
 		// Results
 		m_IsLastScoreSubmissionNewPersonalBest = ServiceLocator.Get.GetService<SongLibraryModel>().SaveResult(this.Model.GamePlayModel);

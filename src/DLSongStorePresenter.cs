@@ -76,8 +76,7 @@ public class DLSongStorePresenter : SongMgmtScreenPresenter<StoreModel,DLSongSto
 		{
 			case StoreSubViewType.LIBRARY:
 				Debug.Log(string.Format("[{0}] - {1}::DisplayActiveSubview() -  Store inited as Library Management.", Time.time, this.GetType()));
-				Presenter p = m_view.NewLibraryView().Presenter as PresenterWithId;
-				ChangeSubviewPresenter(p as PresenterWithId);
+				ChangeSubviewPresenter(m_view.NewLibraryView().Presenter as PresenterWithId);
 				break;
 			// The free store reuses the paid song-pack view.
 			case StoreSubViewType.FREE:

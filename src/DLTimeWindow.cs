@@ -76,8 +76,7 @@ public class DLTimeWindow {
 		}
 		
 		// 0 at perfect, 1 at either edge or beyond; a zero-length window divides by zero here.
-		float rawPctComplete = Mathf.Clamp(absTimeOff, 0F, m_halfWindowLen) / m_halfWindowLen;
-		m_pctOff = rawPctComplete;
+		m_pctOff = Mathf.Clamp(absTimeOff, 0F, m_halfWindowLen) / m_halfWindowLen;
 		// Runs 0 to 1 from start to end of the window, unlike PctOff which is symmetric.
 		m_pctComplete = 
 				Mathf.Clamp((time - StartTime) / WindowLen, 0F, 1F);

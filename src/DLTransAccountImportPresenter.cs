@@ -68,10 +68,9 @@ public class DLTransAccountImportPresenter : SongMgmtScreenPresenter<DefaultMode
     private void ImportTransferFailed(Notification n)
     {
         // The error body must be a boxed int, otherwise the cast throws.
-        int sError = (int) n.Body;
-        string sErrorCode = sError.ToString();
+        int errorCode = (int) n.Body;
         // The numeric code is passed as the message text under ErrorType.NONE.
-        m_importFailedAlertPresenter.Open( new TWSError(ErrorType.NONE, sErrorCode));
+        m_importFailedAlertPresenter.Open( new TWSError(ErrorType.NONE, errorCode.ToString()));
     }
 
     private void OnTextFieldFocus(UITextField textField)

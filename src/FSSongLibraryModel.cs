@@ -174,9 +174,9 @@ public class FSSongLibraryModel : AbstractCoLoadableModel,
 		if( songDir.Exists ){
 			// The old folder is first renamed beside the scratch folder, then deleted, which frees
 			// the target path for the move below.
-			DirectoryInfo d2 = new DirectoryInfo( tmpDir + "-d" );
-			songDir.MoveTo( d2.FullName );
-			d2.Delete( true );
+			DirectoryInfo oldSongDir = new DirectoryInfo( tmpDir + "-d" );
+			songDir.MoveTo( oldSongDir.FullName );
+			oldSongDir.Delete( true );
 		}
 		tmpDir.MoveTo( songDir.FullName );
 
@@ -337,10 +337,10 @@ public class FSSongLibraryModel : AbstractCoLoadableModel,
 				// Downloaded copies win over preloaded songs with the same id. Preloaded songs
 				// still get a song folder so their scores have a place to be stored.
 				if( song.Init( this ) && !songsById.ContainsKey( song.Id ) ){
-					songsById[ song.Id ] = (LibrarySongModel)song;
+					songsById[ song.Id ] = song;
 					DirectoryInfo songDir = GetSongDir( song.Id, true );
 					ReadSongScoring( songDir, song );
-					songs.Add( (LibrarySongModel)song );
+					songs.Add( song );
 				}
 			}
 		}

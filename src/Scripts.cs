@@ -829,7 +829,7 @@ DisplayValue (displayedCrowdCred, crowdCredLabel, crowdCredValue, PointsFormat);
 
 if (displayedCrowdCred >= 0 && m_CrowdCredBonusSprite != null)
 {
-m_CrowdCredBonusSprite.SetCurFrame((int)ServiceLocator.Get.GetService<CreditBoostModel>().CreditBoost);
+m_CrowdCredBonusSprite.SetCurFrame(ServiceLocator.Get.GetService<CreditBoostModel>().CreditBoost);
 m_CrowdCredBonusSprite.PauseAnim();
 }
 
