@@ -67,7 +67,7 @@ public class AvatarItemPack : JsonWriteable, IAvatarItemPack
     private string ThumbnailUrl { get { return HasCachedThumbnail ? string.Format("file://{0}", CachedThumbnailPath.Replace("\\", "/")) : ThumbnailDownloadUrl; } }
 
     // If the item bundle is cached the local path, if not, the global path
-    private string ItemBundleUrl { get { return HasCachedItemBundle ? string.Format("file://{0}", CachedItemBundlePath.Replace("\\", "/")) : BundleDownloadUrlAndroid; } }
+    private string ItemBundleUrl { get { return HasCachedItemBundle ? string.Format("file://{0}", CachedItemBundlePath.Replace("\\", "/")) : Application.platform == RuntimePlatform.IPhonePlayer ? BundleDownloadUrlIOS : BundleDownloadUrlAndroid; } }
 
     // Path to the local thumbnail file
     private string CachedThumbnailPath { get { return string.Format(CachedThumbnailPathFormat, ItemCachePath, Id); } }
@@ -143,16 +143,22 @@ public class AvatarItemPack : JsonWriteable, IAvatarItemPack
             byte[] FileData = File.ReadAllBytes(CachedItemBundlePath);
             AssetBundleCreateRequest BundleFromDisk = AssetBundle.CreateFromMemory(FileData);
             yield return BundleFromDisk;
-            // LoadAll runs before mainAsset is read; its count is only logged.
-            Object[] diskBundleData = BundleFromDisk.assetBundle.LoadAll();
-            Debug.Log("Bundle Count = " + diskBundleData.Length);
-            Item = ((GameObject)BundleFromDisk.assetBundle.mainAsset).GetComponent<AvatarItem>();
-            // Unload(false) frees the bundle but keeps loaded objects, so Item stays usable
-            // afterwards.
-            BundleFromDisk.assetBundle.Unload(false);
+            // A corrupt or truncated file gives no bundle, or one without a GameObject main asset,
+            // and so no Item.
+            Item = null;
+            if (BundleFromDisk.assetBundle != null)
+            {
+                // LoadAll runs before mainAsset is read; its count is only logged.
+                Object[] diskBundleData = BundleFromDisk.assetBundle.LoadAll();
+                Debug.Log("Bundle Count = " + diskBundleData.Length);
+                GameObject diskMainAsset = BundleFromDisk.assetBundle.mainAsset as GameObject;
+                if (diskMainAsset != null)
+                    Item = diskMainAsset.GetComponent<AvatarItem>();
+                // Unload(false) frees the bundle but keeps loaded objects, so Item stays usable
+                // afterwards.
+                BundleFromDisk.assetBundle.Unload(false);
+            }
 
-            // The cast above throws rather than giving null when mainAsset is not a GameObject, so
-            // this branch only covers a missing AvatarItem component.
             if (Item == null)
             {
                 Debug.LogError("[" + Time.time + "] - " + GetType() + "::LoadItemBundle() - Bundle has problems. Re-downloading " + ItemBundleUrl);
@@ -168,8 +174,6 @@ public class AvatarItemPack : JsonWriteable, IAvatarItemPack
             yield break;
         }
 
-        // The download URL is always the Android one, whatever the platform; BundleDownloadUrlIOS
-        // is only stored and serialized.
         WWW www = new WWW(ItemBundleUrl);
         yield return www;
 
@@ -188,10 +192,11 @@ public class AvatarItemPack : JsonWriteable, IAvatarItemPack
         Object[] bundleData = www.assetBundle.LoadAll();
         Debug.Log("Bundle Count = " + bundleData.Length);
 
-        Item = ((GameObject)www.assetBundle.mainAsset).GetComponent<AvatarItem>();
+        GameObject mainAsset = www.assetBundle.mainAsset as GameObject;
+        Item = mainAsset != null ? mainAsset.GetComponent<AvatarItem>() : null;
 
-        // A bundle without an AvatarItem is unloaded with its objects and never cached, so it is
-        // downloaded again on the next call.
+        // A bundle without a GameObject main asset or an AvatarItem is unloaded with its objects and
+        // never cached, so it is downloaded again on the next call.
         if (Item == null)
         {
             www.assetBundle.Unload(true);

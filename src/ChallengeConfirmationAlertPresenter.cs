@@ -1,5 +1,5 @@
 /// <summary>
-/// Popup asking the player to accept a challenge; its header shows the challenge's Recipient.
+/// Popup asking the player to accept a challenge; its header shows the challenger's name.
 /// </summary>
 public class ChallengeConfirmationAlertPresenter :
     GenericModalAlertPopupPresenter<
@@ -13,7 +13,7 @@ public class ChallengeConfirmationAlertPresenter :
 
     protected override void SetupAlert()
     {
-        m_view.HeaderLabel.Text = Model.Challenge.Recipient;
+        m_view.HeaderLabel.Text = Model.Challenge.Data.Name;
         m_view.MessageLabel.Text = "Think you can beat me at " +
             Model.Song.Title + "?";
         m_view.ConfirmButton.Text = "Accept";

@@ -8,9 +8,9 @@ using UnityEngine;
 public class DLCompositeMoveView : ActivatableView, DLMoveView
 {
     /// <summary>
-    /// Unity only has layers 0..31; this value is used as it stands.
+    /// The layer of the move board's gesture objects.
     /// </summary>
-    public static readonly int GESTURE_LAYER = 9123;
+    public static readonly int GESTURE_LAYER = DLGamePlayView.GESTURE_LAYER;
 
     private DLMoveBoardFrameView m_frame;
     private DLGestureView[] m_gestureViews;

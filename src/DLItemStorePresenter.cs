@@ -60,6 +60,9 @@ public class DLItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, Item
         // The list presenter reads the same ItemStoreModel this screen uses.
         m_listPresenter.Model = Model;
         m_listPresenter.Bind();
+        // The static filter may already hold the default type, as on a first visit; set to a type
+        // without a tab, the default type's list is filled when the screen has loaded.
+        ItemStoreModel.FilterByItemType = AvatarItemType.Eyewear;
 
         ServiceLocator.Get.GetService<AvatarClosetModel>().NewStoreDataAvailableEvent += OnNewStoreDataAvailable;
     }

@@ -233,16 +233,16 @@ public class GameModel : MonoBehaviour, IVenueIntroFinishedHandler, ITouchEventS
 	}
 	
 	/// <summary>
-	/// previousGameMode is overwritten with the mode current at this call, so the switch below sees
-	/// the mode in effect when unpausing.
+	/// previousGameMode is the mode current when pausing, so the switch below sees the mode the pause
+	/// interrupted.
 	/// </summary>
 	private void DoPauseCommon(bool pause)
 	{
 		Paused = pause;
-		previousGameMode = CurrentGameMode;
 		
 		if (pause)
 		{
+			previousGameMode = CurrentGameMode;
 			SongModel.Pause();
 			beatGameModel.Pause();
 			lyricGameModel.Pause();

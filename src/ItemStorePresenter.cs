@@ -74,6 +74,9 @@ public class ItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, ItemSt
     m_listPresenter = m_view.ItemsList.Presenter as StoreItemsListPresenter;
     m_listPresenter.Model = Model;
     m_listPresenter.Bind();
+    // The static filter may already hold the default type, as on a first visit; set to another
+    // type, the default type's list is filled when the screen has loaded.
+    ItemStoreModel.FilterByItemType = (m_defaultItemType == AvatarItemType.Prop) ? AvatarItemType.Top : AvatarItemType.Prop;
 
     // setup the localization strings
     m_view.CustomAvatarButton.Text = LStr.Get(LS_AVATAR_BUTTON);
@@ -108,8 +111,7 @@ public class ItemStorePresenter : SongMgmtScreenPresenter<ItemStoreModel, ItemSt
       pair.Key.SetValueChangedDelegate(OnItemTypeTabClicked);
     }
 
-    // This does nothing if the static filter already equals the default type, because
-    // SetActiveItemType only reloads on a change.
+    // SetActiveItemType only reloads on a change; ScreenGoSetup set the filter to another type.
     SetActiveItemType(m_defaultItemType);
   }
 

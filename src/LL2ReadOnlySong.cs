@@ -594,9 +594,7 @@ public class LL2ReadOnlySong : ISong
 					if (attrName == "startTime") {
 						curBpm.StartTime = TWUtils.ParseInt(attrs.GetValue(i), 0);
 					} else if (attrName == "value") {
-						// Value is stored as a float, but it is parsed as an integer, so
-						// fractional tempo values are not kept.
-						curBpm.Value = TWUtils.ParseInt(attrs.GetValue(i), 0);
+						curBpm.Value = TWUtils.ParseFloat(attrs.GetValue(i), 0);
 					}
 				}
 			}

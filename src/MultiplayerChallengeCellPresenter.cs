@@ -16,7 +16,7 @@ public class MultiplayerChallengeCellPresenter :
 
     public override void Go()
     {
-        m_view.ChallengerNameLabel.Text = Model.Challenge.Recipient;
+        m_view.ChallengerNameLabel.Text = Model.Challenge.Data.Name;
         // The thumbnail is reset, as cells are reused and it would otherwise keep a previous row's
         // image.
         m_view.ChallengerThumbnail.Reset();

@@ -13,9 +13,10 @@ public class TWCreditBoostModel : AbstractTWSModel<CreditBoostRequest>, CreditBo
 
     /// <summary>
     /// Cached values give a usable state before the server answers. GetInt returns 0 for a missing
-    /// key, which overwrites the field default, so 0 is replaced by 4 and saved.
+    /// key, which overwrites the field default, so 0 is replaced by 4 and saved. The engine allows
+    /// no PlayerPrefs call in a component's constructor, so this runs on Awake.
     /// </summary>
-    public TWCreditBoostModel()
+    private void Awake()
     {
         m_creditBoost = PlayerPrefs.GetInt(CREDIT_BOOST);
         m_creditBoostMax = PlayerPrefs.GetInt(CREDIT_BOOST_MAX);
@@ -69,7 +70,7 @@ public class TWCreditBoostModel : AbstractTWSModel<CreditBoostRequest>, CreditBo
         {
             Debug.Log("[" + Time.time + "] - " + GetType() + "::DoGetMaxCreditBoost() MaxCreditBoost: " + req.CreditBoostMax);
             // Saved so the next start uses the server's maximum. A stored 0 is turned back into 4
-            // by the constructor.
+            // by Awake.
             m_creditBoostMax = req.CreditBoostMax;
             PlayerPrefs.SetInt(CREDIT_BOOST_MAX, m_creditBoostMax);
         }

@@ -121,17 +121,18 @@ public class AvatarTests : SceneKit
 		Assert.Equal(ItemPurchaseCurrency.GoldNotes, jackets.CurrencyType);
 		Assert.False(jackets.Loaded);
 
-		// A damaged cached thumbnail is deleted and downloaded again.
+		// A damaged cached thumbnail or bundle is deleted and downloaded again.
 		string thumbnail = Path.Combine(m_dataPath, "items", "2.png");
 		Directory.CreateDirectory(Path.GetDirectoryName(thumbnail));
 		File.WriteAllText(thumbnail, "damaged");
+		File.WriteAllText(Path.Combine(m_dataPath, "items", "2.unity3d"), "damaged");
 		closet.LoadPacksByType(AvatarItemType.Top);
 		RunUntil(() => jackets.Loaded);
 		Assert.Equal(1, jackets.Thumbnail.width);
 		Assert.Equal("PNG", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(thumbnail), 1, 3));
 		// The pack's item comes from its bundle, which is cached.
 		Assert.Equal(AvatarItemType.Top, jackets.Item.itemType);
-		Assert.True(File.Exists(Path.Combine(m_dataPath, "items", "2.unity3d")));
+		Assert.StartsWith("{", File.ReadAllText(Path.Combine(m_dataPath, "items", "2.unity3d")));
 		Assert.False(caps.Loaded);
 
 		GoldNotes(60);
@@ -328,6 +329,14 @@ public class AvatarTests : SceneKit
 		Go(ItemStoreScreen.PLACE);
 		PlayerLoop.Step();
 		Assert.Equal(new[] { -1, 201, 211, 2 }, Listed(store));
+
+		// A store opening on the type the static filter already holds, as the game's first visit to
+		// one opening on Headwear, lists that type too.
+		Go(OptionsScreen.PLACE);
+		store.m_defaultItemType = ItemStoreModel.FilterByItemType = AvatarItemType.Headwear;
+		Go(ItemStoreScreen.PLACE);
+		RunUntil(() => Listed(store).Contains(1));
+		Assert.Equal(new[] { -1, 1 }, Listed(store));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

@@ -614,7 +614,7 @@ public class MenuScreensTests : SceneKit
 		// FakeChallengesModel makes its list on unloading; GameModel sends the challenges.
 		IChallengesModel challenges = Service<IChallengesModel>();
 		challenges.Unload();
-		challenges.SendChallenge(new Challenge("Ana", new PerformanceData { SongId = 1003, Score = 4200 }));
+		challenges.SendChallenge(new Challenge("Anonymous", new PerformanceData { Name = "Ana", SongId = 1003, Score = 4200 }));
 		SongMgmtScene<LL2MainAppPresenter>();
 		LL2MultiplayerChallengesPresenter screen = Screen<LL2MultiplayerChallengesView, LL2MultiplayerChallengesPresenter>(ScreenMenuManager.PANEL_MULTIPLAYER_CHALLENGES);
 		screen.m_playerInfoBar = PlayerInfoBar();
@@ -631,7 +631,7 @@ public class MenuScreensTests : SceneKit
 
 		Assert.Equal(new[] { "Ana", "Night Drive - Echo Lane", "4200" }, new[] { cell.ChallengerNameLabel.Text, cell.SongAndArtistLabel.Text, cell.ChallengerScoreLabel.Text });
 		Tap(cell.Button);
-		Assert.Equal("Think you can beat me at Night Drive?", confirm.View.MessageLabel.Text);
+		Assert.Equal(new[] { "Ana", "Think you can beat me at Night Drive?" }, new[] { confirm.View.HeaderLabel.Text, confirm.View.MessageLabel.Text });
 		Tap(confirm.View.ConfirmButton);
 		Assert.False(confirm.IsOpen);
 		Assert.Equal("You Don't Own Night Drive. Do you want to get it?", notOwned.View.MessageLabel.Text);

@@ -28,7 +28,7 @@ public class XmlJsonTests
 	{
 		string xml = "<song songid=\"4\" title=\"T\"><difficulty>"
 			+ "<word startTime=\"1000\" loc=\"1.5,-2,0\"><part duration=\"200\" active=\"true\">Hel</part><part duration=\"300\">lo</part></word>"
-			+ "</difficulty><beats><beat startTime=\"10\" hitType=\"1\"/><beat startTime=\"20\"/></beats></song>";
+			+ "</difficulty><beats><beat startTime=\"10\" hitType=\"1\"/><beat startTime=\"20\"/></beats><bpms><bpm startTime=\"0\" value=\"99.5\"/></bpms></song>";
 		LL2ReadOnlySong song;
 
 		Assert.True(LL2ReadOnlySong.SongObjectMapper.TryParse(new StringReader(xml), out song));
@@ -38,6 +38,7 @@ public class XmlJsonTests
 		Assert.Equal("lo", word.Parts[1].Text);
 		Assert.Equal(1200, word.Parts[1].StartTime);
 		Assert.Equal(new[] { 10, 20 }, System.Array.ConvertAll(song.Beats, b => b.StartTime));
+		Assert.Equal(99.5f, song.Bpms[0].Value);
 	}
 
 	[Fact]

@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static bool runInBackground { get; set; }
+		// The project's platform plug-ins are the Android ones, so the stand-in runs as that player.
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
 		public static string persistentDataPath
 		{
@@ -30,6 +32,8 @@ namespace UnityEngine
 		public static void Quit() { PlayerLoop.QuitRequested = true; }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
+
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
 	public static class PlayerPrefs
 	{
